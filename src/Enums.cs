@@ -54,3 +54,39 @@ public enum Enum_Market_Card_Detail
     IncreaseCustomerPatience,
     BurnTime
 }
+
+/*
+ * Reward enums: upgrade card categories, daily bonus kinds, video reward kinds and supplement
+ * types. All are numbered implicitly from zero.
+ */
+#region ENUMS
+public enum UpgradeCardType
+{
+    FoodUpgrade,
+    ApplianceUpgrade,
+    DecorUpgrade
+}
+
+public enum UIDailyBonusType
+{
+    SUPPLIES,
+    COINS,
+    DIAMONDS
+}
+
+public enum UIVideoRewardType
+{
+    SUPPLIES,
+    COINS,
+    POWERUP,
+    DOUBLE_REWARD,
+    UPGRADE
+}
+
+public enum SupplementType
+{
+    Drink,
+    Chatni,
+    Sweets
+}
+#endregion

@@ -80,7 +80,7 @@ public class IngameHud : UIProperty
         while (true)
         {
             if( meGameController.controller.gameState == meGameController.GameState.End 
-                || meGameController.controller.gameState == meGameController.GameState.None)
+                || meGameController.controller.gameState == meGameController.GameState.Menu)
             {
                 timerText.text = "00:00";
                 setTimerColorRed(false);

@@ -459,7 +459,7 @@ public class TutorialController : MonoBehaviour {
     [System.Serializable]
     public enum ActionObjectType
     {
-        Gameobject,
+        ActiveState,
         CustomMethod,
         Text,
         Image

@@ -310,7 +310,7 @@ public class UIPopupInfo : UIMonoProperty
 			return spCoins;
 		} else if (currncy == UIDailyBonusType.DIAMONDS) {
 			return spDimaond;
-		} else if (currncy == UIDailyBonusType.SUPLIES) {
+		} else if (currncy == UIDailyBonusType.SUPPLIES) {
 			return spSupply;
 		}
 		return null;

@@ -9,11 +9,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum UIDailyBonusType
-{
-    DOLLAR,COINS,DIAMONDS
-}
-
 public class UIPopupSupplyReward : meUI.UIMonoProperty
 {
     public GameObject refPoint;
@@ -77,7 +72,7 @@ public class UIPopupSupplyReward : meUI.UIMonoProperty
             return spCoins;
         if (currncy == UIDailyBonusType.DIAMONDS)
             return spDimaond;
-        if (currncy == UIDailyBonusType.DOLLAR)
+        if (currncy == UIDailyBonusType.SUPPLIES)
             return spSupply;
 
         return null;

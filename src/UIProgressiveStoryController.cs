@@ -46,7 +46,7 @@ public class UIProgressiveStoryController : UIBaseProperty
         {
             meGameController.playerDaya.pStoryShown = new List<int>();
         }
-        if (type == PStoryType.LevelStart)
+        if (type == PStoryType.LevlComplete)
         { 
             selectedElement = StoryElements.Find(x => x.cusine == meGameController.CurrentCusine && x.LevelNo == meGameController.CuisineInfo.currentLevel && x.pStoryType == type);
         }
@@ -56,7 +56,7 @@ public class UIProgressiveStoryController : UIBaseProperty
         }
         if (selectedElement != null)
         {
-            if (type == PStoryType.LevelStart || !meGameController.playerDaya.pStoryShown.Contains(selectedElement.storyId))
+            if (type == PStoryType.LevlComplete || !meGameController.playerDaya.pStoryShown.Contains(selectedElement.storyId))
             {
                 ShowPStory(selectedElement);
                 root.SetActive(true);

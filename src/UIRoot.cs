@@ -58,7 +58,7 @@ public class UIRoot : MonoBehaviour
             return meGameController.controller.globalAudio;
         }
     }
-    public void PlayLocationAudio(AudioSource Lsource, AudioClip clip, bool inLoop)
+    public void PlayLocationAudio(AudioSource Lsource, AudioClip clip, bool inLoop = false)
     {
         if (clip != null && Lsource != null)
         {
@@ -264,7 +264,7 @@ public class UIRoot : MonoBehaviour
 			return;
 		}
 
-		if((meGameController.controller.gameState == meGameController.GameState.ToIdle 
+		if((meGameController.controller.gameState == meGameController.GameState.Menu 
 			||     meGameController.controller.gameState == meGameController.GameState.End ) 
 		   	&& !UIRoot.root.popups.backPanel.activeSelf 
 			&& !UIRoot.root.tutorial.rectangularFocus.gameObject.activeInHierarchy)

@@ -251,7 +251,7 @@ public class UIUpgradeCard : MonoBehaviour
 
 	void SetDetails(Enum_Market_Card_Detail detail)
 	{
-		if (detail == Enum_Market_Card_Detail.SlotAdded)
+		if (detail == Enum_Market_Card_Detail.UnlockAdditionalStaion)
 		{
 			txDetail.text = "Unlock additional slot";
 		}
@@ -314,7 +314,7 @@ public class UIUpgradeCard : MonoBehaviour
 		iCapacity = 0;
 		for (int i = 0; i < dataAppliance.upgrades.Length;i++)
 		{
-			if (i <= iCurrent && dataAppliance.upgrades[i].CardType == Enum_Market_Card_Detail.SlotAdded)
+			if (i <= iCurrent && dataAppliance.upgrades[i].CardType == Enum_Market_Card_Detail.UnlockAdditionalStaion)
 			{
 				iCapacity += 1;
 			}
@@ -381,7 +381,7 @@ public class UIUpgradeCard : MonoBehaviour
 	public void VideoAdCallBack(meVideoAdcontroller.videoAdStatus status)
 	{
 
-		if(status == meVideoAdcontroller.videoAdStatus.ADD_NO_INTERNET)
+		if(status == meVideoAdcontroller.videoAdStatus.INTERNET_NOT_AVAILABEL)
 		{
 			UIRoot.root.popups.infopopup.ShowGeneralInfo("Network Connection Error!", "There is no internet connection available.", "OK", null, null).Show();
 		}
@@ -518,7 +518,7 @@ public class UIUpgradeCard : MonoBehaviour
 			UIRoot.root.market.upgradeEffect.transform.position = objAnimation.transform.position + new Vector3(0.0f,0.0f,-3.0f);
 			Invoke("PlayEffectsDelay",0.3f);
 
-			if (dataAppliance.upgrades[iCurrent].CardType == Enum_Market_Card_Detail.SlotAdded && objAnimation != null && objAnimation.GetComponent<Market_UpgradeCapacity>())
+			if (dataAppliance.upgrades[iCurrent].CardType == Enum_Market_Card_Detail.UnlockAdditionalStaion && objAnimation != null && objAnimation.GetComponent<Market_UpgradeCapacity>())
 			{
 				objAnimation.GetComponent<Market_UpgradeCapacity>().UpgradeCapacityAnimation();
 			}

@@ -340,7 +340,7 @@ public class meGameController : MonoBehaviour
         {
             UpdateCurrencyAndUI(0, quantity, 0, 0);
         }
-        if (currncy == UIDailyBonusType.SUPPLY)
+        if (currncy == UIDailyBonusType.SUPPLIES)
         {
             UpdateCurrencyAndUI(0, 0, quantity, 0);
         }

@@ -42,7 +42,7 @@ public class meLevelController : MonoBehaviour {
 	public int isNewCuisineUnlocking()
 	{
 		int totalSum = 0;
-		for(int i=0; i<meGameController.playerDaya.iCurrentStars.Length; i++)
+		for(int i=0; i<meGameController.playerDaya.iCurrentStars.Count; i++)
 		{
 			totalSum+=meGameController.playerDaya.iCurrentStars[i];
 		}

@@ -51,7 +51,7 @@ public class mePowerUpController : MonoBehaviour {
 		isPowerUpActivated = false;
 		if(LevelConfigure.getInstance.currentLevel.isOfferedfromStart || isOneStar)
 		{		
-			if(LevelConfigure.getInstance.currentLevel.powerUp != EnumPowerUps.NoPowerUp)
+			if(LevelConfigure.getInstance.currentLevel.powerUp != EnumPowerUps.None)
 			{
 				GetPowerUptoLoad(LevelConfigure.getInstance.currentLevel.powerUp);
 				UIRoot.root.preLevelSelect.powerBlock.SetPowerUp(selectedPower);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>The interstitial slot of mePluginManager; meVideoAdcontroller shows the ads.</summary>
+public class meAdsController : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class meTandoorStation : meApplianceGroup
+{
+	protected override GameObject[] Slots()
+	{
+		return ((meNorthernKitchenController)meSectionGeomatry.geomatry.kitchenController).tandoorStationSpcae;
+	}
+}

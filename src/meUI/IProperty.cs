@@ -1,0 +1,7 @@
+namespace meUI {
+
+    public interface IProperty {
+        void Show();
+        void Hide();
+    }
+}
