@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using System;
 using Analytics;
-using SimpleJSON;
 
 [Serializable]
 public struct CusineData

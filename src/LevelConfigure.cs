@@ -18,6 +18,7 @@ public class LevelConfigure : MonoBehaviour
 		public bool isOfferedfromStart;
 		public EnumPowerUps powerUp;
 		public int[] starCoins = new int[3];
+		public int[] applianceIds = new int[0];
 	}
 
 	private static LevelConfigure instance;
@@ -87,10 +88,9 @@ public class LevelConfigure : MonoBehaviour
 		foreach (meItem item in data.foodListObject.foodItems)
 		{
 			meRawItem raw = data.rawItemList.rawItems.Find(r => r.rawItemId == item.rawItemId);
-			if (raw == null)
-				continue;
 			item.rawItemName = raw.rawItemName;
 			item.levelUpgrade = raw.levelUpgrade;
+			item.dependentTexture = meItem.LoadArt(item.art + "_dependent");
 		}
 		foreach (meComboItem combo in data.comboItemList.comboItems)
 		{
@@ -108,8 +108,19 @@ public class LevelConfigure : MonoBehaviour
 	public void AddItemsToList()
 	{
 		CusineData data = GetCuisineFoodData(meGameController.CurrentCusine);
-		levelItems = data.foodListObject.foodItems.FindAll(f => f.unlocksInLevel > 0 && f.unlocksInLevel <= currentLevel.levelNumber);
-		levelCombos = data.comboItemList.comboItems.FindAll(c => c.unlocksInLevel > 0 && c.unlocksInLevel <= currentLevel.levelNumber);
+		levelItems = data.foodListObject.foodItems.FindAll(f => isUnlocked(f.unlocksInLevel) && !isDrink(f));
+		levelCombos = data.comboItemList.comboItems.FindAll(c => isUnlocked(c.unlocksInLevel));
+	}
+
+	bool isUnlocked(int unlocksInLevel)
+	{
+		return unlocksInLevel > 0 && unlocksInLevel <= currentLevel.levelNumber;
+	}
+
+	//Coastal items 2 and 3 are the soups, served as drinks: no plate, no food order
+	static bool isDrink(meItem item)
+	{
+		return meGameController.CurrentCusine == EnumCusine.Coastal && (item.itemId == 2 || item.itemId == 3);
 	}
 
 	public void InitDictionary()
@@ -168,15 +179,16 @@ public class LevelConfigure : MonoBehaviour
 	{
 		if (item.dependentItemID != -1)
 			AddRawId(rawIds, getItemByID(item.dependentItemID));
-		if (item.processIds.Length > 0 && !rawIds.Contains(item.rawItemId))
+		if (!rawIds.Contains(item.rawItemId))
 			rawIds.Add(item.rawItemId);
 	}
 
 	public int[] getProcesIdsForLevel()
 	{
-		List<int> ids = new List<int>();
-		foreach (meItem item in levelItems)
-			AddProcessIds(ids, item);
+		List<int> ids = new List<int>(currentLevel.applianceIds);
+		foreach (meItem item in GetCuisineFoodData(meGameController.CurrentCusine).foodListObject.foodItems)
+			if (isUnlocked(item.unlocksInLevel))
+				AddProcessIds(ids, item);
 		foreach (meComboItem combo in levelCombos)
 			foreach (meItem item in combo.combo)
 				AddProcessIds(ids, item);
@@ -213,7 +225,7 @@ public class LevelConfigure : MonoBehaviour
 	public iObjects getObjectForSaladOrRiceTutorial(int addOn)
 	{
 		iObjects obj = new iObjects();
-		obj.item = levelItems.Find(f => f.processIds.Length > 0 && f.dependentItemID == -1);
+		obj.item = levelItems[0];
 		obj.coastal_AddOn = addOn;
 		return obj;
 	}

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using meUI;
-using DG.Tweening;
 
 public class UILevelCard : MonoBehaviour
 {

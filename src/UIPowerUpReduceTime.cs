@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using ChefLib;
 using System;
 
 public class UIPowerUpReduceTime : UIBaseProperty

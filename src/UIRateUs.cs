@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using human;
 using meUI;
 
 public class UIRateUs : UIMonoProperty

@@ -2,7 +2,6 @@ using UnityEngine;
 using meUI;
 
 
-using meGameData;
 
 public class UIResult : MonoBehaviour
 {

@@ -332,7 +332,7 @@ public class UIResultScreen : UIBaseProperty
             if (cuisineType == 1)
                 meGameController.playerDaya.cuisineTwoUnlockedAtTime = DateTime.UtcNow;
             else if (cuisineType == 2)
-                meGameController.playerDaya.cuisineTwoUnlockedAtTime = DateTime.UtcNow;
+                meGameController.playerDaya.cuisineThreeUnlockedAtTime = DateTime.UtcNow;
             meGameController.controller.reportAnalyticsForCuisineTwoUnlocked(cuisineType + 1);
         }
         else

@@ -25,11 +25,11 @@ public class MeCoinCounter
 
     public static int getCurrentTips()
     {
-        return 999;
+        return LevelTipsScore;
     }
     public static int getCurrentCoins()
     {  
-        return 999;
+        return LevelCoinScore;
     }
 
     public static void IncrementCoinScore(int Coins)

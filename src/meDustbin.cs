@@ -26,10 +26,16 @@ public class meDustbin : MonoBehaviour
 	bool ThrowHeldItem()
 	{
 		meContainer hands = meContainer.Contain;
-		meFoodItem[] foods = hands.GetComponentsInChildren<meFoodItem>();
-		if (foods.Length > 0)
+		List<meFoodItem> foods = new List<meFoodItem>();
+		meDrink drink = null;
+		foreach (GameObject plate in hands.plates)
 		{
-			meFoodItem food = System.Array.Find(foods, f => f.currentFoodState == meFoodItem.iStates.BURENED) ?? foods[0];
+			foods.AddRange(plate.GetComponentsInChildren<meFoodItem>());
+			if (drink == null) drink = plate.GetComponentInChildren<meDrink>();
+		}
+		if (foods.Count > 0)
+		{
+			meFoodItem food = foods.Find(f => f.currentFoodState == meFoodItem.iStates.BURENED) ?? foods[0];
 			meContainer.DeactivatePlates(food);
 			DestroyImmediate(food.gameObject);
 			return true;
@@ -40,7 +46,6 @@ public class meDustbin : MonoBehaviour
 			meContainer.DeactivatePlate(combos[0].comboItem.comboID, true);
 			return true;
 		}
-		meDrink drink = hands.GetComponentInChildren<meDrink>();
 		if (drink != null)
 		{
 			GameObject hand = drink.transform.parent.gameObject;

@@ -315,8 +315,8 @@ public class meGameController : MonoBehaviour
 
     public static void UseCurrency(int coins, int diamond, int supply, int xp)
     {
-        playerDaya._coins += coins;
-        playerDaya._supplies += supply;
+        playerDaya._coins -= coins;
+        playerDaya._supplies -= supply;
         UIRoot.root.hud.worldHud.SetValues(playerDaya._coins, 0, 0, playerDaya._supplies, 1);
     }
 

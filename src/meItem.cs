@@ -20,10 +20,8 @@ public class meItem
 
 	public meItem(meRawItem raw)
 	{
-		itemId = -1;
 		rawItemId = raw.rawItemId;
 		rawItemName = raw.rawItemName;
-		itemName = raw.rawItemName;
 		art = raw.art;
 		levelUpgrade = raw.levelUpgrade;
 	}
@@ -35,7 +33,7 @@ public class meItem
 
 	public Texture2D getRawItemTexture()
 	{
-		return LoadArt(art + "_raw");
+		return levelUpgrade[0].upgradeTexture;
 	}
 
 	public Texture2D getCookedTexture()
@@ -45,14 +43,14 @@ public class meItem
 
 	public Texture2D getDependentTexture2D()
 	{
-		if (dependentTexture == null)
-			dependentTexture = LoadArt(art + "_dependent");
 		return dependentTexture;
 	}
 
 	public Texture2D getTexture2D(meFoodItem.processState state)
 	{
-		return state == meFoodItem.processState.BURN ? LoadArt(art + "_burn") : getCookedTexture();
+		if (state == meFoodItem.processState.BURN)
+			return LoadArt(art + "_burn");
+		return state == meFoodItem.processState.COOKED ? getCookedTexture() : getRawItemTexture();
 	}
 
 	public Texture2D getTextureForThisProcess(int processID)

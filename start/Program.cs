@@ -1,1 +1,99 @@
-class Program { static void Main() {} }
+// The start: builds the game's start scene with the game's own classes and hands the engine loop the player's input.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class GameScene
+{
+    // The scene's root objects, in the order the start-up needs them (meGameController first: all read its data).
+    public static readonly Type[] Roots =
+    {
+        typeof(meGameController), typeof(mePluginManager), typeof(meAnalyticsManager), typeof(meVideoAdcontroller),
+        typeof(meInAppController), typeof(UIRoot), typeof(meAudioController), typeof(LevelConfigure), typeof(meLevelController),
+        typeof(meCustomerGenerator), typeof(mePowerUpController), typeof(meDailyChallengeController), typeof(AssignTask),
+        typeof(TutorialController), typeof(UIDailyChallengePopUp), typeof(dcOperationManager), typeof(meVFXController),
+        typeof(meInGameVFX), typeof(UIProgressiveStoryController), typeof(UIBGScale), typeof(PermissionController), typeof(meMainStory),
+    };
+
+    public static void Build()
+    {
+        GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
+        foreach (Type t in Roots)
+        {
+            GameObject go = new GameObject(t.Name);
+            if (t == typeof(UIRoot)) go.AddComponent<AudioSource>();
+            go.AddComponent(t);
+        }
+    }
+
+    public static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+
+    public static string Screen()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject go in EngineLoop.Objects.Where(g => g.activeInHierarchy))
+        {
+            Text text = go.GetComponent<Text>();
+            sb.AppendLine(text == null ? Path(go.transform) : Path(go.transform) + ": " + text.text);
+        }
+        return sb.ToString();
+    }
+
+    public static GameObject Active(string name) => EngineLoop.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+
+    // Runs one typed command; false once the game quits.
+    public static bool Command(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return true;
+        switch (w[0])
+        {
+            case "tap":
+                string[] tm = w[1].Split('.');
+                Type type = typeof(meGameController).Assembly.GetType(tm[0]);
+                MonoBehaviour target = EngineLoop.Objects.Where(g => g.activeInHierarchy)
+                    .Select(g => (MonoBehaviour)g.GetComponent(type)).FirstOrDefault(c => c != null);
+                if (target == null) { Console.WriteLine("no active " + tm[0]); break; }
+                MethodInfo m = type.GetMethods().First(x => x.Name == tm[1] && x.GetParameters().Length == (w.Length > 2 ? 1 : 0));
+                object[] args = w.Length > 2 ? new[] { Arg(w[2], m.GetParameters()[0].ParameterType) } : new object[0];
+                m.Invoke(target, args);
+                break;
+            case "click":
+                GameObject b = Active(w[1]);
+                if (b == null || b.GetComponent<Button>() == null) Console.WriteLine("no active button " + w[1]);
+                else b.GetComponent<Button>().onClick.Invoke();
+                break;
+            case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1])); EngineLoop.Frame(); break;
+            case "touch": Input.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0)); EngineLoop.Frame(); break;
+            case "wait": EngineLoop.Run(float.Parse(w[1])); break;
+            case "screen": Console.Write(Screen()); break;
+            case "pause": EngineLoop.Send("OnApplicationPause", true); break;
+            case "resume": EngineLoop.Send("OnApplicationPause", false); break;
+            case "quit": EngineLoop.Send("OnApplicationQuit"); return false;
+            default: Console.WriteLine("unknown command " + w[0]); break;
+        }
+        return true;
+    }
+
+    static object Arg(string s, Type t) => t.IsEnum ? Enum.Parse(t, s) : Convert.ChangeType(s, t);
+}
+
+public static class Program
+{
+    public static void Main()
+    {
+        EngineLoop.LoadScene(GameScene.Build);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
+            if (!GameScene.Command(line)) return;
+        }
+        EngineLoop.Send("OnApplicationQuit");
+    }
+}

@@ -120,7 +120,7 @@ namespace UnityEngine
             if (!everything) return;
             routines.Clear(); invokes.Clear(); doomed.Clear();
             Time.t = Time.ut = 0; Time.frameCount = 0; Time.timeScale = 1f;
-            reload = false;
+            reload = Held = false;
         }
 
         static void Build()
@@ -370,6 +370,7 @@ namespace UnityEngine
 
         static object Remap(object v, Dictionary<object, object> map)
         {
+            if (v is Delegate) return null;
             if (v == null || v is Object || v is string) return v != null && map.TryGetValue(v, out object m) ? m : v;
             if (map.TryGetValue(v, out object done)) return done;
             Type t = v.GetType();
@@ -384,7 +385,7 @@ namespace UnityEngine
             {
                 IList n = (IList)Activator.CreateInstance(t);
                 map[v] = n;
-                foreach (object x in (IList)v) n.Add(Remap(x, map));
+                if (!typeof(Delegate).IsAssignableFrom(t.GetGenericArguments()[0])) foreach (object x in (IList)v) n.Add(Remap(x, map));
                 return n;
             }
             if (PlainSerializable(t))
@@ -412,7 +413,7 @@ namespace UnityEngine
                     if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false) || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))) continue;
                     object v = f.GetValue(o);
                     if (v == null) { v = Make(f.FieldType, f.Name, owner, depth); if (v != null) f.SetValue(o, v); }
-                    else if (v is Array a && a.Rank == 1 && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                    else if (v is Array a && a.Rank == 1 && !f.FieldType.GetElementType().IsValueType && Serializable(f.FieldType.GetElementType()))
                         for (int i = 0; i < a.Length; i++)
                             if (a.GetValue(i) == null) a.SetValue(Make(f.FieldType.GetElementType(), f.Name + i, owner, depth, true), i);
                 }
@@ -438,21 +439,28 @@ namespace UnityEngine
                 if (typeof(Transform).IsAssignableFrom(ft)) return Child(owner, name).transform;
                 return ft.IsAbstract ? null : Child(owner, name).AddComponent(ft);
             }
-            if (typeof(Object).IsAssignableFrom(ft))
-            {
-                if (ft.IsAbstract) return null;
-                Object a = (Object)Activator.CreateInstance(ft, true);
-                a.name = name;
-                return a;
-            }
+            if (typeof(Object).IsAssignableFrom(ft)) return Blank(ft, name);
             if (PlainSerializable(ft) && depth < 7)
             {
-                object n = Activator.CreateInstance(ft, true);
+                object n = New(ft);
                 FillFields(n, owner, depth + 1);
                 return n;
             }
             return null;
         }
+
+        // A blank placeholder asset (Sprite, AudioClip, Material...) named as given.
+        internal static Object Blank(Type t, string name)
+        {
+            if (t.IsAbstract) return null;
+            Object o = (Object)New(t);
+            if (o.id == 0) o = o.Dup();
+            o.name = name;
+            return o;
+        }
+
+        static object New(Type t) => t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+            ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 
         static GameObject Child(Component owner, string name)
         {

@@ -85,6 +85,9 @@ namespace UnityEngine
         public Component AddComponent(Type t)
         {
             if (typeof(Transform).IsAssignableFrom(t)) return transform;
+            foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                    if (need != null && Own(need) == null) AddComponent(need);
             Component c = (Component)Activator.CreateInstance(t, true);
             c.go = this;
             comps.Add(c);
@@ -148,7 +151,7 @@ namespace UnityEngine
             string[] parts = name.TrimStart('/').Split('/');
             foreach (GameObject g in EngineLoop.all.ToArray())
             {
-                if (g.destroyed || !g.activeInHierarchy || g.name != parts[0] || (parts.Length > 1 && g.transform.par != null)) continue;
+                if (g.destroyed || !g.activeInHierarchy || g.name != parts[0] || (name.StartsWith("/") && g.transform.par != null)) continue;
                 if (parts.Length == 1) return g;
                 Transform t = g.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
                 if (t != null && t.go.activeInHierarchy) return t.go;

@@ -50,13 +50,8 @@ namespace UnityEngine
             if (t.IsAssignableFrom(typeof(TextAsset)) && Files().ContainsKey(key)) o = Text(key);
             else if (t == typeof(GameObject) || t == typeof(Object))
                 o = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true) { unknown = true };
-            else if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && !typeof(Component).IsAssignableFrom(t) && t != typeof(TextAsset))
-            {
-                o = (Object)Activator.CreateInstance(t, true);
-                o.name = path;
-            }
-            else return null;
-            return cache[ck] = o;
+            else if (typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && t != typeof(TextAsset)) o = EngineLoop.Blank(t, path);
+            return o == null ? null : cache[ck] = o;
         }
 
         public static T[] LoadAll<T>(string path) where T : Object

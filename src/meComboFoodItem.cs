@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class meComboFoodItem : MonoBehaviour
+{
+	public meComboItem comboItem;
+	public bool hasAddOn;
+	public int coastalAddonId;
+}
