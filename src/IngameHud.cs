@@ -80,7 +80,7 @@ public class IngameHud : UIProperty
         while (true)
         {
             if( meGameController.controller.gameState == meGameController.GameState.End 
-                || meGameController.controller.gameState == meGameController.GameState.Menu)
+                || meGameController.controller.gameState == meGameController.GameState.None)
             {
                 timerText.text = "00:00";
                 setTimerColorRed(false);

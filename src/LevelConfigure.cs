@@ -42,6 +42,7 @@ public class LevelConfigure : MonoBehaviour
 		LoadCuisineData();
 	}
 
+	//A loaded level (Events.onLevelLoad) and a replay both put the level's raw items on the kitchen's plates
 	void OnEnable()
 	{
 		Events.onLevelLoad += SetConfiguredItem;

@@ -61,7 +61,7 @@ public class UIPopupSupplyReward : meUI.UIMonoProperty
     }
 
     /// <summary>
-    /// Maps each bonus type to its icon: DOLLAR uses the supply sprite, and any value outside the
+    /// Maps each bonus type to its icon: SUPPLIES uses the supply sprite, and any value outside the
     /// three enum members gives null.
     /// </summary>
     private Sprite GetIconSprite(UIDailyBonusType currncy)

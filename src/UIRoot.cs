@@ -264,7 +264,7 @@ public class UIRoot : MonoBehaviour
 			return;
 		}
 
-		if((meGameController.controller.gameState == meGameController.GameState.Menu 
+		if((meGameController.controller.gameState == meGameController.GameState.ToIdle 
 			||     meGameController.controller.gameState == meGameController.GameState.End ) 
 		   	&& !UIRoot.root.popups.backPanel.activeSelf 
 			&& !UIRoot.root.tutorial.rectangularFocus.gameObject.activeInHierarchy)

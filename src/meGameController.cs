@@ -15,7 +15,9 @@ public class meGameController : MonoBehaviour
         InGame,/*WE ARE IN GAME STATE WHEN GAMEPLAY SCREEN IS LIVE*/
         Pause,/*WE ARE IN Pause STATE WHEN PAUSE PANEL IS LIVE INSIDE GAMEPLAY SCREEN*/
         TutorialIngame,/*WE ARE IN TUTORIALGAME STATE WHEN GAMEPLAY SCREEN IS LIVE AS GAME IS IN TUTORIAL MODE*/
-        End/*WE ARE IN END STATE WHEN END PANEL IS LIVE INSIDE GAMEPLAY SCREEN*/
+        End,/*WE ARE IN END STATE WHEN END PANEL IS LIVE INSIDE GAMEPLAY SCREEN*/
+        ToIdle,
+        None
     }
     public string dataFilename = "CookingData";
     private string dataPath;

@@ -18,6 +18,10 @@ public class meSupplements : MonoBehaviour
 	protected virtual void AddOn(meFoodItem f)
 	{
 		f.hasAddOn = true;
+		if (f.nextPID == processID)
+		{
+			f.ProcessDone(processID);
+		}
 	}
 
 	protected virtual void AddOn(meComboFoodItem c)
