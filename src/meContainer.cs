@@ -41,10 +41,9 @@ public class meContainer : MonoBehaviour
 	void OnGameOver()
 	{
 		foreach (GameObject p in plates)
-		{
 			for (int i = p.transform.childCount - 1; i >= 0; i--)
-				DestroyImmediate(p.transform.GetChild(i).gameObject);
-		}
+				if (IsItem(p.transform.GetChild(i)))
+					DestroyImmediate(p.transform.GetChild(i).gameObject);
 		Sync();
 	}
 
@@ -53,10 +52,22 @@ public class meContainer : MonoBehaviour
 		Sync();
 	}
 
+	static bool IsItem(Transform t)
+	{
+		return t.GetComponent<meFoodItem>() != null || t.GetComponent<meComboFoodItem>() != null || t.GetComponent<meDrink>() != null;
+	}
+
 	static bool HasItem(GameObject plate)
 	{
-		return plate.GetComponentInChildren<meFoodItem>(true) != null || plate.GetComponentInChildren<meComboFoodItem>(true) != null
-			|| plate.GetComponentInChildren<meDrink>(true) != null;
+		foreach (Transform t in plate.transform)
+			if (IsItem(t))
+				return true;
+		return false;
+	}
+
+	static bool Finished(meFoodItem f)
+	{
+		return f.currentFoodState == meFoodItem.iStates.COOKED && (f.NextProcess == -1 || f.NextProcess == 9);
 	}
 
 	// A plate is shown only while it holds something; the chef's hand flags follow the plates.
@@ -137,9 +148,11 @@ public class meContainer : MonoBehaviour
 		return all;
 	}
 
-	// Gives a raw item the dish it becomes at the station processID, preferring a dish a customer waits for.
+	// Gives an untouched raw item the dish it becomes at the station processID, preferring a dish a customer waits for.
 	bool Resolve(meFoodItem f, int processID)
 	{
+		if (f.foodItem.processIds.Length > 0 && f.foodItem.processIds[0] == processID)
+			return true;
 		meItem best = null;
 		int bestScore = -1;
 		foreach (meItem c in LevelConfigure.getItemsFromRawID(f.foodItem.rawItemId))
@@ -154,9 +167,8 @@ public class meContainer : MonoBehaviour
 			}
 		}
 		if (best == null)
-			return f.foodItem.processIds.Length > 0 && f.foodItem.processIds[0] == processID;
-		if (best != f.foodItem)
-			f.SetFood(best);
+			return false;
+		f.SetFood(best);
 		return true;
 	}
 
@@ -175,7 +187,7 @@ public class meContainer : MonoBehaviour
 		if (strict)
 			return false;
 		return System.Array.IndexOf(f.foodItem.processIds, processID) >= 0
-			|| (f.currentFoodState == meFoodItem.iStates.COOKED && f.NextProcess == -1);
+			|| Finished(f);
 	}
 
 	public List<meFoodItem> getItemsFromBothHands(int processID, bool strict = true)
@@ -225,12 +237,12 @@ public class meContainer : MonoBehaviour
 
 	public meFoodItem getCompleteCookedItem()
 	{
-		return Held().Find(f => f.isAPowerUp() || (f.currentFoodState == meFoodItem.iStates.COOKED && f.NextProcess == -1));
+		return Held().Find(f => f.isAPowerUp() || Finished(f));
 	}
 
 	public meFoodItem getCookedItemToServe(int itemId, int coastalAddOn)
 	{
-		return Held().Find(f => f.currentFoodState == meFoodItem.iStates.COOKED && f.foodItem.itemId == itemId && f.coastal_AddOn == coastalAddOn);
+		return Held().Find(f => Finished(f) && f.foodItem.itemId == itemId && f.coastal_AddOn == coastalAddOn);
 	}
 
 	public meComboFoodItem getComboItemByID(int comboID)
@@ -292,7 +304,7 @@ public class meContainer : MonoBehaviour
 
 	public List<meFoodItem> getCookedItems()
 	{
-		return Held().FindAll(f => f.currentFoodState == meFoodItem.iStates.COOKED && !f.isAPowerUp() && (f.NextProcess == -1 || f.NextProcess == 9));
+		return Held().FindAll(f => Finished(f) && !f.isAPowerUp());
 	}
 
 	public GameObject CombineDishes(meComboItem combo)
@@ -376,7 +388,7 @@ public class meContainer : MonoBehaviour
 	static void HidePlateIfEmpty(GameObject plate, Object leaving)
 	{
 		foreach (Transform t in plate.transform)
-			if (t.gameObject != leaving && (t.GetComponent<meFoodItem>() != null || t.GetComponent<meComboFoodItem>() != null || t.GetComponent<meDrink>() != null))
+			if (t.gameObject != leaving && IsItem(t))
 				return;
 		plate.SetActive(false);
 	}

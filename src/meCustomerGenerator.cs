@@ -184,7 +184,7 @@ public class meCustomerGenerator : MonoBehaviour
 		int level = LevelConfigure.getInstance.currentLevel.levelNumber;
 		if (meGameController.CurrentCusine == EnumCusine.Coastal)
 		{
-			StationsColliders[] cols = meSectionGeomatry.geomatry.kitchenController.stationsColliders;
+			meKitchenControllerBase.StationsColliders[] cols = meSectionGeomatry.geomatry.kitchenController.stationsColliders;
 			for (int i = 0; i < 2 && 3 + i < cols.Length; i++)
 			{
 				meSoupStation soup = cols[3 + i].obj.GetComponent<meSoupStation>();

@@ -11,15 +11,14 @@ public class meFoodItem : MonoBehaviour
 	public int nextPID = -2;
 	public bool hasAddOn;
 	public int coastal_AddOn;
-	public bool powerUp;
 
-	// The first process the item still needs; -1 once every process is done.
+	// The process the item needs next; -1 once every process is done (a cooked item with no record counts as done).
 	public int NextProcess
 	{
 		get
 		{
 			if (nextPID == -2)
-				nextPID = foodItem != null && foodItem.processIds.Length > 0 ? foodItem.processIds[0] : -1;
+				nextPID = currentFoodState != iStates.COOKED && foodItem != null && foodItem.processIds.Length > 0 ? foodItem.processIds[0] : -1;
 			return nextPID;
 		}
 	}
@@ -54,6 +53,6 @@ public class meFoodItem : MonoBehaviour
 
 	public bool isAPowerUp()
 	{
-		return powerUp;
+		return GetComponent<meDrink>() != null;
 	}
 }

@@ -9,11 +9,8 @@ public class meSeat : MonoBehaviour
 
 	void Awake()
 	{
-		if (location != null)
-			return;
-		foreach (meCustomerLocation l in FindObjectsOfType<meCustomerLocation>())
-			if (l.tableRefPoint == gameObject)
-				location = l;
+		if (location == null)
+			location = GetComponentInParent<meCustomerLocation>();
 	}
 
 	public meCustomer getCustomer()
