@@ -15,7 +15,7 @@ public static class GameScene
         typeof(meInAppController), typeof(UIRoot), typeof(meAudioController), typeof(LevelConfigure), typeof(meLevelController),
         typeof(meCustomerGenerator), typeof(mePowerUpController), typeof(meDailyChallengeController), typeof(AssignTask),
         typeof(TutorialController), typeof(UIDailyChallengePopUp), typeof(dcOperationManager), typeof(meVFXController),
-        typeof(meInGameVFX), typeof(UIProgressiveStoryController), typeof(UIBGScale), typeof(PermissionController), typeof(meMainStory),
+        typeof(meInGameVFX), typeof(UIProgressiveStoryController), typeof(UIBGScale), typeof(PermissionController), typeof(meMainStory), typeof(UIStory),
     };
 
     public static void Build()
@@ -23,6 +23,7 @@ public static class GameScene
         GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
         cam.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
+        cam.AddComponent<SceneLayout>();
         foreach (Type t in Roots)
         {
             GameObject go = new GameObject(t.Name);
@@ -38,7 +39,7 @@ public static class GameScene
         StringBuilder sb = new StringBuilder();
         foreach (GameObject go in EngineLoop.Objects.Where(g => g.activeInHierarchy))
         {
-            Text text = go.GetComponent<Text>();
+            Text text = go.GetComponentsInChildren<Text>(true).FirstOrDefault(x => x.gameObject == go);
             sb.AppendLine(text == null ? Path(go.transform) : Path(go.transform) + ": " + text.text);
         }
         return sb.ToString();
@@ -81,6 +82,52 @@ public static class GameScene
     }
 
     static object Arg(string s, Type t) => t.IsEnum ? Enum.Parse(t, s) : Convert.ChangeType(s, t);
+}
+
+// What the scene file holds beyond the fill's references, set after the fill and before any object wakes:
+// hidden panels, the splash's loading bar, the story panel, the shop's data slots and combo cards, the level pages' snap,
+// the settings panel's own toggles.
+public class SceneLayout : MonoBehaviour
+{
+    public UIRoot ui;
+    public UIStory story;
+
+    void Awake()
+    {
+        foreach (GameObject g in EngineLoop.Objects) if (g.name == "root" && g != ui.splash.root) g.SetActive(false);
+        DestroyImmediate(ui.storyTextPanel);
+        ui.storyTextPanel = story.gameObject;
+        story.gameObject.SetActive(false);
+        ui.splash.disableTime = 2f;
+        ui.splash.LoadiingScreen.SetActive(false);
+        ui.splash.loadingObject.SetActive(false);
+        DestroyImmediate(ui.loadingScreen.root);
+        ui.loadingScreen.root = ui.splash.LoadiingScreen;
+        Part<Slider>(ui.splash.LoadiingScreen, "loadingBar").gameObject.AddComponent<UIProgressbar>().timeToComplete = 4f;
+        Transform timer = ui.hud.worldHud.txTimeSupplyReplnish.transform;
+        timer.SetParent(Part<Transform>(timer.parent.gameObject, "supplyTimer"), false);
+        ui.shop.coinData = Slots<UIShop.ShopCardData>(4);
+        ui.shop.SupplyData = Slots<UIShop.ShopCardData>(3);
+        ui.coinOffer.offers = Slots<DiwaliOfferCoin>(3);
+        ui.comboShop.combos = Slots<ShopCombo>(2);
+        ui.comboShop.comboCards = new[] { Part<UIComboCard>(ui.comboShop.root, "comboCard0"), Part<UIComboCard>(ui.comboShop.root, "comboCard1") };
+        ui.levelSelect.panel.AddComponent<ScrollSnapRect>();
+        UISettingsPanel set = ui.popups.settings;
+        set.toggleMusic = Part<UIToggle>(set.root, "toggleMusic");
+        set.toggleSFX = Part<UIToggle>(set.root, "toggleSFX");
+        set.toggleGPG = Part<UIToggle>(set.root, "toggleGPG");
+    }
+
+    static T[] Slots<T>(int n) where T : new() => Enumerable.Range(0, n).Select(_ => new T()).ToArray();
+
+    static T Part<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject g = new GameObject(name);
+        g.transform.SetParent(parent.transform, false);
+        T c = g.GetComponent<T>() ?? g.AddComponent<T>();
+        EngineLoop.Fill(g);
+        return c;
+    }
 }
 
 public static class Program

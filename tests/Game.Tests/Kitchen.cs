@@ -1,0 +1,229 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+// A kitchen as the cuisine prefab held it, built by the test after Harness.BootToWorldMap(); the game loads it, its level and starts it.
+public static class Kitchen
+{
+    public static GameObject Root => meSectionGeomatry.geomatry.gameObject;
+    public static meKitchenControllerBase Controller => meSectionGeomatry.geomatry.kitchenController;
+    public static PlayerController Chef => PlayerController.Player;
+    public static meCustomerLocation[] Tables;
+    public static meRawItemPlate[] Plates;
+
+    // Builds chef, hands, raw plates and three tables into the cuisine prefab and loads it as choosing the cuisine does.
+    public static void Build(EnumCusine cuisine = EnumCusine.Northen)
+    {
+        Scenery();
+        GameObject chef = Asset("k1/Chef");
+        chef.AddComponent<PolyNavAgent>().maxSpeed = 20f;
+        chef.AddComponent<AudioSource>();
+        chef.AddComponent<meContainer>();
+        PlayerController pc = chef.AddComponent<PlayerController>();
+        pc.priyaSkeletonAnimations = new Spine.Unity.SkeletonAnimation[3];
+        for (int i = 0; i < 3; i++) pc.priyaSkeletonAnimations[i] = Obj("Skeleton" + i, chef.transform, 0, 0).AddComponent<Spine.Unity.SkeletonAnimation>();
+        pc.priyaCharacter = pc.priyaSkeletonAnimations[1];
+        EngineLoop.Fill(chef);
+        meLevelController lc = meLevelController.instance;
+        if (lc.PlayerObject != null) UnityEngine.Object.DestroyImmediate(lc.PlayerObject);
+        lc.playerPrefab = chef;
+        typeof(meLevelController).GetMethod("InstantiatePlayer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lc, null);
+
+        GameObject k = Asset(DataConst.getPrefabpath(cuisine));
+        k.AddComponent<AudioSource>();
+        meSectionGeomatry sg = k.AddComponent<meSectionGeomatry>();
+        Type kt = cuisine == EnumCusine.Southern ? typeof(meSouthernKitchenController) : cuisine == EnumCusine.Coastal ? typeof(meCoastalKitchenController) : typeof(meNorthernKitchenController);
+        meKitchenControllerBase kc = (meKitchenControllerBase)Obj("Kitchen", k.transform, 0, 0).AddComponent(kt);
+        sg.kitchenController = kc;
+        sg.playerParent = Obj("PlayerParent", k.transform, 0, 0).transform;
+        sg.playerTarget = Obj("PlayerTarget", k.transform, 0, 0).transform;
+        kc.platesForRowItem = new GameObject[6];
+        for (int i = 0; i < 6; i++) kc.platesForRowItem[i] = Tapable<meRawItemPlate>("Plate" + i, kc.transform, -5 + 2 * i, -4).gameObject;
+        kc.customerLocations = new GameObject[3];
+        kc.customerSeatsSpace = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            meCustomerLocation loc = Tapable<meCustomerLocation>("Table" + i, kc.transform, -4 + 4 * i, 4);
+            loc.locationIndex = i;
+            loc.tableRefPoint = Obj("Seat", loc.transform, 0, 1);
+            loc.tableRefPoint.AddComponent<meSeat>().location = loc;
+            loc.customerCoinsVariations = new GameObject[3];
+            for (int c = 0; c < 3; c++) (loc.customerCoinsVariations[c] = Obj("Coins" + c, loc.transform, 0, 0)).SetActive(false);
+            (loc.tipObject = Obj("Tip", loc.transform, 0, 0)).SetActive(false);
+            loc.tipText = Obj("TipText", loc.tipObject.transform, 0, 0).AddComponent<TextMesh>();
+            kc.customerLocations[i] = loc.gameObject;
+            kc.customerSeatsSpace[i] = Obj("CustomerSpace" + i, kc.transform, -4 + 4 * i, 5);
+        }
+        kc.drinks = new[] { new UIDrinkData { id = 0, coins = 5 } };
+        kc.decorUpgrades = new UIDecorUpgrades[4];
+        for (int i = 0; i < 4; i++) kc.decorUpgrades[i] = new UIDecorUpgrades { type = (DataConst.enDecor)(100 * i + 100), upgrades = new[] { new DecorUpgrade() } };
+        EngineLoop.Fill(k);
+        meGameController.CurrentCusine = cuisine;
+        meGameController.controller.LoadCusineGeomatry();
+        Harness.Wait(1.5f);
+        Tables = Array.ConvertAll(Controller.customerLocations, g => g.GetComponent<meCustomerLocation>());
+        Plates = Array.ConvertAll(Controller.platesForRowItem, g => g.GetComponent<meRawItemPlate>());
+    }
+
+    // Adds a station object T at (x,y) in the kitchen (or under parent): BoxCollider tagged "targetCol", children "pos", "Lock", "Cover", a progress bar.
+    public static T Station<T>(float x, float y, Transform parent = null) where T : Component
+    {
+        EngineLoop.Held = true;
+        T s = Tapable<T>(typeof(T).Name, parent ?? Controller.transform, x, y);
+        Obj("Lock", s.transform, x, y).SetActive(false);
+        Obj("Cover", s.transform, x, y).SetActive(false);
+        UIKitchenItemProgress pr = Obj("Progress", s.transform, x, y + 0.6f).AddComponent<UIKitchenItemProgress>();
+        pr.childObject = Obj("Bar", pr.transform, x, y + 0.6f);
+        pr.progressBar = Obj("ProgressBar", pr.childObject.transform, x, y + 0.6f).AddComponent<ProgressBar>();
+        s.gameObject.AddComponent<AudioSource>();
+        EngineLoop.Fill(s.gameObject);
+        return s;
+    }
+
+    // Adds an appliance group G (process id, cook/burn seconds, its slots) with one slot T at (x,y); slotsField names the controller's slot array, if any.
+    public static T Appliance<G, T>(int processID, float x, float y, int cook = 3, int burn = 4, string slotsField = null) where G : meKitchenItems where T : Component
+    {
+        EngineLoop.Held = true;
+        G g = Obj(typeof(G).Name, Controller.transform, 0, 0).AddComponent<G>();
+        g.processID = processID;
+        g.defaultValue = new Upgrades { processTime = cook, burningTime = burn, capacity = 1, coinGeneration = 5 };
+        g.upgrades = new[] { new Upgrades { processTime = cook, burningTime = burn, capacity = 1, coinGeneration = 5 } };
+        EngineLoop.Fill(g.gameObject);
+        T slot = Station<T>(x, y, g.transform);
+        if (slot is meStationBase sb) { sb.processID = processID; g.stations = new[] { sb }; }
+        Controller.ApplianceMapping = Append(Controller.ApplianceMapping, new ApplianceIdDuo { Appliance = g.gameObject, StationID = processID });
+        Controller.stationObject = Append(Controller.stationObject, (UnityEngine.Object)g.gameObject);
+        if (slotsField != null) Controller.GetType().GetField(slotsField).SetValue(Controller, new[] { slot.gameObject });
+        Harness.Wait(0.1f);
+        return slot;
+    }
+
+    // Adds a self-upgrading station T (a meStationPlusControl such as meIdli, meDosa, meAppam) of this type at (x,y).
+    public static T Processor<T>(DataConst.enSouhernAppliance type, float x, float y, int cook = 3, int burn = 4) where T : meStationPlusControl
+    {
+        T s = Station<T>(x, y);
+        s.type = type;
+        s.processID = (int)type;
+        s.defaultValue = new Upgrades { processTime = cook, burningTime = burn, capacity = 1 };
+        s.upgrades = new[] { new Upgrades { processTime = cook, burningTime = burn, capacity = 1 } };
+        Controller.ApplianceMapping = Append(Controller.ApplianceMapping, new ApplianceIdDuo { Appliance = s.gameObject, StationID = (int)type });
+        Harness.Wait(0.1f);
+        return s;
+    }
+
+    // Loads the level through UILevelSelect.LoadLevel (tutorials marked done), presses play and waits until InGame.
+    public static void StartLevel(int level, int day = 1)
+    {
+        meGameController.CuisineInfo.listLevelTutorialsFinished.Add(level);
+        meGameController.playerDaya.isTapAndHoldTuorialfinished = true;
+        UIRoot.root.levelSelect.LoadLevel(day, level);
+        Harness.Wait(1f);
+        UIRoot.root.preLevelSelect.OnPrelevelSelectPlayButton();
+        Harness.Wait(0.5f);
+    }
+
+    // Taps the object's world x,y as the player would, then runs frames (the chef walks there and acts on arrival).
+    public static void Tap(Component c, float seconds = 1.5f) => Tap(c.transform.position, seconds);
+    public static void Tap(Vector3 p, float seconds = 1.5f)
+    {
+        Input.Tap(new Vector3(p.x, p.y, 0));
+        Harness.Wait(seconds);
+    }
+
+    // Seats a customer with this order (or a drink) at a free table through the generator, then waits until the order shows.
+    public static meCustomer Seat(iObjects order, bool drink = false)
+    {
+        meCustomerGenerator.CGenerator.InitCustomer(order, drink);
+        Harness.Wait(1.5f);
+        return Array.Find(Tables, t => t.tableRefPoint.GetComponent<meSeat>().getCustomer() != null && Harness.Find<meCustomer>() != null)?
+            .tableRefPoint.GetComponent<meSeat>().getCustomer();
+    }
+
+    // An order of one dish by item id.
+    public static iObjects Order(int itemId) => new iObjects { item = LevelConfigure.getItemByID(itemId) };
+
+    // What the chef holds (food, combos and drinks on both hand plates).
+    public static Component[] Held() => Array.FindAll(meContainer.Contain.GetComponentsInChildren<Component>(), c => c is meFoodItem || c is meComboFoodItem || c is meDrink);
+
+    // Scene content the game scene's inspector held: raw-item and customer prefabs, VFX pools, HUD table points, stars and feedback.
+    static void Scenery()
+    {
+        meLevelController lc = meLevelController.instance;
+        GameObject raw = Asset("k1/RawItem");
+        raw.AddComponent<SpriteRenderer>(); raw.AddComponent<Animator>(); raw.AddComponent<meFoodItem>();
+        lc.rowItemPrefab = raw;
+        GameObject cust = Asset("k1/Customer");
+        cust.AddComponent<AudioSource>();
+        meCustomer mc = cust.AddComponent<meCustomer>();
+        mc.cWaitingBar = Obj("Bar", Obj("InGameTimer", cust.transform, 0, 1).transform, 0, 0).AddComponent<Slider>();
+        mc.customerVFX = new Effects();
+        foreach (string e in new[] { "angryEffect", "happyEff", "inEffect", "outEffect" })
+        {
+            GameObject fx = Obj(e, cust.transform, 0, 0);
+            fx.AddComponent<ParticleSystem>();
+            fx.SetActive(false);
+            typeof(Effects).GetField(e).SetValue(mc.customerVFX, fx);
+        }
+        mc.customerTipPercent = 20;
+        mc.cutomerCuisineSpecificValues = new CustomerVariables[3];
+        for (int i = 0; i < 3; i++) mc.cutomerCuisineSpecificValues[i] = new CustomerVariables { customerEatingTime = 1, customerWaitTime = 90, customerOrderTime = 1 };
+        EngineLoop.Fill(cust);
+        meCustomerGenerator.CGenerator.customerPrefabs = new[] { cust };
+        meCustomerGenerator.CGenerator.firstCustomerDelay = meCustomerGenerator.CGenerator.spawnDelay = 1000f;
+        meVFXController vfx = meVFXController.vfxController;
+        string[] names = { "GreenCheckMark", "FoodPickup", "FoodReady", "BurntFood", "Coin_ToHUD", "supply" };
+        vfx.vfxObjectPrefabs = Array.ConvertAll(names, n =>
+        {
+            GameObject p = Asset("k1/" + n);
+            p.AddComponent<meEffect>();
+            if (n == "Coin_ToHUD" || n == "supply") p.AddComponent<UIFlyToPos>();
+            return new meVFXController.VFXObject { vfxPrefab = p, amountToPool = 8 };
+        });
+        typeof(meVFXController).GetMethod("Start", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vfx, null);
+        IngameHud hud = UIRoot.root.hud.ingameHud;
+        hud.customerReferencePoint = new GameObject[3];
+        hud.starsFill = new GameObject[3];
+        UIFeedback fb = Obj("Feedback", hud.root.transform, 0, 0).AddComponent<UIFeedback>();
+        fb.feedbackObject = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            hud.customerReferencePoint[i] = Obj("CustomerPoint" + i, hud.root.transform, -4 + 4 * i, 4);
+            hud.starsFill[i] = Obj("Star" + i, hud.root.transform, i, 0);
+            (fb.feedbackObject[i] = Obj("Feedback" + i, fb.transform, -4 + 4 * i, 4)).SetActive(false);
+            Obj("Text", fb.feedbackObject[i].transform, 0, 0).AddComponent<Text>();
+        }
+    }
+
+    // A fresh blank prefab (an asset: not in the scene until instantiated).
+    static GameObject Asset(string path)
+    {
+        UnityEngine.Object.DestroyImmediate(Resources.Load<GameObject>(path));
+        return Resources.Load<GameObject>(path);
+    }
+
+    static GameObject Obj(string name, Transform parent, float x, float y)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.SetParent(parent, false);
+        g.transform.position = new Vector3(x, y, 0);
+        return g;
+    }
+
+    static T Tapable<T>(string name, Transform parent, float x, float y) where T : Component
+    {
+        GameObject g = Obj(name, parent, x, y);
+        g.tag = "targetCol";
+        g.AddComponent<BoxCollider>();
+        Obj("pos", g.transform, x, y - 0.8f);
+        return g.AddComponent<T>();
+    }
+
+    static X[] Append<X>(X[] a, X x)
+    {
+        X[] n = new X[(a?.Length ?? 0) + 1];
+        a?.CopyTo(n, 0);
+        n[n.Length - 1] = x;
+        return n;
+    }
+}

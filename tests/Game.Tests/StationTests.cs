@@ -1,0 +1,274 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Every kitchen station driven through the chef's taps (PlayerController dispatches on arrival) in a kitchen the test builds.
+public class StationTests
+{
+    const meFoodItem.iStates Cooking = meFoodItem.iStates.COOKING, Cooked = meFoodItem.iStates.COOKED, Burnt = meFoodItem.iStates.BURENED;
+
+    static void Open(EnumCusine cuisine)
+    {
+        Harness.BootToWorldMap();
+        Kitchen.Build(cuisine);
+        meGameController.CuisineInfo.isBurnTutorialFinish = true;
+    }
+
+    // Taps the raw plate holding this raw item and returns what the chef took from it.
+    static meFoodItem Take(int rawId)
+    {
+        Component[] before = Kitchen.Held();
+        Kitchen.Tap(Array.Find(Kitchen.Plates, p => p.getItem() != null && p.getItem().foodItem.rawItemId == rawId));
+        return (meFoodItem)Kitchen.Held().Single(c => !before.Contains(c));
+    }
+
+    static meFoodItem On(Component station) => station.GetComponentInChildren<meFoodItem>();
+    static bool Holds(Component c) => c != null && Kitchen.Held().Contains(c);
+
+    static void Drop()
+    {
+        foreach (Component c in Kitchen.Held()) UnityEngine.Object.DestroyImmediate(c.gameObject);
+        Harness.Wait(0.1f);
+    }
+
+    static T Middle<T>(int processID, float x, float y, int cook) where T : meMiddleBase
+    {
+        T m = Kitchen.Station<T>(x, y);
+        m.processID = processID;
+        m.upgrades = new[] { new Upgrades { processTime = cook, capacity = 1 } };
+        m.GetType().GetField("isActivated").SetValue(m, true);
+        return m;
+    }
+
+    // A drink glass prefab (an asset) for the drink station and the power-up table.
+    static GameObject Glass()
+    {
+        UnityEngine.Object.DestroyImmediate(Resources.Load<GameObject>("k2/Glass"));
+        GameObject g = Resources.Load<GameObject>("k2/Glass");
+        g.AddComponent<SpriteRenderer>();
+        g.AddComponent<meDrink>();
+        return g;
+    }
+
+    static meDrinkStation DrinkStation(int processID, float x, float y)
+    {
+        meDrinkStation d = Kitchen.Station<meDrinkStation>(x, y);
+        d.processID = processID;
+        d.iActiveLvl = 1;
+        d.upgrades = new[] { new Upgrades { processTime = 2, capacity = 1 } };
+        d.Drink = Glass();
+        return d;
+    }
+
+    static T Processor<T>(DataConst.enSouhernAppliance type, float x, float y) where T : meStationPlusControl
+    {
+        T p = Kitchen.Station<T>(x, y);
+        p.type = type;
+        p.upgrades = new[] { new Upgrades { processTime = 3, burningTime = 4, capacity = 1 } };
+        p.isActivated = true;
+        return p;
+    }
+
+    static T Pot<T>(float x, float y) where T : meContainerBase => Kitchen.Station<T>(x, y);
+
+    [Fact]
+    public void NorthernTandoorFryerChopperMasalaAndWarming()
+    {
+        Open(EnumCusine.Northen);
+        var kc = (meNorthernKitchenController)Kitchen.Controller;
+        meTandoor tandoor = Kitchen.Appliance<meTandoorStation, meTandoor>(1, -4, 0, slotsField: "tandoorStationSpcae");
+        meFryer fryer = Kitchen.Appliance<meFryingStation, meFryer>(3, -2, 0, slotsField: "fryStationSpace");
+        meWarming warming = Kitchen.Appliance<meWarmingStation, meWarming>(7, 0, 0, slotsField: "warmingStationSpace");
+        meChopper chopper = Middle<meChoppingStation>(4, 2, 0, 2).gameObject.AddComponent<meChopper>();
+        kc.choppingStoragePot = new[] { Pot<meChoppedContainer>(2, -2).gameObject };
+        meMasalaMix masala = Middle<meMasalaStation>(2, 4, 0, 2).gameObject.AddComponent<meMasalaMix>();
+        kc.spicesStoragePot = new[] { Pot<meMasalaContainer>(4, -2).gameObject };
+        meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
+        meDrinkStation drinks = DrinkStation(6, 6, 2);
+        mePowerUpTableStation table = Kitchen.Station<mePowerUpTableStation>(6, -2);
+        table.Drink = drinks.Drink;
+        kc.drinks = new[] { kc.drinks[0], new UIDrinkData { id = 5, isSpecialDrink = true } };
+        EngineLoop.Held = true;
+        EngineLoop.Fill(new GameObject("ChopperChef").AddComponent<meChopperCharacter>().gameObject);
+        Kitchen.StartLevel(20);
+
+        // tandoor: raw paneer cooks into Paneer Tikka after 3 s, comes back cooked; a samosa is refused
+        meFoodItem paneer = Take(1);
+        Kitchen.Tap(tandoor);
+        Assert.Equal(paneer, On(tandoor));
+        Assert.Equal(Cooking, paneer.currentFoodState);
+        Harness.Wait(2.5f);
+        Assert.Equal(Cooked, paneer.currentFoodState);
+        Kitchen.Tap(tandoor);
+        Assert.True(Holds(paneer));
+        Assert.Equal("Paneer Tikka", paneer.foodItem.itemName);
+        meFoodItem samosa = Take(3);
+        Kitchen.Tap(tandoor);
+        Assert.Null(On(tandoor));
+        Assert.True(Holds(samosa));
+
+        // warming keeps the cooked tikka and gives it back; it refuses the raw samosa
+        Kitchen.Tap(warming);
+        Assert.Equal(paneer, On(warming));
+        Assert.True(Holds(samosa));
+        Kitchen.Tap(warming);
+        Assert.True(Holds(paneer));
+
+        // fryer: the samosa cooks, then burns when left 4 s more; the bin takes the burnt one
+        Kitchen.Tap(fryer);
+        Assert.Equal(samosa, On(fryer));
+        Harness.Wait(2.5f);
+        Assert.Equal(Cooked, samosa.currentFoodState);
+        Harness.Wait(4f);
+        Assert.Equal(Burnt, samosa.currentFoodState);
+        Kitchen.Tap(fryer);
+        Assert.True(Holds(samosa));
+        int trash = meGameController.controller.pluginManager.analytics.ItemTrashCount;
+        Kitchen.Tap(bin);
+        Assert.False(Holds(samosa));
+        Assert.True(Holds(paneer));
+        Assert.Equal(trash + 1, meGameController.controller.pluginManager.analytics.ItemTrashCount);
+
+        // chopper refuses the cooked tikka, chops raw paneer into its pot, masala spices it into Paneer Butter Masala
+        Kitchen.Tap(chopper);
+        Assert.False(chopper.isBusy);
+        Assert.True(Holds(paneer));
+        Drop();
+        meFoodItem pbm = Take(1);
+        Kitchen.Tap(chopper);
+        Assert.True(chopper.isBusy);
+        Harness.Wait(2.5f);
+        Assert.False(chopper.isBusy);
+        Assert.Equal(pbm, kc.choppingStoragePot[0].GetComponentInChildren<meFoodItem>());
+        Assert.Equal(2, pbm.NextProcess);
+        Kitchen.Tap(kc.choppingStoragePot[0].transform);
+        Kitchen.Tap(masala);
+        Assert.True(masala.isBusy);
+        Harness.Wait(2.5f);
+        Assert.Equal(pbm, kc.spicesStoragePot[0].GetComponentInChildren<meFoodItem>());
+        Kitchen.Tap(kc.spicesStoragePot[0].transform);
+        Assert.True(Holds(pbm));
+        Assert.Equal(Cooked, pbm.currentFoodState);
+        Assert.Equal("Paneer Butter Masala", pbm.foodItem.itemName);
+        Drop();
+
+        // the drink station fills a glass by itself; the power-up table gives its premium item once; the bin takes a drink
+        Kitchen.Tap(drinks);
+        meDrink glass = Kitchen.Held().OfType<meDrink>().Single();
+        Assert.False(glass.isSpecialDrink);
+        Assert.Equal(0, glass.pid);
+        Kitchen.Tap(bin);
+        Assert.Empty(Kitchen.Held());
+        Assert.False(table.isStationEnabled());
+        table.SetPowerUpDrink(5);
+        Assert.True(table.isStationEnabled());
+        Kitchen.Tap(table);
+        meDrink premium = Kitchen.Held().OfType<meDrink>().Single();
+        Assert.True(premium.isSpecialDrink);
+        Assert.Equal(5, premium.pid);
+        Assert.False(table.isStationEnabled());
+        Kitchen.Tap(table);
+        Assert.Single(Kitchen.Held());
+    }
+
+    [Fact]
+    public void SouthernIdliDosaAppamTawaKadhaiAndChutney()
+    {
+        Open(EnumCusine.Southern);
+        meIdli idli = Processor<meIdli>(DataConst.enSouhernAppliance.Idli, -4, 0);
+        meDosa dosa = Processor<meDosa>(DataConst.enSouhernAppliance.Dosa, -2, 0);
+        meAppam appam = Processor<meAppam>(DataConst.enSouhernAppliance.Appam, 0, 0);
+        meTawa tawa = Kitchen.Appliance<meTawaStation, meTawa>(1, 2, 0);
+        new GameObject("Effects").transform.SetParent(tawa.transform, false);
+        tawa.Start();
+        meKadhai kadhai = Kitchen.Appliance<meFryingStation, meKadhai>(2, 4, 0, slotsField: "fryStationSpace");
+        meChatniStation chutney = Kitchen.Station<meChatniStation>(6, 0);
+        chutney.processID = 9;
+        meDustbin bin = Kitchen.Station<meDustbin>(6, 2);
+        Kitchen.StartLevel(24);
+        Kitchen.Seat(Kitchen.Order(4));
+
+        // idli: the batter a customer wants as Idli Chutney steams in 3 s and never burns; vada dough is refused
+        meFoodItem vada = Take(4);
+        Kitchen.Tap(idli);
+        Assert.Null(On(idli));
+        meFoodItem batter = Take(1);
+        Kitchen.Tap(idli);
+        Assert.Equal(batter, On(idli));
+        Assert.True(Holds(vada));
+        Harness.Wait(2.5f);
+        Assert.Equal(Cooked, batter.currentFoodState);
+        Harness.Wait(8f);
+        Assert.Equal(Cooked, batter.currentFoodState);
+        Kitchen.Tap(idli);
+        Assert.True(Holds(batter));
+        Assert.Equal("Idli Chutney", batter.foodItem.itemName);
+
+        // chutney goes only on a dish that takes it
+        Kitchen.Tap(chutney);
+        Assert.True(batter.hasAddOn);
+        Assert.Equal(-1, batter.NextProcess);
+        Drop();
+
+        // kadhai: vada fries, burns when left, the burnt vada goes to the bin
+        vada = Take(4);
+        Kitchen.Tap(kadhai);
+        Assert.Equal(vada, On(kadhai));
+        Harness.Wait(2.5f);
+        Assert.Equal(Cooked, vada.currentFoodState);
+        Assert.Equal("Medu Vada", vada.foodItem.itemName);
+        Harness.Wait(4f);
+        Assert.Equal(Burnt, vada.currentFoodState);
+        Kitchen.Tap(kadhai);
+        Assert.True(Holds(vada));
+        Kitchen.Tap(bin);
+        Assert.Empty(Kitchen.Held());
+
+        // tawa: rava becomes Uttapam; plain Uttapam takes no chutney
+        meFoodItem rava = Take(5);
+        Kitchen.Tap(tawa);
+        Assert.Equal(rava, On(tawa));
+        Harness.Wait(2.5f);
+        Kitchen.Tap(tawa);
+        Assert.True(Holds(rava));
+        Assert.Equal(Cooked, rava.currentFoodState);
+        Assert.Equal("Uttapam", rava.foodItem.itemName);
+        Kitchen.Tap(chutney);
+        Assert.False(rava.hasAddOn);
+        Drop();
+
+        // dosa: two parts; the filling alone is refused, the batter waits for it, then the pair cooks into Masala Dosa
+        meFoodItem filling = Take(6);
+        Kitchen.Tap(dosa);
+        Assert.Null(On(dosa));
+        Drop();
+        meFoodItem dosaBatter = Take(2);
+        Kitchen.Tap(dosa);
+        Assert.Equal(dosaBatter, On(dosa));
+        Assert.False(dosa.isBusy);
+        filling = Take(6);
+        Kitchen.Tap(dosa);
+        Assert.True(dosa.isBusy);
+        Assert.Single(dosa.GetComponentsInChildren<meFoodItem>());
+        Harness.Wait(8f);
+        Assert.Equal(Cooked, dosaBatter.currentFoodState);
+        Kitchen.Tap(dosa);
+        Assert.True(Holds(dosaBatter));
+        Assert.False(dosa.isBusy);
+        Assert.Equal("Masala Dosa", dosaBatter.foodItem.itemName);
+        Drop();
+
+        // appam: batter and vegetables go on together and come back as Appam
+        meFoodItem appamBatter = Take(3);
+        Take(6);
+        Kitchen.Tap(appam);
+        Assert.True(appam.isBusy);
+        Harness.Wait(3f);
+        Kitchen.Tap(appam);
+        Assert.True(Holds(appamBatter));
+        Assert.Single(Kitchen.Held());
+        Assert.Equal(Cooked, appamBatter.currentFoodState);
+        Assert.Equal("Appam", appamBatter.foodItem.itemName);
+    }
+}
