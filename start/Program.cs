@@ -1,5 +1,6 @@
 // The start: builds the game's start scene with the game's own classes and hands the engine loop the player's input.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -34,15 +35,20 @@ public static class GameScene
 
     public static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 
+    // Active objects in hierarchy order, each with its Text.
     public static string Screen()
     {
         StringBuilder sb = new StringBuilder();
-        foreach (GameObject go in EngineLoop.Objects.Where(g => g.activeInHierarchy))
-        {
-            Text text = go.GetComponentsInChildren<Text>(true).FirstOrDefault(x => x.gameObject == go);
-            sb.AppendLine(text == null ? Path(go.transform) : Path(go.transform) + ": " + text.text);
-        }
+        foreach (GameObject go in EngineLoop.Objects.Where(g => g.transform.parent == null)) Draw(go.transform, sb);
         return sb.ToString();
+    }
+
+    static void Draw(Transform t, StringBuilder sb)
+    {
+        if (!t.gameObject.activeSelf) return;
+        Text text = t.GetComponentsInChildren<Text>(true).FirstOrDefault(x => x.transform == t);
+        sb.AppendLine(text == null ? Path(t) : Path(t) + ": " + text.text);
+        foreach (Transform k in t) Draw(k, sb);
     }
 
     public static GameObject Active(string name) => EngineLoop.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
@@ -85,7 +91,7 @@ public static class GameScene
 }
 
 // What the scene file holds beyond the fill's references, set after the fill and before any object wakes:
-// hidden panels, the splash's loading bar, the story panel, the shop's data slots and combo cards, the level pages' snap,
+// hidden panels with their parts under their roots, the splash's loading bar, the story panel, the shop's data slots and combo cards, the level pages' snap,
 // the settings panel's own toggles.
 public class SceneLayout : MonoBehaviour
 {
@@ -94,13 +100,24 @@ public class SceneLayout : MonoBehaviour
 
     void Awake()
     {
-        foreach (GameObject g in EngineLoop.Objects) if (g.name == "root" && g != ui.splash.root) g.SetActive(false);
+        foreach (GameObject root in EngineLoop.Objects.Where(g => g.name == "root" && g != ui.splash.root).ToArray())
+        {
+            root.SetActive(false);
+            Transform owner = root.transform.parent;
+            foreach (MonoBehaviour c in owner.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.transform == owner))
+                foreach (object panel in Values(c).Where(v => !(v is UnityEngine.Object) && v.GetType().IsClass && v.GetType().Assembly != typeof(object).Assembly).Prepend(c))
+                    if (Values(panel).Contains(root))
+                        foreach (Transform t in Values(panel).Select(v => (v as GameObject)?.transform ?? (v as Component)?.transform).ToArray())
+                            if (t != null && t.parent == owner && t != root.transform) t.SetParent(root.transform, false);
+        }
         DestroyImmediate(ui.storyTextPanel);
         ui.storyTextPanel = story.gameObject;
         story.gameObject.SetActive(false);
         ui.splash.disableTime = 2f;
         ui.splash.LoadiingScreen.SetActive(false);
         ui.splash.loadingObject.SetActive(false);
+        ui.popups.gameInfo.startObject.SetActive(false);
+        ui.popups.gameInfo.endObject.SetActive(false);
         DestroyImmediate(ui.loadingScreen.root);
         ui.loadingScreen.root = ui.splash.LoadiingScreen;
         Part<Slider>(ui.splash.LoadiingScreen, "loadingBar").gameObject.AddComponent<UIProgressbar>().timeToComplete = 4f;
@@ -117,6 +134,10 @@ public class SceneLayout : MonoBehaviour
         set.toggleSFX = Part<UIToggle>(set.root, "toggleSFX");
         set.toggleGPG = Part<UIToggle>(set.root, "toggleGPG");
     }
+
+    static IEnumerable<object> Values(object o) => o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+        .Where(f => f.DeclaringType.Assembly != typeof(UnityEngine.Object).Assembly).Select(f => f.GetValue(o))
+        .SelectMany(v => v is Array a ? a.Cast<object>() : new[] { v }).Where(v => v != null);
 
     static T[] Slots<T>(int n) where T : new() => Enumerable.Range(0, n).Select(_ => new T()).ToArray();
 
