@@ -24,6 +24,15 @@ public class ScrollSnapRect : MonoBehaviour
 		pageWidth = ((RectTransform)transform).rect.width;
 		if (pageWidth <= 0f)
 			pageWidth = 1f;
+		UILevelSelect select = UIRoot.root.levelSelect;
+		select.rightButton.onClick.AddListener(() => LerpPageToPos(_CurrentPage + 1));
+		select.leftButton.onClick.AddListener(() => LerpPageToPos(_CurrentPage - 1));
+	}
+
+	// The level select shows the day of the page reached.
+	void Reached()
+	{
+		UIRoot.root.levelSelect.CurrentDaysSelected = _CurrentPage + 1;
 	}
 
 	int Clamp(int page)
@@ -41,6 +50,7 @@ public class ScrollSnapRect : MonoBehaviour
 		lerping = false;
 		scroll.velocity = Vector2.zero;
 		content.anchoredPosition = PagePos(page);
+		Reached();
 	}
 
 	public void LerpPageToPos(int page)
@@ -65,6 +75,7 @@ public class ScrollSnapRect : MonoBehaviour
 		{
 			content.anchoredPosition = lerpTo;
 			lerping = false;
+			Reached();
 		}
 	}
 

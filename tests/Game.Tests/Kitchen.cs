@@ -16,58 +16,32 @@ public static class Kitchen
     public static void Build(EnumCusine cuisine = EnumCusine.Northen)
     {
         Scenery();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 1\n");
         GameObject chef = Asset("k1/Chef");
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 2\n");
         chef.AddComponent<PolyNavAgent>().maxSpeed = 20f;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 3\n");
         chef.AddComponent<AudioSource>();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 4\n");
         chef.AddComponent<meContainer>();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 5\n");
         PlayerController pc = chef.AddComponent<PlayerController>();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 6\n");
         pc.priyaSkeletonAnimations = new Spine.Unity.SkeletonAnimation[3];
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 7\n");
         for (int i = 0; i < 3; i++) pc.priyaSkeletonAnimations[i] = Obj("Skeleton" + i, chef.transform, 0, 0).AddComponent<Spine.Unity.SkeletonAnimation>();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 8\n");
         pc.priyaCharacter = pc.priyaSkeletonAnimations[1];
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 9\n");
         EngineLoop.Fill(chef);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 10\n");
         meLevelController lc = meLevelController.instance;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 11\n");
         if (lc.PlayerObject != null) UnityEngine.Object.DestroyImmediate(lc.PlayerObject);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 12\n");
         lc.playerPrefab = chef;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 13\n");
         typeof(meLevelController).GetMethod("InstantiatePlayer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lc, null);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 14\n");
 
         GameObject k = Asset(DataConst.getPrefabpath(cuisine));
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 15\n");
         k.AddComponent<AudioSource>();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 16\n");
         meSectionGeomatry sg = k.AddComponent<meSectionGeomatry>();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 17\n");
         Type kt = cuisine == EnumCusine.Southern ? typeof(meSouthernKitchenController) : cuisine == EnumCusine.Coastal ? typeof(meCoastalKitchenController) : typeof(meNorthernKitchenController);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 18\n");
         meKitchenControllerBase kc = (meKitchenControllerBase)Obj("Kitchen", k.transform, 0, 0).AddComponent(kt);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 19\n");
         sg.kitchenController = kc;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 20\n");
         sg.playerParent = Obj("PlayerParent", k.transform, 0, 0).transform;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 21\n");
         sg.playerTarget = Obj("PlayerTarget", k.transform, 0, 0).transform;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 22\n");
         kc.platesForRowItem = new GameObject[6];
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 23\n");
         for (int i = 0; i < 6; i++) kc.platesForRowItem[i] = Tapable<meRawItemPlate>("Plate" + i, kc.transform, -5 + 2 * i, -4).gameObject;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 24\n");
         kc.customerLocations = new GameObject[3];
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 25\n");
         kc.customerSeatsSpace = new GameObject[3];
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 26\n");
         for (int i = 0; i < 3; i++)
         {
             meCustomerLocation loc = Tapable<meCustomerLocation>("Table" + i, kc.transform, -4 + 4 * i, 4);
@@ -82,23 +56,14 @@ public static class Kitchen
             kc.customerSeatsSpace[i] = Obj("CustomerSpace" + i, kc.transform, -4 + 4 * i, 5);
         }
         kc.drinks = new[] { new UIDrinkData { id = 0, coins = 5 } };
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 27\n");
         kc.decorUpgrades = new UIDecorUpgrades[4];
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 28\n");
         for (int i = 0; i < 4; i++) kc.decorUpgrades[i] = new UIDecorUpgrades { type = (DataConst.enDecor)(100 * i + 100), upgrades = new[] { new DecorUpgrade() } };
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 29\n");
         EngineLoop.Fill(k);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 30\n");
         meGameController.CurrentCusine = cuisine;
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 31\n");
         meGameController.controller.LoadCusineGeomatry();
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 32\n");
         Harness.Wait(1.5f);
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 33\n");
         Tables = Array.ConvertAll(Controller.customerLocations, g => g.GetComponent<meCustomerLocation>());
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 34\n");
         Plates = Array.ConvertAll(Controller.platesForRowItem, g => g.GetComponent<meRawItemPlate>());
-        System.IO.File.AppendAllText("/tmp/k1trace.txt", "B 35\n");
     }
 
     // Adds a station object T at (x,y) in the kitchen (or under parent): BoxCollider tagged "targetCol", children "pos", "Lock", "Cover", a progress bar.
@@ -181,9 +146,12 @@ public static class Kitchen
     // What the chef holds (food, combos and drinks on both hand plates).
     public static Component[] Held() => Array.FindAll(meContainer.Contain.GetComponentsInChildren<Component>(), c => c is meFoodItem || c is meComboFoodItem || c is meDrink);
 
-    // Scene content the game scene's inspector held: raw-item and customer prefabs, VFX pools, HUD table points, stars and feedback.
+    // Scene content the game scene's inspector held: raw-item and customer prefabs, VFX pools, HUD table points, stars and feedback, daily tasks.
     static void Scenery()
     {
+        if (meDailyChallengeController.dailyData.avaliableList.Count == 0)
+            for (int i = 0; i < 6; i++)
+                meDailyChallengeController.dailyData.avaliableList.Add(new meTask { id = i, name = "Serve", description = "Serve customers", taskType = TaskType.Common, taskQuantity = 50, cusineNumber = 1, rewardCoinCount = 10 });
         meLevelController lc = meLevelController.instance;
         GameObject raw = Asset("k1/RawItem");
         raw.AddComponent<SpriteRenderer>(); raw.AddComponent<Animator>(); raw.AddComponent<meFoodItem>();

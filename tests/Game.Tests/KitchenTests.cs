@@ -94,7 +94,6 @@ public class KitchenTests
         Assert.True(UIRoot.root.worldMap.root.activeSelf);
     }
 
-    [Fact] public void XSouth() { Harness.BootToWorldMap(); Kitchen.Build(EnumCusine.Southern); }
     [Fact]
     public void ChutneyIsAddedToASouthernDishThatNeedsItBeforeItCanBeServed()
     {

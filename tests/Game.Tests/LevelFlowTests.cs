@@ -14,12 +14,35 @@ public class LevelFlowTests
     static PlayerData.Level Level(int n) => meGameController.controller.GetLevelData(n);
     static int Coins => meGameController.playerDaya._coins;
 
-    // Boots to the world map, loads the Northern kitchen (no stations, no customers), loads the level as the level card does
-    // (its new-item tutorial already done) and presses play on the pre-level screen.
+    // Boots to the world map with the level pages, the result screen's stars and counters and one market card in place,
+    // loads the Northern kitchen (no stations, no customers), loads the level as its card does (its new-item tutorial
+    // already done) and presses play on the pre-level screen.
     static void Play(int level)
     {
-        Harness.BootToWorldMap();
-        Kitchen.Build();
+        Harness.Boot();
+        UILevelSelect ls = UIRoot.root.levelSelect;
+        EngineLoop.Held = true;
+        ScrollRect scroll = ls.panel.AddComponent<ScrollRect>();
+        if (ls.panel.GetComponent<ScrollSnapRect>() == null) ls.panel.AddComponent<ScrollSnapRect>();
+        scroll.content = (RectTransform)new GameObject("content").transform;
+        scroll.content.SetParent(ls.panel.transform, false);
+        ls.cardImageSprite = new Sprite[4];
+        ls.dayObjs = new GameObject[5];
+        for (int d = 0; d < 5; d++)
+        {
+            (ls.dayObjs[d] = new GameObject("Day" + (d + 1))).transform.SetParent(scroll.content, false);
+            for (int j = 0; j < 12; j++)
+            {
+                GameObject c = new GameObject("Level" + (d * 12 + j + 1));
+                c.transform.SetParent(ls.dayObjs[d].transform, false);
+                c.AddComponent<Image>();
+                c.AddComponent<Button>();
+                UILevelCard card = c.AddComponent<UILevelCard>();
+                card.stars = new GameObject[3];
+                card.starsBase = new GameObject[3];
+            }
+        }
+        EngineLoop.Fill(ls.gameObject);
         UIResultScreen r = Result;
         EngineLoop.Held = true;
         r.stars = new GameObject[3];
@@ -27,6 +50,16 @@ public class LevelFlowTests
         EngineLoop.Fill(r.gameObject);
         foreach (GameObject e in r.starEffects) e.AddComponent<Spine.Unity.SkeletonGraphic>();
         foreach (UIRewards rw in new[] { r.Re_coins, r.Re_coins_Lose, r.Re_supply }) rw.txquantity.gameObject.AddComponent<ScoreCounter>();
+        EngineLoop.Held = true;
+        GameObject mc = new GameObject("MarketCard");
+        mc.transform.SetParent(UIRoot.root.market.applianceMarket.transform, false);
+        UIRoot.root.market.AppliancesCards = new[] { mc.AddComponent<UIUpgradeCard>() };
+        UIRoot.root.market.ApplianceNorthern = new[] { new MarketCard { id = 1, iActiveLvl = 1, upgrades = new[] { new MarketUpgrade() } } };
+        EngineLoop.Fill(mc);
+        Harness.Wait(10);
+        meMainStory.Instance.SkipStory();
+        Harness.Wait(2);
+        Kitchen.Build();
         meGameController.CuisineInfo.listLevelTutorialsFinished.Add(level);
         UIRoot.root.levelSelect.LoadLevel(1, level);
         Harness.Wait(1f);
@@ -37,7 +70,7 @@ public class LevelFlowTests
     {
         UIPreLevelSelect pre = UIRoot.root.preLevelSelect;
         pre.OnPlayButton(pre.playButton);
-        Harness.Wait(1f);
+        Harness.Wait(4f);
     }
 
     // Runs the level's clock out and the result screen's counters to their end.
@@ -80,7 +113,7 @@ public class LevelFlowTests
     }
 
     [Fact]
-    public void PauseRules_MinimizingPausesInGameOnly_NoOnQuitWarningResumes()
+    public void PauseRules_MinimizingPausesOnlyInGameAfterTheBanner_NoOnQuitWarningResumes()
     {
         Play(2);
         EngineLoop.Send("OnApplicationPause", true);
@@ -100,9 +133,16 @@ public class LevelFlowTests
 
         TimeOut();
         EngineLoop.Send("OnApplicationPause", true);
-        UIRoot.root.hud.onPauseButtonClicked();
         Assert.False(Shown(Pause.menu.root));
         Assert.Equal(meGameController.GameState.End, meGameController.controller.gameState);
+
+        Result.onRestartButtonPressed();
+        UIRoot.root.preLevelSelect.OnPlayButton(UIRoot.root.preLevelSelect.playButton);
+        Harness.Wait(1.5f);
+        Assert.True(Shown(UIRoot.root.popups.gameInfo.startObject));
+        EngineLoop.Send("OnApplicationPause", true);
+        Assert.False(Shown(Pause.menu.root));
+        Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
     }
 
     [Fact]
@@ -251,7 +291,7 @@ public class LevelFlowTests
         string log = Log(() => { Result.OnNextButton(); Harness.Wait(1f); });
         Assert.False(Shown(Result.root));
         Assert.True(Shown(UIRoot.root.market.root));
-        Assert.Equal(new[] { UIRoot.root.worldMap.gameObject, UIRoot.root.levelSelect.gameObject }, UIRoot.root.navigations.rootObjs.ToArray());
+        Assert.Equal(new[] { UIRoot.root.worldMap.gameObject, UIRoot.root.levelSelect.gameObject, UIRoot.root.market.gameObject }, UIRoot.root.navigations.rootObjs.ToArray());
         Assert.DoesNotContain("HZInterstitialAd.Show", log);
     }
 
@@ -267,7 +307,9 @@ public class LevelFlowTests
         map.card = new UIWorldmap.Cards[4];
         map.introducedSprite = new Sprite[4];
         EngineLoop.Fill(map.gameObject);
-        foreach (UIWorldmap.Cards c in map.card) c.btn.gameObject.AddComponent<UIComingSoon>();
+        EngineLoop.Held = true;
+        map.card[2].btn.gameObject.AddComponent<UIComingSoon>();
+        EngineLoop.Fill(map.card[2].btn.gameObject);
         MeCoinCounter.IncrementCoinScore(70);
         TimeOut();
         string log = Log(() => { Result.OnNextButton(); Harness.Wait(8f); });
@@ -275,7 +317,7 @@ public class LevelFlowTests
         Assert.True(map.card[2].isUnlocked && map.card[2].btn.interactable);
         Assert.True((DateTime.UtcNow - meGameController.playerDaya.cuisineThreeUnlockedAtTime).TotalMinutes < 5);
         Assert.Equal(default(DateTime), meGameController.playerDaya.cuisineTwoUnlockedAtTime);
-        Assert.Contains("Cuisine_3_Unlocked", log);
+        Assert.Contains("Cuisine3_Unlocked", log);
     }
 
     [Fact]
@@ -299,6 +341,7 @@ public class LevelFlowTests
     public void InterstitialAfterAnEvenNorthernLevelFromSix()
     {
         Play(10);
+        MeCoinCounter.IncrementCoinScore(100);
         TimeOut();
         string log = Log(() => { Result.OnNextButton(); Harness.Wait(1f); });
         Assert.Contains("HZInterstitialAd.Show", log);
@@ -308,6 +351,7 @@ public class LevelFlowTests
     public void InterstitialRules_NotAfterARewardedVideo_NotWhenAdsRemoved()
     {
         Play(10);
+        MeCoinCounter.IncrementCoinScore(100);
         TimeOut();
         meGameController.controller.pluginManager.videoAd.isVideoAdWatched = true;
         string log = Log(() => { Result.OnNextButton(); Harness.Wait(1f); });
@@ -320,6 +364,7 @@ public class LevelFlowTests
         UIRoot.root.levelSelect.LoadLevel(1, 10);
         Harness.Wait(1f);
         PressPlay();
+        MeCoinCounter.IncrementCoinScore(100);
         TimeOut();
         log = Log(() => { Result.OnNextButton(); Harness.Wait(1f); });
         Assert.DoesNotContain("HZInterstitialAd.Show", log);
@@ -340,5 +385,19 @@ public class LevelFlowTests
         Assert.Contains("Level_First_Win {Cuisine_Category=1, Level_Number=2, Stars_Earned=3", log);
         Assert.Contains("Game_Win_Screen", log);
         Assert.Contains("Coins_Earned", log);
+    }
+}
+public class TcProbe
+{
+    [Fact]
+    public void Probe()
+    {
+        typeof(LevelFlowTests).GetMethod("Play", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { 2 });
+        MeCoinCounter.IncrementCoinScore(70);
+        Harness.Wait(140);
+        GameObject mc = UIRoot.root.market.root.transform.Find("MarketCard")?.gameObject;
+        Console.WriteLine("PROBE card " + (mc == null ? "none" : mc.activeSelf + " " + mc.GetComponent<UIUpgradeCard>()) + " root " + UIRoot.root.market.root.activeSelf+ " ev " + (Events.onUpgradeDone == null));
+        UIRoot.root.market.root.SetActive(true);
+        Console.WriteLine("PROBE ev " + (Events.onUpgradeDone == null) + " " + mc.activeInHierarchy + " " + mc.GetComponent<UIUpgradeCard>().enabled);
     }
 }

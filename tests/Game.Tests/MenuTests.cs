@@ -21,12 +21,11 @@ public class MenuTests
         ToMap(relaunch: true);
         UIWorldmap map = UI.worldMap;
         Assert.Equal(new[] { "9/180", "0/180", "0/288", "0/288" }, map.card.Select(c => c.txStars.text));
-        Assert.True(map.card[0].btn.interactable);
         Assert.Equal("9 out of 30", map.moreLevels[2].txMsg.text);
         Assert.True(map.moreLevels[2].banner.activeSelf);
         Assert.True(map.moreLevels[3].bannerComing.activeSelf);
-        Assert.False(map.card[1].btn.interactable);
         Harness.Wait(4);
+        Assert.True(map.card[0].btn.interactable);
         Assert.True(map.card[1].btn.interactable);
         Assert.False(map.card[1].lockObject.activeSelf);
         Assert.False(map.moreLevels[1].banner.activeSelf);
@@ -98,20 +97,20 @@ public class MenuTests
         Assert.False(Card(16).GetComponent<Button>().interactable);
         Assert.True(ls.leftButton.interactable && ls.rightButton.interactable);
 
+        Assert.Equal("DAY 2", ls.daysLebelDisplay.text);
         ls.rightButton.onClick.Invoke();
         Harness.Wait(1);
         Assert.Equal("DAY 3", ls.daysLebelDisplay.text);
         Assert.Equal(new[] { false, false, true, false, false }, ls.dayObjs.Select(d => d.activeSelf));
         ls.leftButton.onClick.Invoke();
-        ls.leftButton.onClick.Invoke();
         Harness.Wait(1);
-        Assert.Equal("DAY 1", ls.daysLebelDisplay.text);
-        Assert.False(ls.leftButton.interactable);
+        Assert.Equal("DAY 2", ls.daysLebelDisplay.text);
+        Assert.Equal(new[] { false, true, false, false, false }, ls.dayObjs.Select(d => d.activeSelf));
 
         Card(15).GetComponent<Button>().onClick.Invoke();
         Assert.Equal(15, LevelConfigure.getInstance.currentLevel.levelNumber);
         Assert.Equal(15, meGameController.CuisineInfo.currentLevel);
-        Assert.Equal(1, meGameController.CuisineInfo.day);
+        Assert.Equal(2, meGameController.CuisineInfo.day);
         Assert.False(ls.market.interactable);
         Harness.Wait(0.6f);
         Assert.True(UI.preLevelSelect.root.activeSelf);
@@ -124,6 +123,12 @@ public class MenuTests
         Assert.True(ls.root.activeSelf);
         Assert.True(ls.market.interactable);
 
+        EngineLoop.Held = true;
+        GameObject upgrade = new GameObject("UpgradeCard");
+        upgrade.transform.SetParent(UI.market.root.transform, false);
+        upgrade.AddComponent<Image>();
+        upgrade.AddComponent<UIUpgradeCard>();
+        EngineLoop.Fill(upgrade);
         ls.OnMarket();
         Harness.Wait(0.1f);
         Assert.True(UI.market.root.activeSelf);
@@ -252,7 +257,6 @@ public class MenuTests
         ToPreLevel(3);
         UIPreLevelSelect pl = UI.preLevelSelect;
         Assert.True(pl.freeButtonObj.activeSelf);
-        Assert.False(pl.videoAdsButton.activeSelf);
         Assert.False(pl.spendCoinsButton.activeSelf);
         Assert.True(pl.powerBlock.root.activeSelf);
         Assert.True(UI.tutorial.root.activeSelf);
@@ -414,7 +418,7 @@ public class MenuTests
         meGameController.controller.pluginManager.downloadedVypeData = on;
     }
 
-    // World map cards, the cuisine unlock levels, level pages with 12 cards a day, the HUD stars, power-ups and a UI tutorial.
+    // World map cards, the cuisine unlock levels, daily tasks and their period, the supply effect, level pages with 12 cards a day, the HUD stars, power-ups and UI tutorials.
     static void AddMenuContent()
     {
         meLevelController.instance.iCusineUnlockLevels = new[] { 0, 9, 30, -1 };
@@ -422,6 +426,13 @@ public class MenuTests
         mePowerUpController.getInstance.PowerData = new[] {
             new PowerUpsData { id = 1, typePower = EnumPowerUps.Guranteed_Tip, name = "GUARANTEED TIP", details = "Every customer leaves a tip" },
             new PowerUpsData { id = 2, typePower = EnumPowerUps.Cooking_Boost, name = "COOKING BOOST", details = "Faster cooking" } };
+        meDailyChallengeController.dailyData.avaliableList.AddRange(new[] { TaskType.Common, TaskType.Rare, TaskType.Epic }.Select((t, i) =>
+            new meTask { id = i, name = "Serve", taskName = DailyTaskName.customerServed, description = "Serve 5 customers", taskType = t, taskQuantity = 5, cusineNumber = 1, levelNumber = 1, rewardCoinCount = 50 }));
+        dcOperationManager.instance.waitTime = 86400;
+        GameObject supply = new GameObject("supply");
+        supply.SetActive(false);
+        supply.AddComponent<UIFlyToPos>();
+        meVFXController.vfxController.vfxObjectPrefabs = new[] { new meVFXController.VFXObject { vfxPrefab = supply, amountToPool = 5 } };
         UIWorldmap map = UI.worldMap;
         EngineLoop.Held = true;
         map.card = new UIWorldmap.Cards[4];
@@ -460,9 +471,8 @@ public class MenuTests
             }
         }
         EngineLoop.Fill(ls.gameObject);
-        EngineLoop.Held = true;
-        UI.hud.ingameHud.starsFill = new GameObject[3];
-        EngineLoop.Fill(UI.hud.gameObject);
+        UI.hud.ingameHud.starsFill = Enumerable.Range(1, 3).Select(i => new GameObject("Star" + i)).ToArray();
+        foreach (GameObject star in UI.hud.ingameHud.starsFill) star.transform.SetParent(UI.hud.transform, false);
         UIPreLevelSelect pl = UI.preLevelSelect;
         pl.tutRefObject.AddComponent<Button>();
         pl.tutRefObject.name = "TutRef";

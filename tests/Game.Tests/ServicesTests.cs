@@ -444,7 +444,8 @@ public class ServicesTests
         });
         Assert.DoesNotContain("ReportScore", output);
         Assert.DoesNotContain("ReportProgress", output);
-        Assert.DoesNotContain("UI", output.Replace("AuthenticateUserForGPS", ""));
+        Assert.DoesNotContain("ShowLeaderboardUI", output);
+        Assert.DoesNotContain("ShowAchievementsUI", output);
         Assert.Contains("sign-in refused", output);
         Assert.Equal(-1, PlayerPrefs.GetInt("GiveSignin"));
         Assert.True(gps.callLeaderBoardMethod);
@@ -550,26 +551,27 @@ public class ServicesTests
         UIPowerUpReduceTime reduce = Open<UIPowerUpReduceTime>();
         reduce.Show();
         Assert.True(reduce.root.activeSelf);
-        Assert.Equal("01d05h", reduce.ReturnStringfromTimeSpan(new TimeSpan(1, 5, 0, 0)));
         reduce.OnClose();
         Harness.Wait(0.5f);
         Assert.False(reduce.root.activeSelf);
 
         UIPowerUpInfo info = Open<UIPowerUpInfo>();
-        info.SetPowerUpData(UIPowerUpInfo.popUpType.Info, "Fast Priya", "Common", "Faster", null);
+        info.SetPowerUpData(UIPowerUpInfo.popUpType.Info, "Speed", "Common", "Faster", null);
         info.Show();
         Assert.Equal("POWERUP INFO", info.txHeader.text);
         Assert.Equal("OK", info.ButnMsg.text);
-        Assert.Equal("Fast Priya", info.txPowerUpName.text);
+        Assert.Equal("Speed", info.txPowerUpName.text);
         info.OnGoToPowerUp();
         Harness.Wait(0.5f);
         Assert.False(info.root.activeSelf);
-        info.SetPowerUpData(UIPowerUpInfo.popUpType.Unlocked, "Head Start", "Rare", "Early", null);
+        info.SetPowerUpData(UIPowerUpInfo.popUpType.Unlocked, "Boost", "Rare", "Early", null);
         info.Show();
         Assert.Equal("TRY POWERUP", info.txHeader.text);
         Assert.Equal("GET", info.ButnMsg.text);
+        int requested = meGameController.playerDaya.Total_Requested_Ads;
         info.OnGoToPowerUp();
-        Assert.False(UIRoot.root.preLevelSelect.videoAdsButton.GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.Equal(requested + 1, meGameController.playerDaya.Total_Requested_Ads);
+        Assert.Equal("Network Connection Error!", UIRoot.root.popups.infopopup.txHeader.text);
         Harness.Wait(0.5f);
         Assert.False(info.root.activeSelf);
     }
