@@ -90,9 +90,9 @@ public static class GameScene
     static object Arg(string s, Type t) => t.IsEnum ? Enum.Parse(t, s) : Convert.ChangeType(s, t);
 }
 
-// What the scene file holds beyond the fill's references, set after the fill and before any object wakes:
-// hidden panels with their parts under their roots, the splash's loading bar, the story panel, the shop's data slots and combo cards, the level pages' snap,
-// the settings panel's own toggles.
+// What the scene file holds beyond the fill's references, set after the fill and before any object wakes: hidden
+// panels with their parts under their roots, the splash's loading bar, the story panel, the shop's data slots and
+// combo cards, the level pages' snap, the settings panel's own toggles.
 public class SceneLayout : MonoBehaviour
 {
     public UIRoot ui;

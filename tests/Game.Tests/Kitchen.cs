@@ -149,9 +149,11 @@ public static class Kitchen
     // Scene content the game scene's inspector held: raw-item and customer prefabs, VFX pools, HUD table points, stars and feedback, daily tasks.
     static void Scenery()
     {
-        if (meDailyChallengeController.dailyData.avaliableList.Count == 0)
+        if (meDailyChallengeController.instace.taskMasterList.Count == 0)
             for (int i = 0; i < 6; i++)
-                meDailyChallengeController.dailyData.avaliableList.Add(new meTask { id = i, name = "Serve", description = "Serve customers", taskType = TaskType.Common, taskQuantity = 50, cusineNumber = 1, rewardCoinCount = 10 });
+                meDailyChallengeController.instace.taskMasterList.Add(new meTask { id = i, name = "Serve", description = "Serve customers", taskType = TaskType.Common, taskQuantity = 50, cusineNumber = 1, rewardCoinCount = 10 });
+        if (meDailyChallengeController.dailyData.avaliableList.Count == 0)
+            meDailyChallengeController.dailyData.avaliableList.AddRange(meDailyChallengeController.instace.taskMasterList);
         meLevelController lc = meLevelController.instance;
         GameObject raw = Asset("k1/RawItem");
         raw.AddComponent<SpriteRenderer>(); raw.AddComponent<Animator>(); raw.AddComponent<meFoodItem>();

@@ -129,6 +129,7 @@ public class MenuTests
         upgrade.AddComponent<Image>();
         upgrade.AddComponent<UIUpgradeCard>();
         EngineLoop.Fill(upgrade);
+        Console.WriteLine("DBG market root " + UI.market.root.activeSelf + " ev " + (Events.onUpgradeDone == null) + " " + upgrade.activeInHierarchy + " " + UI.market.gameObject.activeInHierarchy);
         ls.OnMarket();
         Harness.Wait(0.1f);
         Assert.True(UI.market.root.activeSelf);
@@ -381,6 +382,28 @@ public class MenuTests
     }
 
     // Boots (or relaunches) up to the world map, adding the menu content that no written scene holds.
+    [Fact]
+    public void Probe()
+    {
+        Harness.Boot();
+        Data.iCurrentStars[0] = 9;
+        Data.isStoryPlayed = true;
+        meGameController.controller.Save();
+        Harness.Launch();
+        AddMenuContent();
+        for (int i = 0; i < 40; i++) { Harness.Wait(0.5f); Console.WriteLine("T" + Time.time + " root " + UI.worldMap.root.activeSelf + " c0 " + UI.worldMap.card[0].btn.interactable + " c1 " + UI.worldMap.card[1].btn.interactable); }
+        ToLevelSelect(14);
+        EngineLoop.Held = true;
+        GameObject upgrade = new GameObject("UpgradeCard");
+        upgrade.transform.SetParent(UI.market.root.transform, false);
+        upgrade.AddComponent<Image>();
+        upgrade.AddComponent<UIUpgradeCard>();
+        EngineLoop.Fill(upgrade);
+        Console.WriteLine("ev " + (Events.onUpgradeDone == null) + " act " + upgrade.activeInHierarchy);
+        UI.market.root.SetActive(true);
+        Console.WriteLine("ev " + (Events.onUpgradeDone == null) + " act " + upgrade.activeInHierarchy);
+    }
+
     static void ToMap(bool relaunch = false)
     {
         if (relaunch) Harness.Launch(); else Harness.Boot();
@@ -443,6 +466,7 @@ public class MenuTests
         {
             int id = i + 1;
             map.moreLevels[i].ID = i;
+            map.moreLevels[i].transform.SetParent(map.card[i].btn.transform, false);
             map.card[i].btn.onClick.AddListener(() => UI.worldMap.OnCardSelectPlay(id));
         }
         UILevelSelect ls = UI.levelSelect;

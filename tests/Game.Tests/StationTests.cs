@@ -11,6 +11,7 @@ public class StationTests
     static void Open(EnumCusine cuisine)
     {
         Harness.BootToWorldMap();
+        dcOperationManager.instance.waitTime = 86400;
         Kitchen.Build(cuisine);
         meGameController.CuisineInfo.isBurnTutorialFinish = true;
     }
@@ -238,19 +239,19 @@ public class StationTests
         Assert.False(rava.hasAddOn);
         Drop();
 
-        // dosa: two parts; the filling alone is refused, the batter waits for it, then the pair cooks into Masala Dosa
+        // dosa: two parts; the filling waits for the batter, idli batter is refused, then the pair cooks into Masala Dosa
         meFoodItem filling = Take(6);
         Kitchen.Tap(dosa);
-        Assert.Null(On(dosa));
+        Assert.Equal(filling, On(dosa));
+        Assert.False(dosa.isBusy);
+        meFoodItem idliBatter = Take(1);
+        Kitchen.Tap(dosa);
+        Assert.True(Holds(idliBatter));
         Drop();
         meFoodItem dosaBatter = Take(2);
         Kitchen.Tap(dosa);
-        Assert.Equal(dosaBatter, On(dosa));
-        Assert.False(dosa.isBusy);
-        filling = Take(6);
-        Kitchen.Tap(dosa);
         Assert.True(dosa.isBusy);
-        Assert.Single(dosa.GetComponentsInChildren<meFoodItem>());
+        Assert.Equal(dosaBatter, dosa.GetComponentsInChildren<meFoodItem>().Single());
         Harness.Wait(8f);
         Assert.Equal(Cooked, dosaBatter.currentFoodState);
         Kitchen.Tap(dosa);
