@@ -22,7 +22,7 @@ public class Events  {
     public static OnGameOver onGameOver;
     public static OnGameForceQuit onGameForceQuit;
 
-    public static OnUpgradeDone onUpgradeDone;
+    public static OnUpgradeDone onUpgradeDone = delegate { };
 
     public static OnLevelLoad onLevelLoad;
     public static OnLevelDataLoaded onLevelDataLoaded;

@@ -168,7 +168,7 @@ public class LevelConfigure : MonoBehaviour
 	public void SetConfiguredItem()
 	{
 		List<int> rawIds = meGameController.CuisineInfo.rawItemIds;
-		foreach (meItem item in levelItems)
+		foreach (meItem item in GetCuisineFoodData(meGameController.CurrentCusine).foodListObject.foodItems.FindAll(f => isUnlocked(f.unlocksInLevel)))
 			AddRawId(rawIds, item);
 		foreach (meComboItem combo in levelCombos)
 			foreach (meItem item in combo.combo)

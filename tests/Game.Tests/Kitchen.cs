@@ -92,8 +92,9 @@ public static class Kitchen
         EngineLoop.Fill(g.gameObject);
         T slot = Station<T>(x, y, g.transform);
         if (slot is meStationBase sb) { sb.processID = processID; g.stations = new[] { sb }; }
-        Controller.ApplianceMapping = Append(Controller.ApplianceMapping, new ApplianceIdDuo { Appliance = g.gameObject, StationID = processID });
+        Introduce(g.gameObject, processID);
         Controller.stationObject = Append(Controller.stationObject, (UnityEngine.Object)g.gameObject);
+        if (slot is meStationBase st) Controller.processingStations = Append(Controller.processingStations, st);
         if (slotsField != null) Controller.GetType().GetField(slotsField).SetValue(Controller, new[] { slot.gameObject });
         Harness.Wait(0.1f);
         return slot;
@@ -107,18 +108,44 @@ public static class Kitchen
         s.processID = (int)type;
         s.defaultValue = new Upgrades { processTime = cook, burningTime = burn, capacity = 1 };
         s.upgrades = new[] { new Upgrades { processTime = cook, burningTime = burn, capacity = 1 } };
-        Controller.ApplianceMapping = Append(Controller.ApplianceMapping, new ApplianceIdDuo { Appliance = s.gameObject, StationID = (int)type });
+        Introduce(s.gameObject, (int)type);
+        Controller.processingStations = Append(Controller.processingStations, s);
         Harness.Wait(0.1f);
         return s;
     }
 
-    // Loads the level through UILevelSelect.LoadLevel (tutorials marked done), presses play and waits until InGame.
-    public static void StartLevel(int level, int day = 1)
+    // Adds the drink station (process id 6) at (x,y); it fills a drink every `fill` seconds, `capacity` at most, each paying `coins`.
+    public static meDrinkStation Drinks(float x, float y, int fill = 2, int capacity = 2, int coins = 5)
+    {
+        GameObject drink = Asset("k1/Drink");
+        drink.AddComponent<SpriteRenderer>();
+        drink.AddComponent<meDrink>();
+        meDrinkStation d = Station<meDrinkStation>(x, y);
+        d.processID = 6;
+        d.Drink = drink;
+        d.initialDrinkPosition = Obj("DrinkPosition", d.transform, x, y).transform;
+        d.defaultValue = new Upgrades { processTime = fill, capacity = capacity, coinGeneration = coins };
+        d.upgrades = new[] { new Upgrades { processTime = fill, capacity = capacity, coinGeneration = coins } };
+        Introduce(d.gameObject, 6);
+        Harness.Wait(0.1f);
+        return d;
+    }
+
+    // Maps an appliance to its process id (its Activate runs when a level needs it) and marks the id introduced, as a bought appliance is.
+    static void Introduce(GameObject appliance, int processID)
+    {
+        Controller.ApplianceMapping = Append(Controller.ApplianceMapping, new ApplianceIdDuo { Appliance = appliance, StationID = processID });
+        if (!meGameController.CuisineInfo.listPIdsIntroduced.Contains(processID)) meGameController.CuisineInfo.listPIdsIntroduced.Add(processID);
+    }
+
+    // Loads the level through UILevelSelect.LoadLevel (tutorials marked done), runs onPreLevel on the pre-level screen, presses play, waits until InGame.
+    public static void StartLevel(int level, int day = 1, Action onPreLevel = null)
     {
         meGameController.CuisineInfo.listLevelTutorialsFinished.Add(level);
         meGameController.playerDaya.isTapAndHoldTuorialfinished = true;
         UIRoot.root.levelSelect.LoadLevel(day, level);
         Harness.Wait(1f);
+        onPreLevel?.Invoke();
         UIRoot.root.preLevelSelect.OnPrelevelSelectPlayButton();
         Harness.Wait(0.5f);
     }
@@ -131,14 +158,21 @@ public static class Kitchen
         Harness.Wait(seconds);
     }
 
-    // Seats a customer with this order (or a drink) at a free table through the generator, then waits until the order shows.
+    // Seats a customer with this order (null: a drink only) at a free table through the generator, waits until the order shows; returns them.
     public static meCustomer Seat(iObjects order, bool drink = false)
     {
+        meCustomer[] before = Array.ConvertAll(Tables, Customer);
         meCustomerGenerator.CGenerator.InitCustomer(order, drink);
         Harness.Wait(1.5f);
-        return Array.Find(Tables, t => t.tableRefPoint.GetComponent<meSeat>().getCustomer() != null && Harness.Find<meCustomer>() != null)?
-            .tableRefPoint.GetComponent<meSeat>().getCustomer();
+        for (int i = 0; i < Tables.Length; i++) if (Customer(Tables[i]) != null && before[i] == null) return Customer(Tables[i]);
+        return null;
     }
+
+    // The customer seated at this table, or null.
+    public static meCustomer Customer(meCustomerLocation table) => table.tableRefPoint.GetComponent<meSeat>().getCustomer();
+
+    // The table where this customer sits.
+    public static meCustomerLocation TableOf(meCustomer c) => Array.Find(Tables, t => Customer(t) == c);
 
     // An order of one dish by item id.
     public static iObjects Order(int itemId) => new iObjects { item = LevelConfigure.getItemByID(itemId) };
@@ -146,7 +180,7 @@ public static class Kitchen
     // What the chef holds (food, combos and drinks on both hand plates).
     public static Component[] Held() => Array.FindAll(meContainer.Contain.GetComponentsInChildren<Component>(), c => c is meFoodItem || c is meComboFoodItem || c is meDrink);
 
-    // Scene content the game scene's inspector held: raw-item and customer prefabs, VFX pools, HUD table points, stars and feedback, daily tasks.
+    // Scene content the game scene held: raw-item and customer prefabs, VFX pools, HUD table points, stars and feedback, daily tasks, the hidden tap-and-hold slider.
     static void Scenery()
     {
         if (meDailyChallengeController.instace.taskMasterList.Count == 0)
@@ -154,6 +188,7 @@ public static class Kitchen
                 meDailyChallengeController.instace.taskMasterList.Add(new meTask { id = i, name = "Serve", description = "Serve customers", taskType = TaskType.Common, taskQuantity = 50, cusineNumber = 1, rewardCoinCount = 10 });
         if (meDailyChallengeController.dailyData.avaliableList.Count == 0)
             meDailyChallengeController.dailyData.avaliableList.AddRange(meDailyChallengeController.instace.taskMasterList);
+        if (dcOperationManager.instance.waitTime == 0) dcOperationManager.instance.waitTime = 86400;
         meLevelController lc = meLevelController.instance;
         GameObject raw = Asset("k1/RawItem");
         raw.AddComponent<SpriteRenderer>(); raw.AddComponent<Animator>(); raw.AddComponent<meFoodItem>();
@@ -186,6 +221,7 @@ public static class Kitchen
             return new meVFXController.VFXObject { vfxPrefab = p, amountToPool = 8 };
         });
         typeof(meVFXController).GetMethod("Start", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vfx, null);
+        UIRoot.root.tutorial.tapAndHoldSlider.SetActive(false);
         IngameHud hud = UIRoot.root.hud.ingameHud;
         hud.customerReferencePoint = new GameObject[3];
         hud.starsFill = new GameObject[3];

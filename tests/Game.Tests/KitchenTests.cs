@@ -14,6 +14,25 @@ public class KitchenTests
         return t;
     }
 
+    // The recipe popup's step slots, which the scene held and the fill leaves empty.
+    static void RecipeSlots()
+    {
+        UIFoodProcess r = UIRoot.root.popups.foodProcess;
+        foreach (UIOrderElements o in new[] { r.OrderLayerOne, r.OrderLayerTwo })
+            foreach (UIProcess p in new[] { o.Initial, o.Dependent, o.Combined })
+            {
+                p.processIcons = Enumerable.Range(0, 6).Select(i => Slot(p.root, "icon" + i)).ToArray();
+                p.processImages = Enumerable.Range(0, 6).Select(i => Slot(p.root, "step" + i)).ToArray();
+            }
+    }
+
+    static UnityEngine.UI.Image Slot(GameObject parent, string name)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.SetParent(parent.transform, false);
+        return g.AddComponent<UnityEngine.UI.Image>();
+    }
+
     static string[] Held() => Kitchen.Held().Select(c => c.name).ToArray();
 
     // Takes the plate's raw item, cooks it in the tandoor and takes it back cooked.
@@ -49,7 +68,7 @@ public class KitchenTests
         meCustomerGenerator.CGenerator.firstCustomerDelay = 1;
         Kitchen.StartLevel(2);
         Harness.Wait(3);
-        meCustomer c = Kitchen.Tables.Select(t => t.tableRefPoint.GetComponent<meSeat>().getCustomer()).Single(x => x != null);
+        meCustomer c = Kitchen.Tables.Select(Kitchen.Customer).Single(x => x != null);
         Assert.Contains(c.getItemObject().item.itemId, new[] { 1, 2 });
         Assert.Equal(1, meCustomerGenerator.CGenerator.getTotalNumberOfCustomerApperd());
         Assert.True(c.GetComponentInParent<meCustomer>().cWaitingBar.gameObject.activeInHierarchy);
@@ -61,7 +80,7 @@ public class KitchenTests
     {
         meTandoor t = OpenNorthern();
         meCustomer c = Kitchen.Seat(Kitchen.Order(1));
-        meCustomerLocation table = Kitchen.Tables.Single(l => l.tableRefPoint.GetComponent<meSeat>().getCustomer() == c);
+        meCustomerLocation table = Kitchen.TableOf(c);
         Cook(t, 1);
         Kitchen.Tap(table);
         Assert.Equal(new[] { "Chicken Tikka" }, Held());
@@ -77,7 +96,7 @@ public class KitchenTests
         Assert.False(table.isCoinAvailable());
         Assert.Equal(12, MeCoinCounter.getCurrentCoins());
         Assert.Equal("12", UIFeedback.Instance.feedbackObject[table.locationIndex].GetComponentInChildren<UnityEngine.UI.Text>().text);
-        Assert.Null(table.tableRefPoint.GetComponent<meSeat>().getCustomer());
+        Assert.Null(Kitchen.Customer(table));
     }
 
     [Fact]
@@ -104,7 +123,7 @@ public class KitchenTests
         chutney.processID = 9;
         Kitchen.StartLevel(6);
         meCustomer c = Kitchen.Seat(Kitchen.Order(4));
-        meCustomerLocation table = Kitchen.Tables.Single(l => l.tableRefPoint.GetComponent<meSeat>().getCustomer() == c);
+        meCustomerLocation table = Kitchen.TableOf(c);
         Kitchen.Tap(Kitchen.Plates[0]);
         Kitchen.Tap(idli);
         Harness.Wait(3);
@@ -118,5 +137,180 @@ public class KitchenTests
         Kitchen.Tap(table);
         Assert.True(c.IsAte);
         Assert.Empty(Kitchen.Held());
+    }
+
+    [Fact]
+    public void ChefWalksToEachTappedObjectInTurnAndActsOnArrival()
+    {
+        OpenNorthern();
+        Vector3 start = Kitchen.Chef.transform.position;
+        Kitchen.Tap(new Vector3(-8, 8, 0), 0.5f);
+        Assert.Equal(start, Kitchen.Chef.transform.position);
+        Input.Tap(Kitchen.Plates[0].transform.position);
+        EngineLoop.Frame();
+        Input.Tap(Kitchen.Plates[1].transform.position);
+        EngineLoop.Frame();
+        EngineLoop.Frame();
+        Assert.Empty(Kitchen.Held());
+        Assert.NotEqual(start, Kitchen.Chef.transform.position);
+        Harness.Wait(1.5f);
+        Assert.Equal(new[] { "Paneer", "Chicken" }, Held());
+        Assert.Equal(Kitchen.Plates[1].transform.Find("pos").position, Kitchen.Chef.transform.position);
+    }
+
+    [Fact]
+    public void TandoorCooksARawItemInItsProcessTimeAndHandsItBackCooked()
+    {
+        meTandoor t = OpenNorthern();
+        Kitchen.Tap(Kitchen.Plates[0]);
+        Kitchen.Tap(t, 1);
+        Assert.Empty(Kitchen.Held());
+        Assert.Equal(meFoodItem.iStates.COOKING, t.item.currentFoodState);
+        Harness.Wait(2.5f);
+        Assert.Equal(meFoodItem.iStates.COOKED, t.item.currentFoodState);
+        Kitchen.Tap(t);
+        meFoodItem dish = Kitchen.Held().OfType<meFoodItem>().Single();
+        Assert.Equal("Paneer Tikka", dish.name);
+        Assert.Equal(meFoodItem.iStates.COOKED, dish.currentFoodState);
+        Assert.Null(t.GetComponentInChildren<meFoodItem>());
+    }
+
+    [Fact]
+    public void WarmingStationKeepsACookedDishFromBurningUntilTakenBack()
+    {
+        meTandoor t = null;
+        Harness.BootToWorldMap();
+        Kitchen.Build();
+        t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, 3, 4, "tandoorStationSpcae");
+        meWarming w = Kitchen.Appliance<meWarmingStation, meWarming>(7, 3, 0, 3, 4, "warmingStationSpace");
+        Kitchen.StartLevel(2);
+        meFoodItem dish = Cook(t, 0);
+        Kitchen.Tap(w);
+        Assert.Empty(Kitchen.Held());
+        Assert.Equal(w.transform, dish.transform.parent);
+        Harness.Wait(10);
+        Assert.Equal(meFoodItem.iStates.COOKED, dish.currentFoodState);
+        Kitchen.Tap(w);
+        Assert.Equal(new[] { "Paneer Tikka" }, Held());
+    }
+
+    [Fact]
+    public void DrinkIsTakenFromTheDrinkStationAndServedToTheCustomerWhoWantsIt()
+    {
+        Harness.BootToWorldMap();
+        Kitchen.Build();
+        meDrinkStation d = Kitchen.Drinks(3, 0);
+        Kitchen.StartLevel(4);
+        meCustomer c = Kitchen.Seat(null, true);
+        Assert.True(c.isCustomerWantsaDrink());
+        Harness.Wait(2);
+        Kitchen.Tap(d);
+        Assert.IsType<meDrink>(Kitchen.Held().Single());
+        Kitchen.Tap(Kitchen.TableOf(c));
+        Assert.Empty(Kitchen.Held());
+        Assert.True(c.isCustomerOrderFilled());
+        Harness.Wait(2);
+        Assert.Equal(5, Kitchen.Tables.Sum(l => l.coins));
+    }
+
+    [Fact]
+    public void TrashTakesWhatTheChefHoldsOneThingAtATime()
+    {
+        OpenNorthern();
+        meDustbin bin = Kitchen.Station<meDustbin>(3, 0);
+        Kitchen.Tap(Kitchen.Plates[0]);
+        Kitchen.Tap(Kitchen.Plates[1]);
+        Kitchen.Tap(bin);
+        Assert.Single(Kitchen.Held());
+        Kitchen.Tap(bin);
+        Kitchen.Tap(bin);
+        Assert.Empty(Kitchen.Held());
+        Assert.False(Kitchen.Chef.isLeft || Kitchen.Chef.isRight);
+        Assert.Equal(2, meGameController.controller.pluginManager.analytics.ItemTrashCount);
+    }
+
+    [Fact]
+    public void TipFollowsPatienceFullAboveTwoThirdsHalfAboveOneThirdNoneBelow()
+    {
+        meTandoor t = OpenNorthern();
+        int[] tips = new int[3];
+        float[] patience = { 0.9f, 0.5f, 0.2f };
+        for (int i = 0; i < 3; i++)
+        {
+            meCustomer c = Kitchen.Seat(Kitchen.Order(1));
+            meCustomerLocation table = Kitchen.TableOf(c);
+            Cook(t, 0);
+            c.cutomerValues.customerWaitTime = c.cWaitingBar.maxValue * patience[i];
+            Kitchen.Tap(table, 3);
+            Assert.True(table.isCoinAvailable());
+            tips[i] = table.tips;
+            Assert.Equal(i == 2 ? false : true, table.tipObject.activeSelf);
+            Kitchen.Tap(table);
+        }
+        Assert.Equal(new[] { 2, 1, 0 }, tips);
+        Assert.Equal(33, MeCoinCounter.getCurrentCoins());
+        Assert.Equal(1, meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServedWithHighPations());
+        Assert.Equal(1, meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServedWithMedPations());
+    }
+
+    [Fact]
+    public void HoldingAnOrderShowsItsRecipeAndPausesTheGame()
+    {
+        OpenNorthern();
+        RecipeSlots();
+        meCustomer c = Kitchen.Seat(Kitchen.Order(1));
+        c.PointerDown();
+        Harness.Wait(0.6f);
+        UIFoodProcess recipe = UIRoot.root.popups.foodProcess;
+        Assert.True(recipe.root.activeSelf);
+        Assert.Equal("Paneer Tikka", recipe.headerText.text);
+        Assert.Equal(meGameController.GameState.Pause, meGameController.controller.gameState);
+        float left = c.cutomerValues.customerWaitTime;
+        Harness.Wait(2);
+        Assert.Equal(left, c.cutomerValues.customerWaitTime);
+        c.PointerUp();
+        recipe.OnCloseButton();
+        Harness.Wait(1);
+        Assert.False(recipe.root.activeSelf);
+        Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+        Assert.True(c.cutomerValues.customerWaitTime < left);
+    }
+
+    [Fact]
+    public void UnservedCustomerGetsAngryAndLeavesWhenPatienceRunsOut()
+    {
+        OpenNorthern();
+        meCustomer c = Kitchen.Seat(Kitchen.Order(1));
+        meCustomerLocation table = Kitchen.TableOf(c);
+        Harness.Wait(45);
+        Assert.False(meCustomerGenerator.CGenerator.customerGoneAngry);
+        Harness.Wait(25);
+        Assert.True(meCustomerGenerator.CGenerator.customerGoneAngry);
+        Assert.True(c.customerVFX.angryEffect.activeSelf);
+        Assert.Equal(c, Kitchen.Customer(table));
+        Harness.Wait(25);
+        Assert.Null(Kitchen.Customer(table));
+        Assert.True(c == null);
+        Assert.False(table.isCoinAvailable());
+        Assert.Equal(0, meCustomerGenerator.CGenerator.getTotalNumberOfCustomerServed());
+    }
+
+    [Fact]
+    public void NoBurnPowerUpBoughtBeforeTheLevelKeepsFoodFromBurning()
+    {
+        Harness.BootToWorldMap();
+        Kitchen.Build();
+        mePowerUpController.getInstance.PowerData = new[] { new PowerUpsData { id = 5, typePower = EnumPowerUps.No_Burn, name = "No Burn" } };
+        meTandoor t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, 2, 2, "tandoorStationSpcae");
+        Kitchen.Drinks(3, 0);
+        Kitchen.StartLevel(4, 1, () => UIRoot.root.preLevelSelect.OnPurchasePowerup());
+        Assert.Equal("No Burn", UIRoot.root.preLevelSelect.powerBlock.txname.text);
+        Harness.Wait(3);
+        Assert.True(mePowerUpController.getInstance.isNoBurn);
+        Assert.DoesNotContain(4, meGameController.CuisineInfo.lvlswithPowerUps);
+        Kitchen.Tap(Kitchen.Plates[0]);
+        Kitchen.Tap(t);
+        Harness.Wait(8);
+        Assert.Equal(meFoodItem.iStates.COOKED, t.item.currentFoodState);
     }
 }

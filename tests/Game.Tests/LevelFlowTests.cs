@@ -314,7 +314,7 @@ public class LevelFlowTests
         TimeOut();
         string log = Log(() => { Result.OnNextButton(); Harness.Wait(8f); });
         Assert.True(Shown(map.root));
-        Assert.True(map.card[2].isUnlocked && map.card[2].btn.interactable);
+        Assert.True(map.card[2].btn.interactable && !map.card[2].lockObject.activeSelf);
         Assert.True((DateTime.UtcNow - meGameController.playerDaya.cuisineThreeUnlockedAtTime).TotalMinutes < 5);
         Assert.Equal(default(DateTime), meGameController.playerDaya.cuisineTwoUnlockedAtTime);
         Assert.Contains("Cuisine3_Unlocked", log);

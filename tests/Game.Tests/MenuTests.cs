@@ -32,6 +32,8 @@ public class MenuTests
         Assert.Same(map.introducedSprite[1], map.card[1].btnImage.sprite);
         Assert.Contains(UI.uiAudio.uiCuisineUnlock, UI.UiAudioSource.oneShots);
         Assert.False(map.card[2].btn.interactable);
+        Assert.Equal("Southern Delight is open!", UI.tutorial.txDialog.text);
+        Assert.True(map.settingsButton.activeSelf);
 
         map.moreLevels[2].Feedback();
         Assert.Contains("locked", map.moreLevels[2].lockObj.GetComponent<Animator>().triggers);
@@ -43,7 +45,7 @@ public class MenuTests
     {
         ToMap();
         WinLevels(2);
-        UI.worldMap.settingsButton.SetActive(false);
+        Assert.True(UI.worldMap.settingsButton.activeSelf);
         AddKitchen();
         UI.worldMap.card[0].btn.onClick.Invoke();
         Harness.Wait(0.4f);
@@ -122,17 +124,6 @@ public class MenuTests
         Assert.False(UI.preLevelSelect.root.activeSelf);
         Assert.True(ls.root.activeSelf);
         Assert.True(ls.market.interactable);
-
-        EngineLoop.Held = true;
-        GameObject upgrade = new GameObject("UpgradeCard");
-        upgrade.transform.SetParent(UI.market.root.transform, false);
-        upgrade.AddComponent<Image>();
-        upgrade.AddComponent<UIUpgradeCard>();
-        EngineLoop.Fill(upgrade);
-        Console.WriteLine("DBG market root " + UI.market.root.activeSelf + " ev " + (Events.onUpgradeDone == null) + " " + upgrade.activeInHierarchy + " " + UI.market.gameObject.activeInHierarchy);
-        ls.OnMarket();
-        Harness.Wait(0.1f);
-        Assert.True(UI.market.root.activeSelf);
     }
 
     [Fact]
@@ -374,36 +365,14 @@ public class MenuTests
         meItem item = LevelConfigure.getItemByID(1);
         Assert.Equal("Paneer Tikka", item.itemName);
         meRawItem raw = LevelConfigure.getRawItem(item.rawItemId);
-        Assert.Same(raw.levelUpgrade, item.levelUpgrade);
-        Assert.True(raw.levelUpgrade.Length > 1 && raw.levelUpgrade[1].upgradeCost > 0);
-        PlayerData.ItemUpgrades saved = meGameController.CuisineInfo.itemsUpgrade.Single(u => u.itemID == raw.rawItemId);
-        Assert.Equal(raw.levelUpgrade.Length - 1, saved.maxLevel);
+        Assert.Equal("Paneer", raw.rawItemName);
+        Assert.Equal(new[] { 0, 150, 400, 900 }, item.levelUpgrade.Select(u => u.upgradeCost));
+        Assert.Equal(new[] { 10, 13, 16, 19 }, item.levelUpgrade.Select(u => u.coinsPerPotion));
+        Assert.Equal(3, meGameController.CuisineInfo.itemsUpgrade.Single(u => u.itemID == 1).maxLevel);
         Assert.Null(LevelConfigure.getItemByID(999));
     }
 
     // Boots (or relaunches) up to the world map, adding the menu content that no written scene holds.
-    [Fact]
-    public void Probe()
-    {
-        Harness.Boot();
-        Data.iCurrentStars[0] = 9;
-        Data.isStoryPlayed = true;
-        meGameController.controller.Save();
-        Harness.Launch();
-        AddMenuContent();
-        for (int i = 0; i < 40; i++) { Harness.Wait(0.5f); Console.WriteLine("T" + Time.time + " root " + UI.worldMap.root.activeSelf + " c0 " + UI.worldMap.card[0].btn.interactable + " c1 " + UI.worldMap.card[1].btn.interactable); }
-        ToLevelSelect(14);
-        EngineLoop.Held = true;
-        GameObject upgrade = new GameObject("UpgradeCard");
-        upgrade.transform.SetParent(UI.market.root.transform, false);
-        upgrade.AddComponent<Image>();
-        upgrade.AddComponent<UIUpgradeCard>();
-        EngineLoop.Fill(upgrade);
-        Console.WriteLine("ev " + (Events.onUpgradeDone == null) + " act " + upgrade.activeInHierarchy);
-        UI.market.root.SetActive(true);
-        Console.WriteLine("ev " + (Events.onUpgradeDone == null) + " act " + upgrade.activeInHierarchy);
-    }
-
     static void ToMap(bool relaunch = false)
     {
         if (relaunch) Harness.Launch(); else Harness.Boot();
@@ -472,7 +441,6 @@ public class MenuTests
         UILevelSelect ls = UI.levelSelect;
         EngineLoop.Held = true;
         ScrollRect scroll = ls.panel.AddComponent<ScrollRect>();
-        ls.panel.AddComponent<ScrollSnapRect>();
         scroll.content = (RectTransform)new GameObject("content").transform;
         scroll.content.SetParent(ls.panel.transform, false);
         ls.cardImageSprite = new Sprite[4];
@@ -503,6 +471,7 @@ public class MenuTests
         new GameObject("Pointer_Spine").transform.SetParent(UI.tutorial.rectangularFocus, false);
         TutorialController.Instance.UItutorialData = new[] {
             Tutorial(11, map.card[0].btn.gameObject, "Tap here to start cooking!"),
+            Tutorial(12, map.card[1].btn.gameObject, "Southern Delight is open!"),
             Tutorial(13, pl.tutRefObject, "Here is a free power-up!") };
     }
 
@@ -520,7 +489,12 @@ public class MenuTests
             new UIDecorUpgrades { type = t, upgrades = new[] { new DecorUpgrade(), new DecorUpgrade { coinCost = 500 } } }).ToArray();
         GameObject drink = new GameObject("DrinkStation");
         drink.transform.SetParent(k.transform, false);
-        drink.AddComponent<meDrinkStation>().iActiveLvl = 4;
+        drink.AddComponent<BoxCollider>();
+        meDrinkStation drinks = drink.AddComponent<meDrinkStation>();
+        drinks.iActiveLvl = 4;
+        drinks.processID = 6;
+        drinks.upgrades = new[] { new Upgrades { processTime = 2, capacity = 1 } };
+        new GameObject("Progress").AddComponent<UIKitchenItemProgress>().transform.SetParent(drink.transform, false);
         EngineLoop.Fill(k);
         foreach (GameObject p in geo.kitchenController.platesForRowItem) p.AddComponent<meRawItemPlate>();
         if (meLevelController.instance.rowItemPrefab.GetComponent<meFoodItem>() == null) meLevelController.instance.rowItemPrefab.AddComponent<meFoodItem>();

@@ -11,7 +11,6 @@ public class StationTests
     static void Open(EnumCusine cuisine)
     {
         Harness.BootToWorldMap();
-        dcOperationManager.instance.waitTime = 86400;
         Kitchen.Build(cuisine);
         meGameController.CuisineInfo.isBurnTutorialFinish = true;
     }
@@ -71,8 +70,6 @@ public class StationTests
         return p;
     }
 
-    static T Pot<T>(float x, float y) where T : meContainerBase => Kitchen.Station<T>(x, y);
-
     [Fact]
     public void NorthernTandoorFryerChopperMasalaAndWarming()
     {
@@ -82,9 +79,9 @@ public class StationTests
         meFryer fryer = Kitchen.Appliance<meFryingStation, meFryer>(3, -2, 0, slotsField: "fryStationSpace");
         meWarming warming = Kitchen.Appliance<meWarmingStation, meWarming>(7, 0, 0, slotsField: "warmingStationSpace");
         meChopper chopper = Middle<meChoppingStation>(4, 2, 0, 2).gameObject.AddComponent<meChopper>();
-        kc.choppingStoragePot = new[] { Pot<meChoppedContainer>(2, -2).gameObject };
+        kc.choppingStoragePot = new[] { Kitchen.Station<meChoppedContainer>(2, -2).gameObject };
         meMasalaMix masala = Middle<meMasalaStation>(2, 4, 0, 2).gameObject.AddComponent<meMasalaMix>();
-        kc.spicesStoragePot = new[] { Pot<meMasalaContainer>(4, -2).gameObject };
+        kc.spicesStoragePot = new[] { Kitchen.Station<meMasalaContainer>(4, -2).gameObject };
         meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
         meDrinkStation drinks = DrinkStation(6, 6, 2);
         mePowerUpTableStation table = Kitchen.Station<mePowerUpTableStation>(6, -2);
@@ -162,7 +159,7 @@ public class StationTests
         Kitchen.Tap(bin);
         Assert.Empty(Kitchen.Held());
         Assert.False(table.isStationEnabled());
-        table.SetPowerUpDrink(5);
+        table.SetPowerUpDrink(5); // as the pre-cooked-meal power-up turns on
         Assert.True(table.isStationEnabled());
         Kitchen.Tap(table);
         meDrink premium = Kitchen.Held().OfType<meDrink>().Single();
@@ -181,7 +178,7 @@ public class StationTests
         meDosa dosa = Processor<meDosa>(DataConst.enSouhernAppliance.Dosa, -2, 0);
         meAppam appam = Processor<meAppam>(DataConst.enSouhernAppliance.Appam, 0, 0);
         meTawa tawa = Kitchen.Appliance<meTawaStation, meTawa>(1, 2, 0);
-        new GameObject("Effects").transform.SetParent(tawa.transform, false);
+        new GameObject("Effects").transform.SetParent(tawa.transform, false); // the tawa prefab's flame child, looked up in Start
         tawa.Start();
         meKadhai kadhai = Kitchen.Appliance<meFryingStation, meKadhai>(2, 4, 0, slotsField: "fryStationSpace");
         meChatniStation chutney = Kitchen.Station<meChatniStation>(6, 0);
@@ -271,5 +268,103 @@ public class StationTests
         Assert.Single(Kitchen.Held());
         Assert.Equal(Cooked, appamBatter.currentFoodState);
         Assert.Equal("Appam", appamBatter.foodItem.itemName);
+    }
+
+    [Fact]
+    public void CoastalSoupDippingAndSaladAndRice()
+    {
+        Open(EnumCusine.Coastal);
+        var kc = (meCoastalKitchenController)Kitchen.Controller;
+        meSoupStation crab = Middle<meSoupStation>(4, -4, 0, 3);
+        crab.upgrades[0].burningTime = 4;
+        crab.iActiveLvl = 3;
+        meSoup soup = crab.gameObject.AddComponent<meSoup>();
+        kc.stationsColliders = new meKitchenControllerBase.StationsColliders[8];
+        for (int i = 0; i < 8; i++) kc.stationsColliders[i] = new meKitchenControllerBase.StationsColliders { obj = crab.gameObject };
+        meDipping dipping = Middle<meDippingStation>(6, -2, 0, 2).gameObject.AddComponent<meDipping>();
+        kc.dippingStoragePot = new[] { Kitchen.Station<meDippingContainer>(-2, -2).gameObject };
+        meSaladAndRiceStation salad = Kitchen.Station<meSaladAndRiceStation>(2, 0), rice = Kitchen.Station<meSaladAndRiceStation>(4, 0);
+        salad.stationId = 1;
+        rice.stationId = 2;
+        kc.specialRawItemSpace = new[] { salad.gameObject, rice.gameObject };
+        meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
+        Kitchen.StartLevel(10);
+
+        // soup: raw crab cooks in the pot (busy meanwhile) and comes out as a crab soup drink; squid is refused
+        meFoodItem squid = Take(5);
+        Kitchen.Tap(soup);
+        Assert.Null(On(soup));
+        Drop();
+        meFoodItem crabRaw = Take(2);
+        Kitchen.Tap(soup);
+        Assert.Equal(crabRaw, On(soup));
+        Assert.True(soup.isBusy);
+        Harness.Wait(2.5f);
+        Assert.False(soup.isBusy);
+        Kitchen.Tap(soup);
+        meDrink crabSoup = Kitchen.Held().OfType<meDrink>().Single();
+        Assert.Equal(1, crabSoup.pid);
+        Assert.False(crabSoup.isSpecialDrink);
+        Assert.Null(On(soup));
+        Kitchen.Tap(bin);
+        Assert.Empty(Kitchen.Held());
+
+        // soup left too long burns; the burnt crab comes back to the hand
+        crabRaw = Take(2);
+        Kitchen.Tap(soup);
+        Harness.Wait(7f);
+        Assert.Equal(Burnt, crabRaw.currentFoodState);
+        Kitchen.Tap(soup);
+        Assert.True(Holds(crabRaw));
+        Kitchen.Tap(bin);
+        Assert.Empty(Kitchen.Held());
+
+        // dipping: raw squid goes red in 2 s and waits in the dipping pot; the salad station refuses it while raw
+        squid = Take(5);
+        Kitchen.Tap(salad);
+        Assert.Equal(0, squid.coastal_AddOn);
+        Kitchen.Tap(dipping);
+        Assert.True(dipping.isBusy);
+        Harness.Wait(2.5f);
+        Assert.False(dipping.isBusy);
+        Assert.Equal(squid, kc.dippingStoragePot[0].GetComponentInChildren<meFoodItem>());
+        Kitchen.Tap(kc.dippingStoragePot[0].transform);
+        Assert.True(Holds(squid));
+        Assert.Equal(Cooked, squid.currentFoodState);
+        Assert.Equal("Red Squid", squid.foodItem.itemName);
+
+        // salad tops the cooked squid; rice then refuses a dish that already has its topping
+        Kitchen.Tap(salad);
+        Assert.Equal(1, squid.coastal_AddOn);
+        Kitchen.Tap(rice);
+        Assert.Equal(1, squid.coastal_AddOn);
+    }
+
+    [Fact]
+    public void FirstBurntFoodStartsTheTrashTutorialAndTheBinEndsIt()
+    {
+        Open(EnumCusine.Northen);
+        meGameController.CuisineInfo.isBurnTutorialFinish = false;
+        meFryer fryer = Kitchen.Appliance<meFryingStation, meFryer>(3, -2, 0, slotsField: "fryStationSpace");
+        meTandoor tandoor = Kitchen.Appliance<meTandoorStation, meTandoor>(1, -4, 0, slotsField: "tandoorStationSpcae");
+        meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
+        DrinkStation(6, 6, 2);
+        Kitchen.Controller.stationsColliders = new meKitchenControllerBase.StationsColliders[8];
+        for (int i = 0; i < 8; i++) Kitchen.Controller.stationsColliders[i] = new meKitchenControllerBase.StationsColliders { obj = i == 6 ? bin.gameObject : tandoor.gameObject };
+        Kitchen.StartLevel(20);
+
+        meFoodItem samosa = Take(3);
+        Kitchen.Tap(fryer);
+        Harness.Wait(7f);
+        Assert.Equal(Burnt, samosa.currentFoodState);
+        Assert.True(UIRoot.root.tutorial.isTrashTutorial);
+        Assert.False(tandoor.GetComponent<BoxCollider>().enabled);
+        Kitchen.Tap(fryer);
+        Assert.True(Holds(samosa));
+        Kitchen.Tap(bin);
+        Assert.Empty(Kitchen.Held());
+        Assert.False(UIRoot.root.tutorial.isTrashTutorial);
+        Assert.True(meGameController.CuisineInfo.isBurnTutorialFinish);
+        Assert.True(tandoor.GetComponent<BoxCollider>().enabled);
     }
 }
