@@ -6,13 +6,12 @@ using UnityEngine.UI;
 // A kitchen as the cuisine prefab held it, built by the test after Harness.BootToWorldMap(); the game loads it, its level and starts it.
 public static class Kitchen
 {
-    public static GameObject Root => meSectionGeomatry.geomatry.gameObject;
     public static meKitchenControllerBase Controller => meSectionGeomatry.geomatry.kitchenController;
     public static PlayerController Chef => PlayerController.Player;
     public static meCustomerLocation[] Tables;
     public static meRawItemPlate[] Plates;
 
-    // Builds chef, hands, raw plates and three tables into the cuisine prefab and loads it as choosing the cuisine does.
+    // Builds chef, hands, 6 raw plates and 3 tables into the cuisine prefab and loads it as choosing the cuisine does (customers come only by Seat).
     public static void Build(EnumCusine cuisine = EnumCusine.Northen)
     {
         Scenery();
@@ -87,14 +86,18 @@ public static class Kitchen
         EngineLoop.Held = true;
         G g = Obj(typeof(G).Name, Controller.transform, 0, 0).AddComponent<G>();
         g.processID = processID;
-        g.defaultValue = new Upgrades { processTime = cook, burningTime = burn, capacity = 1, coinGeneration = 5 };
-        g.upgrades = new[] { new Upgrades { processTime = cook, burningTime = burn, capacity = 1, coinGeneration = 5 } };
+        g.defaultValue = Up(cook, burn, 1);
+        g.upgrades = new[] { Up(cook, burn, 1) };
         EngineLoop.Fill(g.gameObject);
         T slot = Station<T>(x, y, g.transform);
-        if (slot is meStationBase sb) { sb.processID = processID; g.stations = new[] { sb }; }
+        if (slot is meStationBase sb)
+        {
+            sb.processID = processID;
+            g.stations = new[] { sb };
+            Controller.processingStations = Append(Controller.processingStations, sb);
+        }
         Introduce(g.gameObject, processID);
         Controller.stationObject = Append(Controller.stationObject, (UnityEngine.Object)g.gameObject);
-        if (slot is meStationBase st) Controller.processingStations = Append(Controller.processingStations, st);
         if (slotsField != null) Controller.GetType().GetField(slotsField).SetValue(Controller, new[] { slot.gameObject });
         Harness.Wait(0.1f);
         return slot;
@@ -106,8 +109,8 @@ public static class Kitchen
         T s = Station<T>(x, y);
         s.type = type;
         s.processID = (int)type;
-        s.defaultValue = new Upgrades { processTime = cook, burningTime = burn, capacity = 1 };
-        s.upgrades = new[] { new Upgrades { processTime = cook, burningTime = burn, capacity = 1 } };
+        s.defaultValue = Up(cook, burn, 1);
+        s.upgrades = new[] { Up(cook, burn, 1) };
         Introduce(s.gameObject, (int)type);
         Controller.processingStations = Append(Controller.processingStations, s);
         Harness.Wait(0.1f);
@@ -124,8 +127,8 @@ public static class Kitchen
         d.processID = 6;
         d.Drink = drink;
         d.initialDrinkPosition = Obj("DrinkPosition", d.transform, x, y).transform;
-        d.defaultValue = new Upgrades { processTime = fill, capacity = capacity, coinGeneration = coins };
-        d.upgrades = new[] { new Upgrades { processTime = fill, capacity = capacity, coinGeneration = coins } };
+        d.defaultValue = Up(fill, 0, capacity, coins);
+        d.upgrades = new[] { Up(fill, 0, capacity, coins) };
         Introduce(d.gameObject, 6);
         Harness.Wait(0.1f);
         return d;
@@ -259,6 +262,8 @@ public static class Kitchen
         Obj("pos", g.transform, x, y - 0.8f);
         return g.AddComponent<T>();
     }
+
+    static Upgrades Up(int cook, int burn, int capacity, int coins = 5) => new Upgrades { processTime = cook, burningTime = burn, capacity = capacity, coinGeneration = coins };
 
     static X[] Append<X>(X[] a, X x)
     {

@@ -5,12 +5,13 @@ using Xunit;
 // The kitchen's jobs, played through PlayerController's own dispatch in a kitchen built by Kitchen.
 public class KitchenTests
 {
-    static meTandoor OpenNorthern(int level = 2, int cook = 3, int burn = 4)
+    // A Northern kitchen with a tandoor (3 s to cook, 4 more to burn) at level 2: Paneer (plate 0) and Chicken (plate 1).
+    static meTandoor OpenNorthern()
     {
         Harness.BootToWorldMap();
         Kitchen.Build();
-        meTandoor t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, cook, burn, "tandoorStationSpcae");
-        Kitchen.StartLevel(level);
+        meTandoor t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, 3, 4, "tandoorStationSpcae");
+        Kitchen.StartLevel(2);
         return t;
     }
 
@@ -71,7 +72,7 @@ public class KitchenTests
         meCustomer c = Kitchen.Tables.Select(Kitchen.Customer).Single(x => x != null);
         Assert.Contains(c.getItemObject().item.itemId, new[] { 1, 2 });
         Assert.Equal(1, meCustomerGenerator.CGenerator.getTotalNumberOfCustomerApperd());
-        Assert.True(c.GetComponentInParent<meCustomer>().cWaitingBar.gameObject.activeInHierarchy);
+        Assert.True(c.cWaitingBar.gameObject.activeInHierarchy);
         Assert.Equal("4", UIRoot.root.hud.ingameHud.customerCount.text);
     }
 
@@ -178,10 +179,9 @@ public class KitchenTests
     [Fact]
     public void WarmingStationKeepsACookedDishFromBurningUntilTakenBack()
     {
-        meTandoor t = null;
         Harness.BootToWorldMap();
         Kitchen.Build();
-        t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, 3, 4, "tandoorStationSpcae");
+        meTandoor t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, 3, 4, "tandoorStationSpcae");
         meWarming w = Kitchen.Appliance<meWarmingStation, meWarming>(7, 3, 0, 3, 4, "warmingStationSpace");
         Kitchen.StartLevel(2);
         meFoodItem dish = Cook(t, 0);
@@ -244,7 +244,7 @@ public class KitchenTests
             Kitchen.Tap(table, 3);
             Assert.True(table.isCoinAvailable());
             tips[i] = table.tips;
-            Assert.Equal(i == 2 ? false : true, table.tipObject.activeSelf);
+            Assert.Equal(i < 2, table.tipObject.activeSelf);
             Kitchen.Tap(table);
         }
         Assert.Equal(new[] { 2, 1, 0 }, tips);

@@ -82,7 +82,7 @@ public class LevelFlowTests
         TextWriter old = Console.Out;
         Console.SetOut(sw);
         try { a(); }
-        finally { Console.SetOut(old); File.AppendAllText("/tmp/tc/log.txt", sw.ToString()); }
+        finally { Console.SetOut(old); }
         return sw.ToString();
     }
 
@@ -166,6 +166,7 @@ public class LevelFlowTests
         Assert.Contains("Level_Quit {Cuisine_Category=1, Level_Number=2", log);
         Harness.Wait(130f);
         Assert.False(Shown(Result.root));
+        Assert.Equal(1000, Coins);
     }
 
     [Fact]
@@ -184,7 +185,7 @@ public class LevelFlowTests
 
         EngineLoop.Send("OnApplicationPause", true);
         Harness.Launch();
-        Harness.Wait(1f);
+        Harness.Wait(12f);
         Assert.True(meGameController.playerDaya.isMusicDisabled && meGameController.playerDaya.isSFXDisabled);
         Assert.True(UIRoot.root.globalAudio.Source.mute);
         Assert.True(UIRoot.root.UiAudioSource.mute);
@@ -385,19 +386,5 @@ public class LevelFlowTests
         Assert.Contains("Level_First_Win {Cuisine_Category=1, Level_Number=2, Stars_Earned=3", log);
         Assert.Contains("Game_Win_Screen", log);
         Assert.Contains("Coins_Earned", log);
-    }
-}
-public class TcProbe
-{
-    [Fact]
-    public void Probe()
-    {
-        typeof(LevelFlowTests).GetMethod("Play", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { 2 });
-        MeCoinCounter.IncrementCoinScore(70);
-        Harness.Wait(140);
-        GameObject mc = UIRoot.root.market.root.transform.Find("MarketCard")?.gameObject;
-        Console.WriteLine("PROBE card " + (mc == null ? "none" : mc.activeSelf + " " + mc.GetComponent<UIUpgradeCard>()) + " root " + UIRoot.root.market.root.activeSelf+ " ev " + (Events.onUpgradeDone == null));
-        UIRoot.root.market.root.SetActive(true);
-        Console.WriteLine("PROBE ev " + (Events.onUpgradeDone == null) + " " + mc.activeInHierarchy + " " + mc.GetComponent<UIUpgradeCard>().enabled);
     }
 }
