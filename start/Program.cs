@@ -92,11 +92,13 @@ public static class GameScene
 
 // What the scene file holds beyond the fill's references, set after the fill and before any object wakes: hidden
 // panels with their parts under their roots, the splash's loading bar, the story panel, the shop's data slots and
-// combo cards, the level pages' snap, the settings panel's own toggles.
+// combo cards, the level pages' snap, the settings panel's own toggles, the daily tasks and their period (a day).
 public class SceneLayout : MonoBehaviour
 {
     public UIRoot ui;
     public UIStory story;
+    public meDailyChallengeController daily;
+    public dcOperationManager dailyTimer;
 
     void Awake()
     {
@@ -113,6 +115,16 @@ public class SceneLayout : MonoBehaviour
         DestroyImmediate(ui.storyTextPanel);
         ui.storyTextPanel = story.gameObject;
         story.gameObject.SetActive(false);
+        daily.taskMasterList = new List<meTask>
+        {
+            Task(0, DailyTaskName.customerServed, "Serve 20 customers", TaskType.Common, 20, 100),
+            Task(1, DailyTaskName.collectTip, "Collect 10 tips", TaskType.Common, 10, 100),
+            Task(2, DailyTaskName.earnStars, "Earn 6 stars", TaskType.Rare, 6, 200),
+            Task(3, DailyTaskName.serveDrink, "Serve 10 drinks", TaskType.Rare, 10, 200),
+            Task(4, DailyTaskName.earn3Stars, "Win 3 levels with 3 stars", TaskType.Epic, 3, 400),
+            Task(5, DailyTaskName.upgradeDone, "Upgrade 2 items", TaskType.Epic, 2, 400),
+        };
+        dailyTimer.waitTime = 86400;
         ui.splash.disableTime = 2f;
         ui.splash.LoadiingScreen.SetActive(false);
         ui.splash.loadingObject.SetActive(false);
@@ -138,6 +150,9 @@ public class SceneLayout : MonoBehaviour
     static IEnumerable<object> Values(object o) => o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
         .Where(f => f.DeclaringType.Assembly != typeof(UnityEngine.Object).Assembly).Select(f => f.GetValue(o))
         .SelectMany(v => v is Array a ? a.Cast<object>() : new[] { v }).Where(v => v != null);
+
+    static meTask Task(int id, DailyTaskName task, string text, TaskType type, int quantity, int coins) =>
+        new meTask { id = id, name = task.ToString(), taskName = task, description = text, taskType = type, taskQuantity = quantity, cusineNumber = 1, rewardCoinCount = coins };
 
     static T[] Slots<T>(int n) where T : new() => Enumerable.Range(0, n).Select(_ => new T()).ToArray();
 

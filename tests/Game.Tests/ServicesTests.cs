@@ -39,6 +39,7 @@ public class ServicesTests
         d.CuisinData[0].levels = Enumerable.Range(1, wins).Select(n => new PlayerData.Level { levelNumber = n, levelStars = 3 }).ToList();
         meGameController.controller.Save();
         Harness.Launch();
+        meDailyChallengeController.instace.taskMasterList.Clear();
         meDailyChallengeController.instace.taskMasterList.AddRange(Served.Select((name, i) => new meTask
         {
             id = i, name = "task" + i, taskName = name, description = "Serve customer " + i, taskType = TaskType.Common,
