@@ -15,7 +15,7 @@ public static class Kitchen
     public static void Build(EnumCusine cuisine = EnumCusine.Northen)
     {
         Scenery();
-        GameObject chef = Asset("k1/Chef");
+        GameObject chef = Asset("kitchen/Chef");
         chef.AddComponent<PolyNavAgent>().maxSpeed = 20f;
         chef.AddComponent<AudioSource>();
         chef.AddComponent<meContainer>();
@@ -120,7 +120,7 @@ public static class Kitchen
     // Adds the drink station (process id 6) at (x,y); it fills a drink every `fill` seconds, `capacity` at most, each paying `coins`.
     public static meDrinkStation Drinks(float x, float y, int fill = 2, int capacity = 2, int coins = 5)
     {
-        GameObject drink = Asset("k1/Drink");
+        GameObject drink = Asset("kitchen/Drink");
         drink.AddComponent<SpriteRenderer>();
         drink.AddComponent<meDrink>();
         meDrinkStation d = Station<meDrinkStation>(x, y);
@@ -193,10 +193,10 @@ public static class Kitchen
             meDailyChallengeController.dailyData.avaliableList.AddRange(meDailyChallengeController.instace.taskMasterList);
         if (dcOperationManager.instance.waitTime == 0) dcOperationManager.instance.waitTime = 86400;
         meLevelController lc = meLevelController.instance;
-        GameObject raw = Asset("k1/RawItem");
+        GameObject raw = Asset("kitchen/RawItem");
         raw.AddComponent<SpriteRenderer>(); raw.AddComponent<Animator>(); raw.AddComponent<meFoodItem>();
         lc.rowItemPrefab = raw;
-        GameObject cust = Asset("k1/Customer");
+        GameObject cust = Asset("kitchen/Customer");
         cust.AddComponent<AudioSource>();
         meCustomer mc = cust.AddComponent<meCustomer>();
         mc.cWaitingBar = Obj("Bar", Obj("InGameTimer", cust.transform, 0, 1).transform, 0, 0).AddComponent<Slider>();
@@ -218,7 +218,7 @@ public static class Kitchen
         string[] names = { "GreenCheckMark", "FoodPickup", "FoodReady", "BurntFood", "Coin_ToHUD", "supply" };
         vfx.vfxObjectPrefabs = Array.ConvertAll(names, n =>
         {
-            GameObject p = Asset("k1/" + n);
+            GameObject p = Asset("kitchen/" + n);
             p.AddComponent<meEffect>();
             if (n == "Coin_ToHUD" || n == "supply") p.AddComponent<UIFlyToPos>();
             return new meVFXController.VFXObject { vfxPrefab = p, amountToPool = 8 };

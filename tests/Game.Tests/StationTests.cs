@@ -44,8 +44,8 @@ public class StationTests
     // A drink glass prefab (an asset) for the drink station and the power-up table.
     static GameObject Glass()
     {
-        UnityEngine.Object.DestroyImmediate(Resources.Load<GameObject>("k2/Glass"));
-        GameObject g = Resources.Load<GameObject>("k2/Glass");
+        UnityEngine.Object.DestroyImmediate(Resources.Load<GameObject>("station/Glass"));
+        GameObject g = Resources.Load<GameObject>("station/Glass");
         g.AddComponent<SpriteRenderer>();
         g.AddComponent<meDrink>();
         return g;
