@@ -86,7 +86,7 @@ public class UIOrderElements : MonoBehaviour
 		for (int i = 1; i <= 4; i++) {
 			if (i <= processAmt && !isfound) {
 		
-				if (isHavingDependent && InputItem.processIds [i] == idtoFollow ) {
+				if (isHavingDependent && InputItem.processIds [i - 1] == idtoFollow ) {
 					lastProcessIdtoFollow=i;
 					isfound = true;
 				}

@@ -277,6 +277,22 @@ public class KitchenTests
     }
 
     [Fact]
+    public void HoldingADosaOrderShowsBothPartsOfItsRecipe()
+    {
+        Harness.BootToWorldMap();
+        Kitchen.Build(EnumCusine.Southern);
+        Kitchen.StartLevel(6);
+        RecipeSlots();
+        meCustomer c = Kitchen.Seat(Kitchen.Order(2));
+        c.PointerDown();
+        Harness.Wait(0.6f);
+        UIOrderElements order = UIRoot.root.popups.foodProcess.OrderLayerOne;
+        Assert.Equal("Masala Dosa", UIRoot.root.popups.foodProcess.headerText.text);
+        Assert.True(order.Initial.root.activeSelf);
+        Assert.True(order.Dependent.root.activeSelf);
+    }
+
+    [Fact]
     public void UnservedCustomerGetsAngryAndLeavesWhenPatienceRunsOut()
     {
         OpenNorthern();
