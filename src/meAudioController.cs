@@ -33,12 +33,7 @@ public class meAudioController : MonoBehaviour
 
 	public void PlayLocationAudio(AudioSource Lsource, AudioClip clip, bool loop = false)
 	{
-		if (clip != null && Lsource != null)
-		{
-			Lsource.mute = meGameController.playerDaya.isSFXDisabled;
-			Lsource.loop = loop;
-			Lsource.PlayOneShot(clip);
-		}
+		UIRoot.root.PlayLocationAudio(Lsource, clip, loop);
 	}
 
 	/// <summary>A station without its own pair gets an empty one, so it plays nothing.</summary>

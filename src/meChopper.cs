@@ -28,13 +28,6 @@ public class meChopper : meContainerProcessor
 
 	protected override void StartWork(float time)
 	{
-		meChopperCharacter chopper = meChopperCharacter.getChopper;
-		if (chopper == null)
-		{
-			base.StartWork(time);
-			return;
-		}
-		chopper.SetTime(time, time);
-		chopper.StartAction(chopperMixing ? meChopperCharacter.ChopperState.CHOPPING_MIXING : meChopperCharacter.ChopperState.CHOPPING);
+		StartChopper(time, chopperMixing ? meChopperCharacter.ChopperState.CHOPPING_MIXING : meChopperCharacter.ChopperState.CHOPPING);
 	}
 }

@@ -122,30 +122,27 @@ public class meContainer : MonoBehaviour
 		return p;
 	}
 
-	List<meFoodItem> Held()
+	List<T> Held<T>() where T : Component
 	{
-		List<meFoodItem> all = new List<meFoodItem>();
+		List<T> all = new List<T>();
 		foreach (GameObject p in plates)
 			foreach (Transform t in p.transform)
 			{
-				meFoodItem f = t.GetComponent<meFoodItem>();
-				if (f != null)
-					all.Add(f);
-			}
-		return all;
-	}
-
-	public List<meComboFoodItem> getComboItemFromHand()
-	{
-		List<meComboFoodItem> all = new List<meComboFoodItem>();
-		foreach (GameObject p in plates)
-			foreach (Transform t in p.transform)
-			{
-				meComboFoodItem c = t.GetComponent<meComboFoodItem>();
+				T c = t.GetComponent<T>();
 				if (c != null)
 					all.Add(c);
 			}
 		return all;
+	}
+
+	List<meFoodItem> Held()
+	{
+		return Held<meFoodItem>();
+	}
+
+	public List<meComboFoodItem> getComboItemFromHand()
+	{
+		return Held<meComboFoodItem>();
 	}
 
 	// Gives an untouched raw item the dish it becomes at the station processID, preferring a dish a customer waits for.
@@ -252,14 +249,8 @@ public class meContainer : MonoBehaviour
 
 	public GameObject getDrinkHandWithID(int drinkID)
 	{
-		foreach (GameObject p in plates)
-			foreach (Transform t in p.transform)
-			{
-				meDrink d = t.GetComponent<meDrink>();
-				if (d != null && d.pid == drinkID)
-					return p;
-			}
-		return null;
+		meDrink d = Held<meDrink>().Find(x => x.pid == drinkID);
+		return d != null ? d.transform.parent.gameObject : null;
 	}
 
 	public void CreateFoodItem(meItem item)

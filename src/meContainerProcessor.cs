@@ -78,6 +78,20 @@ public class meContainerProcessor : meStationBase
 		Invoke("FinishWork", time);
 	}
 
+	// The kitchen's chopper character does the work where there is one (false: none, the work is timed here).
+	protected bool StartChopper(float time, meChopperCharacter.ChopperState state)
+	{
+		meChopperCharacter chopper = meChopperCharacter.getChopper;
+		if (chopper == null)
+		{
+			Invoke("FinishWork", time);
+			return false;
+		}
+		chopper.SetTime(time, time);
+		chopper.StartAction(state);
+		return true;
+	}
+
 	protected void FinishWork()
 	{
 		if (!isBusy)

@@ -28,15 +28,8 @@ public class meMasalaMix : meContainerProcessor
 
 	protected override void StartWork(float time)
 	{
-		meChopperCharacter chopper = meChopperCharacter.getChopper;
-		if (chopper == null)
-		{
-			base.StartWork(time);
-			return;
-		}
-		chopper.SetTime(time, time);
-		chopperMixing = true;
-		chopper.StartAction(meChopperCharacter.ChopperState.MIXING);
+		if (StartChopper(time, meChopperCharacter.ChopperState.MIXING))
+			chopperMixing = true;
 	}
 
 	void OnMixingDone()
