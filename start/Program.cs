@@ -17,6 +17,7 @@ public static class GameScene
         typeof(meCustomerGenerator), typeof(mePowerUpController), typeof(meDailyChallengeController), typeof(AssignTask),
         typeof(TutorialController), typeof(UIDailyChallengePopUp), typeof(dcOperationManager), typeof(meVFXController),
         typeof(meInGameVFX), typeof(UIProgressiveStoryController), typeof(UIBGScale), typeof(PermissionController), typeof(meMainStory), typeof(UIStory),
+        typeof(meCoastalAdons),
     };
 
     public static void Build()

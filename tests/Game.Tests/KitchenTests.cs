@@ -16,7 +16,7 @@ public class KitchenTests
     }
 
     // The recipe popup's step slots, which the scene held and the fill leaves empty.
-    static void RecipeSlots()
+    internal static void RecipeSlots()
     {
         UIFoodProcess r = UIRoot.root.popups.foodProcess;
         foreach (UIOrderElements o in new[] { r.OrderLayerOne, r.OrderLayerTwo })

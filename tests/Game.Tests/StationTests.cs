@@ -295,7 +295,7 @@ public class StationTests
         Kitchen.Tap(soup);
         Assert.Null(On(soup));
         Drop();
-        meFoodItem crabRaw = Take(2);
+        meFoodItem crabRaw = Take(3);
         Kitchen.Tap(soup);
         Assert.Equal(crabRaw, On(soup));
         Assert.True(soup.isBusy);
@@ -303,14 +303,14 @@ public class StationTests
         Assert.False(soup.isBusy);
         Kitchen.Tap(soup);
         meDrink crabSoup = Kitchen.Held().OfType<meDrink>().Single();
-        Assert.Equal(1, crabSoup.pid);
+        Assert.Equal(0, crabSoup.pid);
         Assert.False(crabSoup.isSpecialDrink);
         Assert.Null(On(soup));
         Kitchen.Tap(bin);
         Assert.Empty(Kitchen.Held());
 
         // soup left too long burns; the burnt crab comes back to the hand
-        crabRaw = Take(2);
+        crabRaw = Take(3);
         Kitchen.Tap(soup);
         Harness.Wait(7f);
         Assert.Equal(Burnt, crabRaw.currentFoodState);
@@ -338,6 +338,109 @@ public class StationTests
         Assert.Equal(1, squid.coastal_AddOn);
         Kitchen.Tap(rice);
         Assert.Equal(1, squid.coastal_AddOn);
+    }
+
+    // Coastal level 9, customers coming on their own (no drinks, the level's dish Fish Tawa Fry): those whose order
+    // has a topping are seated and served the fried fish topped at the salad or rice station.
+    [Fact]
+    public void CoastalCustomerWithAToppingIsSeatedAndServed()
+    {
+        Open(EnumCusine.Coastal);
+        var kc = (meCoastalKitchenController)Kitchen.Controller;
+        meTawa tawa = Kitchen.Appliance<meTawaStation, meTawa>(1, 0, 0);
+        meSaladAndRiceStation salad = Kitchen.Station<meSaladAndRiceStation>(2, 0), rice = Kitchen.Station<meSaladAndRiceStation>(4, 0);
+        salad.stationId = 1;
+        rice.stationId = 2;
+        kc.specialRawItemSpace = new[] { salad.gameObject, rice.gameObject };
+        kc.stationsColliders = Enumerable.Range(0, 8).Select(_ => new meKitchenControllerBase.StationsColliders { obj = tawa.gameObject }).ToArray();
+        meCustomerGenerator g = meCustomerGenerator.CGenerator;
+        g.firstCustomerDelay = g.spawnDelay = 1;
+        g.drinkChance = 0;
+        meGameController.CuisineInfo.isRiceTutorialFinished = true;
+        Kitchen.StartLevel(9, onPreLevel: () => LevelConfigure.getInstance.levelItems.RemoveAll(i => i.itemId != 1));
+
+        int topped = 0;
+        for (int n = 0; n < 10 && topped == 0; n++)
+        {
+            Harness.Wait(2);
+            meCustomer c = Kitchen.Tables.Select(Kitchen.Customer).First(x => x != null && !x.IsAte);
+            meCustomerLocation table = Kitchen.TableOf(c);
+            int topping = c.getItemObject().coastal_AddOn;
+            meFoodItem fish = Take(1);
+            Kitchen.Tap(tawa);
+            Harness.Wait(3);
+            Kitchen.Tap(tawa);
+            if (topping != 0) Kitchen.Tap(topping == 1 ? salad : rice);
+            Assert.Equal(topping, fish.coastal_AddOn);
+            Kitchen.Tap(table, 0.5f);
+            Assert.True(c.IsAte);
+            Harness.Wait(3);
+            Kitchen.Tap(table);
+            topped = topping;
+        }
+        Assert.NotEqual(0, topped);
+    }
+
+    // Coastal level 9, customers coming on their own for a soup: drink id 0 is the crab pot's soup (station 3), 1 the
+    // prawn pot's (station 4); each order's recipe names its soup and only that soup is accepted.
+    [Fact]
+    public void CoastalSoupOrdersAreServedTheirOwnSoup()
+    {
+        Open(EnumCusine.Coastal);
+        KitchenTests.RecipeSlots();
+        meSoupStation crabPot = Middle<meSoupStation>(4, -4, 0, 3), prawnPot = Middle<meSoupStation>(5, 4, 0, 3);
+        meSoup crab = crabPot.gameObject.AddComponent<meSoup>(), prawn = prawnPot.gameObject.AddComponent<meSoup>();
+        Kitchen.Controller.stationsColliders = Enumerable.Range(0, 8).Select(i => new meKitchenControllerBase.StationsColliders { obj = (i == 4 ? prawnPot : crabPot).gameObject }).ToArray();
+        ((meCoastalKitchenController)Kitchen.Controller).specialRawItemSpace = new[] { Kitchen.Station<meSaladAndRiceStation>(2, 0).gameObject, Kitchen.Station<meSaladAndRiceStation>(4, 0).gameObject };
+        crabPot.upgrades[0].burningTime = prawnPot.upgrades[0].burningTime = 4;
+        crabPot.iActiveLvl = 3;
+        prawnPot.iActiveLvl = 10;
+        meCustomerGenerator g = meCustomerGenerator.CGenerator;
+        g.firstCustomerDelay = g.spawnDelay = 1;
+        g.drinkChance = 1;
+        meGameController.CuisineInfo.isRiceTutorialFinished = true;
+        Kitchen.StartLevel(9, onPreLevel: () => LevelConfigure.getInstance.levelItems.Clear());
+        Harness.Wait(4);
+
+        // with only the crab pot open at the level every seat orders crab soup; from now on the prawn pot alone is open
+        meCustomer first = Kitchen.Customer(Kitchen.Tables[0]);
+        Assert.Equal("Crab Soup", Recipe(first));
+        crabPot.iActiveLvl = 10;
+        prawnPot.iActiveLvl = 5;
+        Take(2);
+        Kitchen.Tap(prawn);
+        Harness.Wait(3);
+        Kitchen.Tap(prawn);
+        Kitchen.Tap(Kitchen.Tables[0], 0.5f);
+        Assert.True(first.isCustomerWantsaDrink());
+        Take(3);
+        Kitchen.Tap(crab);
+        Harness.Wait(3);
+        Kitchen.Tap(crab);
+        Kitchen.Tap(Kitchen.Tables[0], 0.5f);
+        Assert.False(first.isCustomerWantsaDrink());
+        Assert.Equal(1, Kitchen.Held().OfType<meDrink>().Single().pid);
+        Harness.Wait(3);
+        Kitchen.Tap(Kitchen.Tables[0]);
+        Harness.Wait(2);
+
+        meCustomer next = Kitchen.Customer(Kitchen.Tables[0]);
+        Assert.Equal("Prawn Soup", Recipe(next));
+        Kitchen.Tap(Kitchen.Tables[0], 0.5f);
+        Assert.False(next.isCustomerWantsaDrink());
+        Assert.Empty(Kitchen.Held());
+    }
+
+    // Holds the customer's order for its recipe, reads the header and closes it.
+    static string Recipe(meCustomer c)
+    {
+        c.PointerDown();
+        Harness.Wait(0.6f);
+        c.PointerUp();
+        string header = UIRoot.root.popups.foodProcess.headerText.text;
+        UIRoot.root.popups.foodProcess.OnCloseButton();
+        Harness.Wait(1);
+        return header;
     }
 
     [Fact]
