@@ -40,7 +40,6 @@ namespace UnityEngine
             }
         }
         public static void OpenURL(string url) => Console.WriteLine("Application.OpenURL: " + url);
-        public static void Quit() => Console.WriteLine("Application.Quit");
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
@@ -88,14 +87,11 @@ namespace UnityEngine
         }
         static void Set(string key, object value) { Prefs[key] = value; Save(); }
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
@@ -110,22 +106,19 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysUpNext = new HashSet<KeyCode>();
-        static readonly bool[] mouseDown = new bool[3], mouseHeld = new bool[3], mouseUp = new bool[3];
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysUpNext = new HashSet<KeyCode>();
+        static readonly bool[] mouseDown = new bool[3], mouseUp = new bool[3];
         static Touch[] touchList = new Touch[0];
         public static Vector3 mousePosition;
         public static Touch[] touches => (Touch[])touchList.Clone();
         public static int touchCount => touchList.Length;
-        public static Touch GetTouch(int index) => touchList[index];
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-        public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
         public static bool GetMouseButtonDown(int button) => mouseDown[button];
         public static bool GetMouseButtonUp(int button) => mouseUp[button];
-        public static bool GetMouseButton(int button) => mouseHeld[button];
 
-        // Key pressed this frame (GetKeyDown and GetKey true), released next frame (GetKeyUp true then).
-        public static void PressKey(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); keysUpNext.Add(key); }
+        // Key pressed this frame (GetKeyDown true), released next frame (GetKeyUp true then).
+        public static void PressKey(KeyCode key) { keysDown.Add(key); keysUpNext.Add(key); }
         // Mouse button 0 pressed and released at screenPos this frame, with one touch there (phase Began).
         public static void Tap(Vector3 screenPos)
         {
@@ -136,7 +129,7 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             keysDown.Clear(); keysUp.Clear();
-            foreach (KeyCode k in keysUpNext) { keysUp.Add(k); keysHeld.Remove(k); }
+            foreach (KeyCode k in keysUpNext) keysUp.Add(k);
             keysUpNext.Clear();
             Array.Clear(mouseDown); Array.Clear(mouseUp);
             touchList = new Touch[0];
@@ -170,7 +163,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0, m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static double t, ut;
         public static float timeScale = 1f;
         public static float time => (float)t;
-        public static float unscaledTime => (float)ut;
         public static float deltaTime => step * timeScale;
         public static float unscaledDeltaTime => step;
         public static int frameCount { get; internal set; }
@@ -21,8 +20,6 @@ namespace UnityEngine
 
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
-    public sealed class WaitForSecondsRealtime : YieldInstruction { internal float s; public WaitForSecondsRealtime(float time) { s = time; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class Coroutine : YieldInstruction
     {
         internal IEnumerator e;
@@ -30,7 +27,7 @@ namespace UnityEngine
         internal string name;
         internal int frame;
         internal double at = -1;
-        internal bool real, eof, done;
+        internal bool done;
         internal Coroutine sub, waiter;
     }
 
@@ -88,9 +85,8 @@ namespace UnityEngine
                 if (m == null || m.GetParameters().Length > 0) Console.WriteLine("Trying to Invoke method: " + i.mb.GetType().Name + "." + i.m + " couldn't be called.");
                 else Call(i.mb, i.m, null);
             }
-            StepRoutines(false);
+            StepRoutines();
             foreach (Component c in comps.ToArray()) if (c.started && Live(c)) Call(c, "LateUpdate", null);
-            StepRoutines(true);
             Input.EndFrame();
             foreach (KeyValuePair<Object, double> d in doomed.ToArray())
                 if (d.Value <= Time.t) { doomed.Remove(d); Kill(d.Key); }
@@ -222,7 +218,7 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
-            c.sub = null; c.at = -1; c.eof = c.real = false;
+            c.sub = null; c.at = -1;
             bool more;
             try { more = c.e.MoveNext(); }
             catch (Exception ex) { Log(ex); more = false; }
@@ -238,8 +234,6 @@ namespace UnityEngine
             switch (c.e.Current)
             {
                 case WaitForSeconds w: c.at = Time.t + w.s; break;
-                case WaitForSecondsRealtime w: c.at = Time.ut + w.s; c.real = true; break;
-                case WaitForEndOfFrame _: c.eof = true; break;
                 case Coroutine s: if (!s.done) { c.sub = s; s.waiter = c; } break;
                 case IEnumerator e:
                     Coroutine n = new Coroutine { e = e, mb = c.mb, waiter = c };
@@ -250,12 +244,12 @@ namespace UnityEngine
             }
         }
 
-        static void StepRoutines(bool endOfFrame)
+        static void StepRoutines()
         {
             foreach (Coroutine c in routines.ToArray())
             {
-                if (c.done || c.sub != null || c.eof != endOfFrame) continue;
-                if (!c.eof && (c.frame > Time.frameCount || (c.at >= 0 && (c.real ? Time.ut : Time.t) < c.at))) continue;
+                if (c.done || c.sub != null) continue;
+                if (c.frame > Time.frameCount || (c.at >= 0 && Time.t < c.at)) continue;
                 Step(c);
             }
         }

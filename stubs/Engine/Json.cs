@@ -3,9 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 namespace UnityEngine
 {
@@ -33,49 +31,6 @@ namespace UnityEngine
                 || (t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericTypeDefinition && !typeof(IDictionary).IsAssignableFrom(t));
         }
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return "";
-            var ms = new MemoryStream();
-            using (var w = new Utf8JsonWriter(ms, new JsonWriterOptions { Indented = prettyPrint, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
-                WriteObject(w, obj, obj.GetType());
-            return Encoding.UTF8.GetString(ms.ToArray());
-        }
-
-        static void WriteObject(Utf8JsonWriter w, object obj, Type t)
-        {
-            w.WriteStartObject();
-            foreach (FieldInfo f in Fields(t)) { w.WritePropertyName(f.Name); WriteValue(w, f.GetValue(obj), f.FieldType); }
-            w.WriteEndObject();
-        }
-
-        static void WriteValue(Utf8JsonWriter w, object v, Type t)
-        {
-            if (t == typeof(string)) w.WriteStringValue((string)v ?? "");
-            else if (t == typeof(bool)) w.WriteBooleanValue((bool)v);
-            else if (t == typeof(char)) w.WriteNumberValue((int)(char)v);
-            else if (t.IsEnum) w.WriteNumberValue(Convert.ToInt64(v));
-            else if (t == typeof(float)) WriteFloat(w, (float)v);
-            else if (t == typeof(double)) w.WriteNumberValue((double)v);
-            else if (t == typeof(ulong)) w.WriteNumberValue((ulong)v);
-            else if (t.IsPrimitive) w.WriteNumberValue(Convert.ToInt64(v));
-            else if (typeof(Object).IsAssignableFrom(t)) { w.WriteStartObject(); w.WriteNumber("instanceID", v == null ? 0 : v.GetHashCode()); w.WriteEndObject(); }
-            else if (ElementType(t) is Type e)
-            {
-                w.WriteStartArray();
-                if (v != null) foreach (object item in (IEnumerable)v) WriteValue(w, item, e);
-                w.WriteEndArray();
-            }
-            else WriteObject(w, v ?? Activator.CreateInstance(t), t);
-        }
-
-        static void WriteFloat(Utf8JsonWriter w, float f)
-        {
-            if (float.IsFinite(f)) w.WriteRawValue(f.ToString("R", CultureInfo.InvariantCulture));
-            else w.WriteNumberValue(0);
-        }
-
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)
         {
@@ -83,12 +38,6 @@ namespace UnityEngine
             object obj = Activator.CreateInstance(type, true);
             Overwrite(json, obj);
             return obj;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json)) return;
-            Overwrite(json, objectToOverwrite);
         }
 
         static void Overwrite(string json, object obj)

@@ -77,7 +77,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Sprite sprite;
         public Color color = Color.white;
-        public int sortingOrder;
     }
 
     public class TextMesh : Component
@@ -115,8 +114,6 @@ namespace UnityEngine
             }
         }
         // Screen and world share x,y: a screen point is the world point under it.
-        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
         public Vector3 WorldToViewportPoint(Vector3 position) => new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
         public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(position.x, position.y, transform.position.z), Vector3.forward);
     }

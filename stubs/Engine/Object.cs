@@ -86,7 +86,7 @@ namespace UnityEngine
         {
             if (typeof(Transform).IsAssignableFrom(t)) return transform;
             foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
                     if (need != null && Own(need) == null) AddComponent(need);
             Component c = (Component)Activator.CreateInstance(t, true);
             c.go = this;
@@ -189,7 +189,6 @@ namespace UnityEngine
             get => on;
             set { if (on != value) { on = value; EngineLoop.EnabledChanged(this); } }
         }
-        public bool isActiveAndEnabled => on && go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         internal byte[] data = new byte[0];
         public string text => new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd();
-        public byte[] bytes => data;
     }
 
     // Reads the game's data files from the folder Resources beside the build; art and prefabs that are not there load as blank placeholders.

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get => lpos; set => lpos = value; }
         public Vector3 localScale { get => lscale; set => lscale = value; }
-        public Quaternion localRotation { get => lrot; set => lrot = value; }
         public Quaternion rotation { get => par == null ? lrot : par.rotation * lrot; set => lrot = par == null ? value : Inv(par.rotation) * value; }
         static Quaternion Inv(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
         public Vector3 lossyScale => par == null ? lscale : Vector3.Scale(par.lossyScale, lscale);

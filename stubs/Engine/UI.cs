@@ -34,7 +34,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
         public void Invoke() { foreach (Delegate d in calls.ToArray()) ((UnityAction)d)(); }
     }
 
@@ -42,7 +41,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
         public void Invoke(T0 arg0) { foreach (Delegate d in calls.ToArray()) ((UnityAction<T0>)d)(arg0); }
     }
 }
@@ -65,14 +63,13 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public GameObject pointerEnter, pointerPress;
+        public GameObject pointerEnter;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current;
-        public bool IsPointerOverGameObject() => false;
     }
 }
 
@@ -81,7 +78,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public float canvasRendererAlpha = 1f;
         public Color canvasRendererColor = Color.white;
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRendererAlpha = alpha; }
@@ -97,7 +93,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
@@ -124,7 +119,6 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
         public float minValue, maxValue = 1f;
-        public bool wholeNumbers;
         float val;
         public float value
         {
@@ -132,7 +126,6 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (val == v) return;
                 val = v; onValueChanged.Invoke(v);
             }
@@ -145,13 +138,10 @@ namespace UnityEngine.UI
         public RectTransform content;
         public bool horizontal = true, vertical = true;
         public Vector2 velocity;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 
     public class GridLayoutGroup : UIBehaviour
     {
         public Vector2 cellSize = new Vector2(100, 100), spacing;
-        public int constraintCount = 2;
     }
 }

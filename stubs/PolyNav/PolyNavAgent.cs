@@ -14,7 +14,7 @@ public class PolyNavAgent : MonoBehaviour
 
     public Vector2 movingDirection => moving ? direction : Vector2.zero;
 
-    public bool SetDestination(Vector2 goal, Action<bool> callback = null)
+    public bool SetDestination(Vector2 goal)
     {
         if (hasGoal && goal == this.goal) return true;
         this.goal = goal;
