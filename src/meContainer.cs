@@ -12,20 +12,8 @@ public class meContainer : MonoBehaviour
 	void Awake()
 	{
 		Contain = this;
-		if (plates == null || plates.Length < 2)
-		{
-			plates = new GameObject[] { MakePlate("LeftPlate", -0.3f), MakePlate("RightPlate", 0.3f) };
-		}
 		foreach (GameObject p in plates)
 			p.SetActive(HasItem(p));
-	}
-
-	GameObject MakePlate(string plateName, float x)
-	{
-		GameObject p = new GameObject(plateName);
-		p.transform.parent = transform;
-		p.transform.localPosition = new Vector3(x, 0.6f, -0.5f);
-		return p;
 	}
 
 	void OnEnable()

@@ -18,7 +18,7 @@ public static class Kitchen
         GameObject chef = Asset("kitchen/Chef");
         chef.AddComponent<PolyNavAgent>().maxSpeed = 20f;
         chef.AddComponent<AudioSource>();
-        chef.AddComponent<meContainer>();
+        chef.AddComponent<meContainer>().plates = new[] { Obj("LeftPlate", chef.transform, -0.3f, 0.6f), Obj("RightPlate", chef.transform, 0.3f, 0.6f) };
         PlayerController pc = chef.AddComponent<PlayerController>();
         pc.priyaSkeletonAnimations = new Spine.Unity.SkeletonAnimation[3];
         for (int i = 0; i < 3; i++) pc.priyaSkeletonAnimations[i] = Obj("Skeleton" + i, chef.transform, 0, 0).AddComponent<Spine.Unity.SkeletonAnimation>();
