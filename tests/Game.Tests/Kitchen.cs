@@ -103,20 +103,6 @@ public static class Kitchen
         return slot;
     }
 
-    // Adds a self-upgrading station T (a meStationPlusControl such as meIdli, meDosa, meAppam) of this type at (x,y).
-    public static T Processor<T>(DataConst.enSouhernAppliance type, float x, float y, int cook = 3, int burn = 4) where T : meStationPlusControl
-    {
-        T s = Station<T>(x, y);
-        s.type = type;
-        s.processID = (int)type;
-        s.defaultValue = Up(cook, burn, 1);
-        s.upgrades = new[] { Up(cook, burn, 1) };
-        Introduce(s.gameObject, (int)type);
-        Controller.processingStations = Append(Controller.processingStations, s);
-        Harness.Wait(0.1f);
-        return s;
-    }
-
     // Adds the drink station (process id 6) at (x,y); it fills a drink every `fill` seconds, `capacity` at most, each paying `coins`.
     public static meDrinkStation Drinks(float x, float y, int fill = 2, int capacity = 2, int coins = 5)
     {

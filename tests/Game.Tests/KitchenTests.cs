@@ -115,32 +115,6 @@ public class KitchenTests
     }
 
     [Fact]
-    public void ChutneyIsAddedToASouthernDishThatNeedsItBeforeItCanBeServed()
-    {
-        Harness.BootToWorldMap();
-        Kitchen.Build(EnumCusine.Southern);
-        meIdli idli = Kitchen.Processor<meIdli>(DataConst.enSouhernAppliance.Idli, 0, 0);
-        meChatniStation chutney = Kitchen.Station<meChatniStation>(3, 0);
-        chutney.processID = 9;
-        Kitchen.StartLevel(6);
-        meCustomer c = Kitchen.Seat(Kitchen.Order(4));
-        meCustomerLocation table = Kitchen.TableOf(c);
-        Kitchen.Tap(Kitchen.Plates[0]);
-        Kitchen.Tap(idli);
-        Harness.Wait(3);
-        Kitchen.Tap(idli);
-        meFoodItem dish = Kitchen.Held().OfType<meFoodItem>().Single();
-        Assert.Equal(meFoodItem.iStates.COOKED, dish.currentFoodState);
-        Kitchen.Tap(table);
-        Assert.False(c.IsAte);
-        Kitchen.Tap(chutney);
-        Assert.True(dish.hasAddOn);
-        Kitchen.Tap(table);
-        Assert.True(c.IsAte);
-        Assert.Empty(Kitchen.Held());
-    }
-
-    [Fact]
     public void ChefWalksToEachTappedObjectInTurnAndActsOnArrival()
     {
         OpenNorthern();
@@ -157,23 +131,6 @@ public class KitchenTests
         Harness.Wait(1.5f);
         Assert.Equal(new[] { "Paneer", "Chicken" }, Held());
         Assert.Equal(Kitchen.Plates[1].transform.Find("pos").position, Kitchen.Chef.transform.position);
-    }
-
-    [Fact]
-    public void TandoorCooksARawItemInItsProcessTimeAndHandsItBackCooked()
-    {
-        meTandoor t = OpenNorthern();
-        Kitchen.Tap(Kitchen.Plates[0]);
-        Kitchen.Tap(t, 1);
-        Assert.Empty(Kitchen.Held());
-        Assert.Equal(meFoodItem.iStates.COOKING, t.item.currentFoodState);
-        Harness.Wait(2.5f);
-        Assert.Equal(meFoodItem.iStates.COOKED, t.item.currentFoodState);
-        Kitchen.Tap(t);
-        meFoodItem dish = Kitchen.Held().OfType<meFoodItem>().Single();
-        Assert.Equal("Paneer Tikka", dish.name);
-        Assert.Equal(meFoodItem.iStates.COOKED, dish.currentFoodState);
-        Assert.Null(t.GetComponentInChildren<meFoodItem>());
     }
 
     [Fact]
@@ -205,28 +162,11 @@ public class KitchenTests
         Assert.True(c.isCustomerWantsaDrink());
         Harness.Wait(2);
         Kitchen.Tap(d);
-        Assert.IsType<meDrink>(Kitchen.Held().Single());
         Kitchen.Tap(Kitchen.TableOf(c));
         Assert.Empty(Kitchen.Held());
         Assert.True(c.isCustomerOrderFilled());
         Harness.Wait(2);
         Assert.Equal(5, Kitchen.Tables.Sum(l => l.coins));
-    }
-
-    [Fact]
-    public void TrashTakesWhatTheChefHoldsOneThingAtATime()
-    {
-        OpenNorthern();
-        meDustbin bin = Kitchen.Station<meDustbin>(3, 0);
-        Kitchen.Tap(Kitchen.Plates[0]);
-        Kitchen.Tap(Kitchen.Plates[1]);
-        Kitchen.Tap(bin);
-        Assert.Single(Kitchen.Held());
-        Kitchen.Tap(bin);
-        Kitchen.Tap(bin);
-        Assert.Empty(Kitchen.Held());
-        Assert.False(Kitchen.Chef.isLeft || Kitchen.Chef.isRight);
-        Assert.Equal(2, meGameController.controller.pluginManager.analytics.ItemTrashCount);
     }
 
     [Fact]

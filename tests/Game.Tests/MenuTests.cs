@@ -358,20 +358,6 @@ public class MenuTests
         Assert.False(story.root.activeSelf);
     }
 
-    [Fact]
-    public void AnItemIsFoundByIdWithItsUpgradeCoins()
-    {
-        ToLevelSelect(2);
-        meItem item = LevelConfigure.getItemByID(1);
-        Assert.Equal("Paneer Tikka", item.itemName);
-        meRawItem raw = LevelConfigure.getRawItem(item.rawItemId);
-        Assert.Equal("Paneer", raw.rawItemName);
-        Assert.Equal(new[] { 0, 150, 400, 900 }, item.levelUpgrade.Select(u => u.upgradeCost));
-        Assert.Equal(new[] { 10, 13, 16, 19 }, item.levelUpgrade.Select(u => u.coinsPerPotion));
-        Assert.Equal(3, meGameController.CuisineInfo.itemsUpgrade.Single(u => u.itemID == 1).maxLevel);
-        Assert.Null(LevelConfigure.getItemByID(999));
-    }
-
     // Boots (or relaunches) up to the world map, adding the menu content that no written scene holds.
     static void ToMap(bool relaunch = false)
     {

@@ -158,6 +158,7 @@ public class StationTests
         Assert.Equal(0, glass.pid);
         Kitchen.Tap(bin);
         Assert.Empty(Kitchen.Held());
+        Assert.False(Kitchen.Chef.isLeft || Kitchen.Chef.isRight);
         Assert.False(table.isStationEnabled());
         table.SetPowerUpDrink(5); // as the pre-cooked-meal power-up turns on
         Assert.True(table.isStationEnabled());
@@ -185,7 +186,7 @@ public class StationTests
         chutney.processID = 9;
         meDustbin bin = Kitchen.Station<meDustbin>(6, 2);
         Kitchen.StartLevel(24);
-        Kitchen.Seat(Kitchen.Order(4));
+        meCustomer c = Kitchen.Seat(Kitchen.Order(4));
 
         // idli: the batter a customer wants as Idli Chutney steams in 3 s and never burns; vada dough is refused
         meFoodItem vada = Take(4);
@@ -203,7 +204,9 @@ public class StationTests
         Assert.True(Holds(batter));
         Assert.Equal("Idli Chutney", batter.foodItem.itemName);
 
-        // chutney goes only on a dish that takes it
+        // the dish is refused without its chutney; chutney goes only on a dish that takes it
+        Kitchen.Tap(Kitchen.TableOf(c));
+        Assert.False(c.IsAte);
         Kitchen.Tap(chutney);
         Assert.True(batter.hasAddOn);
         Assert.Equal(-1, batter.NextProcess);
