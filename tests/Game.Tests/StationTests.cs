@@ -89,7 +89,10 @@ public class StationTests
         kc.drinks = new[] { kc.drinks[0], new UIDrinkData { id = 5, isSpecialDrink = true } };
         EngineLoop.Held = true;
         EngineLoop.Fill(new GameObject("ChopperChef").AddComponent<meChopperCharacter>().gameObject);
-        Kitchen.StartLevel(20);
+        mePowerUpController.getInstance.PowerData = new[] { new PowerUpsData { id = 5, typePower = EnumPowerUps.Precooked_Meal, typeCusine = EnumCusine.Northen } };
+        meGameController.CuisineInfo.lvlswithPowerUps.Add(24); // level 24's pre-cooked meal, bought before
+        Kitchen.StartLevel(24);
+        Assert.False(table.isStationEnabled());
 
         // tandoor: raw paneer cooks into Paneer Tikka after 3 s, comes back cooked; a samosa is refused
         meFoodItem paneer = Take(1);
@@ -151,7 +154,7 @@ public class StationTests
         Assert.Equal("Paneer Butter Masala", pbm.foodItem.itemName);
         Drop();
 
-        // the drink station fills a glass by itself; the power-up table gives its premium item once; the bin takes a drink
+        // the drink station fills a glass by itself; the bin takes a drink; the power-up table, filled as the level began, gives its premium item once
         Kitchen.Tap(drinks);
         meDrink glass = Kitchen.Held().OfType<meDrink>().Single();
         Assert.False(glass.isSpecialDrink);
@@ -159,8 +162,6 @@ public class StationTests
         Kitchen.Tap(bin);
         Assert.Empty(Kitchen.Held());
         Assert.False(Kitchen.Chef.isLeft || Kitchen.Chef.isRight);
-        Assert.False(table.isStationEnabled());
-        table.SetPowerUpDrink(5); // as the pre-cooked-meal power-up turns on
         Assert.True(table.isStationEnabled());
         Kitchen.Tap(table);
         meDrink premium = Kitchen.Held().OfType<meDrink>().Single();
