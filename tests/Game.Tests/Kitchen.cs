@@ -18,7 +18,7 @@ public static class Kitchen
         GameObject chef = Asset("kitchen/Chef");
         chef.AddComponent<PolyNavAgent>().maxSpeed = 20f;
         chef.AddComponent<AudioSource>();
-        chef.AddComponent<meContainer>();
+        chef.AddComponent<meContainer>().plates = new[] { Obj("LeftPlate", chef.transform, -0.3f, 0.6f), Obj("RightPlate", chef.transform, 0.3f, 0.6f) };
         PlayerController pc = chef.AddComponent<PlayerController>();
         pc.priyaSkeletonAnimations = new Spine.Unity.SkeletonAnimation[3];
         for (int i = 0; i < 3; i++) pc.priyaSkeletonAnimations[i] = Obj("Skeleton" + i, chef.transform, 0, 0).AddComponent<Spine.Unity.SkeletonAnimation>();
@@ -101,20 +101,6 @@ public static class Kitchen
         if (slotsField != null) Controller.GetType().GetField(slotsField).SetValue(Controller, new[] { slot.gameObject });
         Harness.Wait(0.1f);
         return slot;
-    }
-
-    // Adds a self-upgrading station T (a meStationPlusControl such as meIdli, meDosa, meAppam) of this type at (x,y).
-    public static T Processor<T>(DataConst.enSouhernAppliance type, float x, float y, int cook = 3, int burn = 4) where T : meStationPlusControl
-    {
-        T s = Station<T>(x, y);
-        s.type = type;
-        s.processID = (int)type;
-        s.defaultValue = Up(cook, burn, 1);
-        s.upgrades = new[] { Up(cook, burn, 1) };
-        Introduce(s.gameObject, (int)type);
-        Controller.processingStations = Append(Controller.processingStations, s);
-        Harness.Wait(0.1f);
-        return s;
     }
 
     // Adds the drink station (process id 6) at (x,y); it fills a drink every `fill` seconds, `capacity` at most, each paying `coins`.
