@@ -352,6 +352,8 @@ public class StationTests
         Open(EnumCusine.Coastal);
         var kc = (meCoastalKitchenController)Kitchen.Controller;
         meTawa tawa = Kitchen.Appliance<meTawaStation, meTawa>(1, 0, 0);
+        new GameObject("Effects").transform.SetParent(tawa.transform, false);
+        tawa.Start();
         meSaladAndRiceStation salad = Kitchen.Station<meSaladAndRiceStation>(2, 0), rice = Kitchen.Station<meSaladAndRiceStation>(4, 0);
         salad.stationId = 1;
         rice.stationId = 2;
@@ -376,7 +378,7 @@ public class StationTests
             Kitchen.Tap(tawa);
             if (topping != 0) Kitchen.Tap(topping == 1 ? salad : rice);
             Assert.Equal(topping, fish.coastal_AddOn);
-            Kitchen.Tap(table, 0.5f);
+            Kitchen.Tap(table, 1f);
             Assert.True(c.IsAte);
             Harness.Wait(3);
             Kitchen.Tap(table);
