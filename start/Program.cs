@@ -61,14 +61,16 @@ public static class GameScene
         switch (w[0])
         {
             case "tap":
-                string[] tm = w[1].Split('.');
-                Type type = typeof(meGameController).Assembly.GetType(tm[0]);
+                string[] tm = w.Length > 1 ? w[1].Split('.') : new string[0];
+                Type type = tm.Length == 2 ? typeof(meGameController).Assembly.GetType(tm[0]) : null;
+                MethodInfo m = type?.GetMethods().FirstOrDefault(x => x.Name == tm[1] && x.GetParameters().Length == (w.Length > 2 ? 1 : 0));
+                if (m == null) { Console.WriteLine("no public method " + string.Join(".", tm) + (w.Length > 2 ? "(argument)" : "()")); break; }
                 MonoBehaviour target = EngineLoop.Objects.Where(g => g.activeInHierarchy)
                     .Select(g => (MonoBehaviour)g.GetComponent(type)).FirstOrDefault(c => c != null);
                 if (target == null) { Console.WriteLine("no active " + tm[0]); break; }
-                MethodInfo m = type.GetMethods().First(x => x.Name == tm[1] && x.GetParameters().Length == (w.Length > 2 ? 1 : 0));
-                object[] args = w.Length > 2 ? new[] { Arg(w[2], m.GetParameters()[0].ParameterType) } : new object[0];
-                m.Invoke(target, args);
+                // As the engine does for a script callback: an exception is printed and the input goes on.
+                try { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, w.Length > 2 ? new[] { Arg(w[2], m.GetParameters()[0].ParameterType) } : null, null); }
+                catch (Exception ex) { Console.WriteLine(ex); }
                 break;
             case "click":
                 GameObject b = Active(w[1]);
@@ -79,8 +81,8 @@ public static class GameScene
             case "touch": Input.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0)); EngineLoop.Frame(); break;
             case "wait": EngineLoop.Run(float.Parse(w[1])); break;
             case "screen": Console.Write(Screen()); break;
-            case "pause": EngineLoop.Send("OnApplicationPause", true); break;
-            case "resume": EngineLoop.Send("OnApplicationPause", false); break;
+            case "pause": EngineLoop.Send("OnApplicationFocus", false); EngineLoop.Send("OnApplicationPause", true); break;
+            case "resume": EngineLoop.Send("OnApplicationPause", false); EngineLoop.Send("OnApplicationFocus", true); break;
             case "quit": EngineLoop.Send("OnApplicationQuit"); return false;
             default: Console.WriteLine("unknown command " + w[0]); break;
         }

@@ -17,7 +17,7 @@ public class ServicesTests
     static List<meTask> Current => meDailyChallengeController.dailyData.currentList;
 
     // Game output written while the action runs.
-    static string Output(Action action)
+    internal static string Output(Action action)
     {
         TextWriter old = Console.Out;
         StringWriter sw = new StringWriter();
@@ -452,23 +452,38 @@ public class ServicesTests
         Assert.True(gps.callLeaderBoardMethod);
     }
 
-    // J58
+    // J58: the start's pause and resume send what the engine sends, focus with them.
     [Fact]
-    public void PausingSetsLocalNotificationsAndFocusCancelsThem()
+    public void PausingSetsLocalNotificationsAndResumingCancelsThem()
     {
         Harness.BootToWorldMap();
         Assert.Empty(EtceteraAndroid.scheduledNotifications);
         meGameController.playerDaya._supplies = 40;
-        EngineLoop.Send("OnApplicationPause", true);
+        GameScene.Command("pause");
         List<AndroidNotificationConfiguration> set = EtceteraAndroid.scheduledNotifications;
         Assert.Equal(new long[] { 259200, 432000, 604800 }, set.Where(n => n.subtitle == Msg.msg_daysinactivity.Value).Select(n => n.secondsFromNow));
         AndroidNotificationConfiguration full = Assert.Single(set, n => n.subtitle == Msg.msg_supplies_full.Value);
         Assert.InRange(full.secondsFromNow, 9 * 180 - 10, 10 * 180);
         Assert.Equal(4, set.Count);
 
-        EngineLoop.Send("OnApplicationPause", false);
-        EngineLoop.Send("OnApplicationFocus", true);
-        Assert.Empty(EtceteraAndroid.scheduledNotifications);
+        GameScene.Command("resume");
+        Assert.Empty(set);
+        GameScene.Command("pause");
+        Assert.Equal(4, set.Count);
+    }
+
+    // A mistyped or failing tap prints what was wrong and the start reads on.
+    [Fact]
+    public void AMistypedOrFailingTapIsPrintedAndTheStartGoesOn()
+    {
+        Harness.BootToWorldMap();
+        string output = Output(() =>
+        {
+            Assert.True(GameScene.Command("tap UIWorldmap.OnSettingButton"));
+            Assert.True(GameScene.Command("tap dcOperationManager.ClaimTask 5"));
+        });
+        Assert.Contains("no public method UIWorldmap.OnSettingButton()", output);
+        Assert.Contains("ArgumentOutOfRangeException", output);
     }
 
     // J64
