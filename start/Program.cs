@@ -93,8 +93,8 @@ public static class GameScene
 }
 
 // What the scene file holds beyond the fill's references, set after the fill and before any object wakes: hidden
-// panels with their parts under their roots, the splash's loading bar, the story panel, the shop's data slots and
-// combo cards, the level pages' snap, the settings panel's own toggles, the daily tasks and their period (a day).
+// panels with their parts under their roots, the splash's loading bar, the story panel, the shops' cards with their
+// products, the level pages' snap, the settings panel's own toggles, the daily tasks and their period (a day).
 public class SceneLayout : MonoBehaviour
 {
     public UIRoot ui;
@@ -137,11 +137,21 @@ public class SceneLayout : MonoBehaviour
         Part<Slider>(ui.splash.LoadiingScreen, "loadingBar").gameObject.AddComponent<UIProgressbar>().timeToComplete = 4f;
         Transform timer = ui.hud.worldHud.txTimeSupplyReplnish.transform;
         timer.SetParent(Part<Transform>(timer.parent.gameObject, "supplyTimer"), false);
-        ui.shop.coinData = Slots<UIShop.ShopCardData>(4);
-        ui.shop.SupplyData = Slots<UIShop.ShopCardData>(3);
-        ui.coinOffer.offers = Slots<DiwaliOfferCoin>(3);
-        ui.comboShop.combos = Slots<ShopCombo>(2);
-        ui.comboShop.comboCards = new[] { Part<UIComboCard>(ui.comboShop.root, "comboCard0"), Part<UIComboCard>(ui.comboShop.root, "comboCard1") };
+        UIShop shop = ui.shop;
+        shop.coinData = new[] { Pack(products.goldcoins_1, 500, "500 COINS"), Pack(products.goldcoins_2, 1200, "1200 COINS"), Pack(products.goldcoins_3, 2500, "2500 COINS"), Pack(products.goldcoins_4, 6000, "6000 COINS") };
+        shop.SupplyData = new[] { Pack(products.supplies_1, 20, "20 SUPPLIES"), Pack(products.supplies_2, 50, "50 SUPPLIES"), Pack(products.supplies_unlimited, 0, "UNLIMITED") };
+        shop.coinCards = Cards<UIShopCard>(shop.coinShopPanel, "coinCard", 4);
+        shop.SupplyCard = Cards<UIShopCard>(shop.supplyShop, "supplyCard", 3);
+        ui.comboShop.combos = new[]
+        {
+            new ShopCombo { productID = products.combo_1, iPurchaseQuantity_Coins = 2000, iPurchaseQuantity_Supplies = 20 },
+            new ShopCombo { productID = products.combo_Diwali_Starter, iPurchaseQuantity_Coins = 5000, iPurchaseQuantity_Supplies = 50 },
+        };
+        ui.comboShop.comboCards = Cards<UIComboCard>(ui.comboShop.root, "comboCard", 2);
+        for (int i = 0; i < 2; i++) ui.comboShop.comboCards[i].productID = ui.comboShop.combos[i].productID;
+        ui.coinOffer.offers = new[] { 8000, 15000, 30000 }.Select((coins, i) => new DiwaliOfferCoin { productID = products.recommended_coin_offer_1 + i, iPurchaseQuantity_Coins = coins }).ToArray();
+        ui.coinOffer.coinOfferCards = Cards<UICoinOfferCard>(ui.coinOffer.root, "offerCard", 3);
+        for (int i = 0; i < 3; i++) ui.coinOffer.coinOfferCards[i].productID = ui.coinOffer.offers[i].productID;
         ui.levelSelect.panel.AddComponent<ScrollSnapRect>();
         UISettingsPanel set = ui.popups.settings;
         set.toggleMusic = Part<UIToggle>(set.root, "toggleMusic");
@@ -156,7 +166,10 @@ public class SceneLayout : MonoBehaviour
     static meTask Task(int id, DailyTaskName task, string text, TaskType type, int quantity, int coins) =>
         new meTask { id = id, name = task.ToString(), taskName = task, description = text, taskType = type, taskQuantity = quantity, cusineNumber = 1, rewardCoinCount = coins };
 
-    static T[] Slots<T>(int n) where T : new() => Enumerable.Range(0, n).Select(_ => new T()).ToArray();
+    static UIShop.ShopCardData Pack(products id, int quantity, string text) =>
+        new UIShop.ShopCardData { productID = id, iPurchaseQuantity = quantity, productDescription = text };
+
+    static T[] Cards<T>(GameObject panel, string name, int n) where T : Component => Enumerable.Range(0, n).Select(i => Part<T>(panel, name + i)).ToArray();
 
     static T Part<T>(GameObject parent, string name) where T : Component
     {

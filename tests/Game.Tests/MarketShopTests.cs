@@ -251,7 +251,7 @@ public class MarketShopTests : IDisposable
         Assert.Equal(Color.red, paneer.txCoinCost.color);
         paneer.OnUpgradeButton();
         Info.OnOkButton();
-        Shop.coinCards[0].OnPurchaseButtonPress();
+        Assert.Contains("Product: 'goldcoins_1', PurchaseFailureReason: PaymentDeclined", ServicesTests.Output(Shop.coinCards[0].OnPurchaseButtonPress));
         Assert.Equal(10, meGameController.playerDaya._coins);
         Assert.False(meGameController.playerDaya.isRemoveAdsPurchased);
 
@@ -355,7 +355,7 @@ public class MarketShopTests : IDisposable
         Assert.False(combo.comboCards[0].gameObject.activeSelf);
         Assert.Equal(0, meGameController.playerDaya.sessionCounter);
 
-        combo.comboCards[1].OnPurchaseButtonPress();
+        Assert.Contains("Product: 'diwali_offer_1', PurchaseFailureReason: PaymentDeclined", ServicesTests.Output(combo.comboCards[1].OnPurchaseButtonPress));
         Assert.Equal(1000, meGameController.playerDaya._coins);
         Assert.False(meGameController.playerDaya.isDiwaliComboPurchased);
 
@@ -460,12 +460,12 @@ public class MarketShopTests : IDisposable
         return cards;
     }
 
-    // A new player up to the world map, the store's cards in place before the store answers.
+    // A new player up to the world map, the reward popup's slot and the video offer's coin limit in place.
     static void ToWorldMap()
     {
         Application.internetReachability = NetworkReachability.NotReachable;
         Harness.Boot();
-        AddStoreContent();
+        AddPopupContent();
         Harness.Wait(10);
         meMainStory.Instance.SkipStory();
         Harness.Wait(2);
@@ -474,36 +474,12 @@ public class MarketShopTests : IDisposable
     static void Relaunch()
     {
         Harness.Launch();
-        AddStoreContent();
+        AddPopupContent();
         Harness.Wait(12);
     }
 
-    static UIShop.ShopCardData Pack(int n, string what, products id) =>
-        new UIShop.ShopCardData { iPurchaseQuantity = n, productDescription = n + " " + what, productID = id };
-
-    static void AddStoreContent()
+    static void AddPopupContent()
     {
-        Shop.coinData = new[] { Pack(500, "COINS", 0), Pack(1200, "COINS", 0), Pack(2500, "COINS", 0), Pack(6000, "COINS", 0) };
-        Shop.coinCards = Cards<UIShopCard>(Shop.coinShopPanel, 4);
-        Shop.SupplyData = new[] { Pack(20, "SUPPLIES", products.supplies_1), Pack(50, "SUPPLIES", products.supplies_2), Pack(0, "UNLIMITED", products.supplies_unlimited) };
-        Shop.SupplyCard = Cards<UIShopCard>(Shop.supplyShop, 3);
-        UIShopCombo combo = UIRoot.root.comboShop;
-        combo.combos = new[]
-        {
-            new ShopCombo { productID = products.combo_1, iPurchaseQuantity_Coins = 2000, iPurchaseQuantity_Supplies = 20 },
-            new ShopCombo { productID = products.combo_Diwali_Starter, iPurchaseQuantity_Coins = 5000, iPurchaseQuantity_Supplies = 50 },
-        };
-        combo.comboCards = Cards<UIComboCard>(combo.root, 2);
-        combo.comboCards[0].productID = products.combo_1;
-        combo.comboCards[1].productID = products.combo_Diwali_Starter;
-        UIPopupCoinOffer offer = UIRoot.root.coinOffer;
-        offer.offers = new DiwaliOfferCoin[3];
-        offer.coinOfferCards = Cards<UICoinOfferCard>(offer.root, 3);
-        for (int i = 0; i < 3; i++)
-        {
-            offer.offers[i] = new DiwaliOfferCoin { productID = products.recommended_coin_offer_1 + i, iPurchaseQuantity_Coins = new[] { 8000, 15000, 30000 }[i] };
-            offer.coinOfferCards[i].productID = offer.offers[i].productID;
-        }
         Info.UIbonus = new UIPopupInfo.UIDailyBonusReward[1];
         EngineLoop.Fill(Info.gameObject);
         UIRoot.root.popups.VidAdAi.iCoinLimit = 100;
