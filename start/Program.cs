@@ -93,8 +93,9 @@ public static class GameScene
 }
 
 // What the scene file holds beyond the fill's references, set after the fill and before any object wakes: hidden
-// panels with their parts under their roots, the splash's loading bar, the story panel, the shops' cards with their
-// products, the level pages' snap, the settings panel's own toggles, the daily tasks and their period (a day).
+// panels with their parts under their roots (and under the panel whose code shows them), the splash's loading bar, the
+// story panel, the shops' cards with their products, the level pages' snap, the settings and pause menus' own toggles,
+// the daily tasks and their period (a day).
 public class SceneLayout : MonoBehaviour
 {
     public UIRoot ui;
@@ -142,6 +143,7 @@ public class SceneLayout : MonoBehaviour
         shop.SupplyData = new[] { Pack(products.supplies_1, 20, "20 SUPPLIES"), Pack(products.supplies_2, 50, "50 SUPPLIES"), Pack(products.supplies_unlimited, 0, "UNLIMITED") };
         shop.coinCards = Cards<UIShopCard>(shop.coinShopPanel, "coinCard", 4);
         shop.SupplyCard = Cards<UIShopCard>(shop.supplyShop, "supplyCard", 3);
+        Under(shop.supplyShop, shop.SupplyWatchAd, shop.SupplyTextTimer);
         ui.comboShop.combos = new[]
         {
             new ShopCombo { productID = products.combo_1, iPurchaseQuantity_Coins = 2000, iPurchaseQuantity_Supplies = 20 },
@@ -152,6 +154,14 @@ public class SceneLayout : MonoBehaviour
         ui.coinOffer.offers = new[] { 8000, 15000, 30000 }.Select((coins, i) => new DiwaliOfferCoin { productID = products.recommended_coin_offer_1 + i, iPurchaseQuantity_Coins = coins }).ToArray();
         ui.coinOffer.coinOfferCards = Cards<UICoinOfferCard>(ui.coinOffer.root, "offerCard", 3);
         for (int i = 0; i < 3; i++) ui.coinOffer.coinOfferCards[i].productID = ui.coinOffer.offers[i].productID;
+        UIPause pause = ui.popups.pausemenu;
+        Under(pause.menu.root, pause.quitButton, pause.txHeader, pause.toggleSFX);
+        pause.toggleMusic = Part<UIToggle>(pause.menu.root, "toggleMusic");
+        UIDailyChallange dc = ui.dailyChallange;
+        Under(dc.dailyChallangePanel, dc.ButtonTimerText, dc.NotificationImage, dc.DailyChallangebutton);
+        dc.NotificationImage.enabled = false;
+        foreach (GameObject shown in new[] { dc.dailyChallangePanel, ui.hud.worldHud.upgradedSupplyIcon, ui.hud.worldHud.unlimitedSupplyIcon, ui.worldMap.settingsButton, ui.worldMap.moreFromEvlara })
+            shown.SetActive(false);
         ui.levelSelect.panel.AddComponent<ScrollSnapRect>();
         UISettingsPanel set = ui.popups.settings;
         set.toggleMusic = Part<UIToggle>(set.root, "toggleMusic");
@@ -170,6 +180,12 @@ public class SceneLayout : MonoBehaviour
         new UIShop.ShopCardData { productID = id, iPurchaseQuantity = quantity, productDescription = text };
 
     static T[] Cards<T>(GameObject panel, string name, int n) where T : Component => Enumerable.Range(0, n).Select(i => Part<T>(panel, name + i)).ToArray();
+
+    // Moves parts made beside a panel under it, as the scene file holds them.
+    static void Under(GameObject panel, params object[] parts)
+    {
+        foreach (object p in parts) ((p as GameObject)?.transform ?? ((Component)p).transform).SetParent(panel.transform, false);
+    }
 
     static T Part<T>(GameObject parent, string name) where T : Component
     {

@@ -214,6 +214,7 @@ public class MarketShopTests : IDisposable
         Assert.Equal("NA", Shop.coinCards[0].txCost.text);
         Assert.Equal("500 COINS", Shop.coinCards[0].txPurchasePoints.text);
         Assert.True(Shop.coinCards[3].root.activeSelf);
+        Assert.False(Shop.SupplyWatchAd.activeInHierarchy);
         Shop.OnClose();
         Harness.Wait(1);
         Assert.False(Shop.root.activeSelf);

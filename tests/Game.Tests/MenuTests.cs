@@ -40,6 +40,16 @@ public class MenuTests
         Assert.Contains(UI.uiAudio.playButtonTap, UI.UiAudioSource.oneShots);
     }
 
+    // The start's scene keeps each part under the panel that shows it.
+    [Fact]
+    public void ANewPlayersMapShowsNoPartOfAHiddenPanelAndOneSupplyIcon()
+    {
+        Harness.BootToWorldMap();
+        string[] screen = GameScene.Screen().Split('\n');
+        Assert.DoesNotContain(screen, l => l.Contains("pausemenu/") || l.Contains("dailyChallange/"));
+        Assert.Single(screen, l => l.Contains("SupplyIcon"));
+    }
+
     [Fact]
     public void ChoosingACuisineLoadsItsKitchenAndOpensItsLevelSelectAfterHalfASecond()
     {
