@@ -62,14 +62,16 @@ public static class GameScene
         switch (w[0])
         {
             case "tap":
-                string[] tm = w[1].Split('.');
-                Type type = typeof(meGameController).Assembly.GetType(tm[0]);
+                string[] tm = w.Length > 1 ? w[1].Split('.') : new string[0];
+                Type type = tm.Length == 2 ? typeof(meGameController).Assembly.GetType(tm[0]) : null;
+                MethodInfo m = type?.GetMethods().FirstOrDefault(x => x.Name == tm[1] && x.GetParameters().Length == (w.Length > 2 ? 1 : 0));
+                if (m == null) { Console.WriteLine("no public method " + string.Join(".", tm) + (w.Length > 2 ? "(argument)" : "()")); break; }
                 MonoBehaviour target = EngineLoop.Objects.Where(g => g.activeInHierarchy)
                     .Select(g => (MonoBehaviour)g.GetComponent(type)).FirstOrDefault(c => c != null);
                 if (target == null) { Console.WriteLine("no active " + tm[0]); break; }
-                MethodInfo m = type.GetMethods().First(x => x.Name == tm[1] && x.GetParameters().Length == (w.Length > 2 ? 1 : 0));
-                object[] args = w.Length > 2 ? new[] { Arg(w[2], m.GetParameters()[0].ParameterType) } : new object[0];
-                m.Invoke(target, args);
+                // As the engine does for a script callback: an exception is printed and the input goes on.
+                try { m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, w.Length > 2 ? new[] { Arg(w[2], m.GetParameters()[0].ParameterType) } : null, null); }
+                catch (Exception ex) { Console.WriteLine(ex); }
                 break;
             case "click":
                 GameObject b = Active(w[1]);
@@ -80,8 +82,8 @@ public static class GameScene
             case "touch": Input.Tap(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0)); EngineLoop.Frame(); break;
             case "wait": EngineLoop.Run(float.Parse(w[1])); break;
             case "screen": Console.Write(Screen()); break;
-            case "pause": EngineLoop.Send("OnApplicationPause", true); break;
-            case "resume": EngineLoop.Send("OnApplicationPause", false); break;
+            case "pause": EngineLoop.Send("OnApplicationFocus", false); EngineLoop.Send("OnApplicationPause", true); break;
+            case "resume": EngineLoop.Send("OnApplicationPause", false); EngineLoop.Send("OnApplicationFocus", true); break;
             case "quit": EngineLoop.Send("OnApplicationQuit"); return false;
             default: Console.WriteLine("unknown command " + w[0]); break;
         }
@@ -92,8 +94,9 @@ public static class GameScene
 }
 
 // What the scene file holds beyond the fill's references, set after the fill and before any object wakes: hidden
-// panels with their parts under their roots, the splash's loading bar, the story panel, the shop's data slots and
-// combo cards, the level pages' snap, the settings panel's own toggles, the daily tasks and their period (a day).
+// panels with their parts under their roots (and under the panel whose code shows them), the splash's loading bar, the
+// story panel, the shops' cards with their products, the level pages' snap, the settings and pause menus' own toggles,
+// the daily tasks and their period (a day).
 public class SceneLayout : MonoBehaviour
 {
     public UIRoot ui;
@@ -136,11 +139,30 @@ public class SceneLayout : MonoBehaviour
         Part<Slider>(ui.splash.LoadiingScreen, "loadingBar").gameObject.AddComponent<UIProgressbar>().timeToComplete = 4f;
         Transform timer = ui.hud.worldHud.txTimeSupplyReplnish.transform;
         timer.SetParent(Part<Transform>(timer.parent.gameObject, "supplyTimer"), false);
-        ui.shop.coinData = Slots<UIShop.ShopCardData>(4);
-        ui.shop.SupplyData = Slots<UIShop.ShopCardData>(3);
-        ui.coinOffer.offers = Slots<DiwaliOfferCoin>(3);
-        ui.comboShop.combos = Slots<ShopCombo>(2);
-        ui.comboShop.comboCards = new[] { Part<UIComboCard>(ui.comboShop.root, "comboCard0"), Part<UIComboCard>(ui.comboShop.root, "comboCard1") };
+        UIShop shop = ui.shop;
+        shop.coinData = new[] { Pack(products.goldcoins_1, 500, "500 COINS"), Pack(products.goldcoins_2, 1200, "1200 COINS"), Pack(products.goldcoins_3, 2500, "2500 COINS"), Pack(products.goldcoins_4, 6000, "6000 COINS") };
+        shop.SupplyData = new[] { Pack(products.supplies_1, 20, "20 SUPPLIES"), Pack(products.supplies_2, 50, "50 SUPPLIES"), Pack(products.supplies_unlimited, 0, "UNLIMITED") };
+        shop.coinCards = Cards<UIShopCard>(shop.coinShopPanel, "coinCard", 4);
+        shop.SupplyCard = Cards<UIShopCard>(shop.supplyShop, "supplyCard", 3);
+        Under(shop.supplyShop, shop.SupplyWatchAd, shop.SupplyTextTimer);
+        ui.comboShop.combos = new[]
+        {
+            new ShopCombo { productID = products.combo_1, iPurchaseQuantity_Coins = 2000, iPurchaseQuantity_Supplies = 20 },
+            new ShopCombo { productID = products.combo_Diwali_Starter, iPurchaseQuantity_Coins = 5000, iPurchaseQuantity_Supplies = 50 },
+        };
+        ui.comboShop.comboCards = Cards<UIComboCard>(ui.comboShop.root, "comboCard", 2);
+        for (int i = 0; i < 2; i++) ui.comboShop.comboCards[i].productID = ui.comboShop.combos[i].productID;
+        ui.coinOffer.offers = new[] { 8000, 15000, 30000 }.Select((coins, i) => new DiwaliOfferCoin { productID = products.recommended_coin_offer_1 + i, iPurchaseQuantity_Coins = coins }).ToArray();
+        ui.coinOffer.coinOfferCards = Cards<UICoinOfferCard>(ui.coinOffer.root, "offerCard", 3);
+        for (int i = 0; i < 3; i++) ui.coinOffer.coinOfferCards[i].productID = ui.coinOffer.offers[i].productID;
+        UIPause pause = ui.popups.pausemenu;
+        Under(pause.menu.root, pause.quitButton, pause.txHeader, pause.toggleSFX);
+        pause.toggleMusic = Part<UIToggle>(pause.menu.root, "toggleMusic");
+        UIDailyChallange dc = ui.dailyChallange;
+        Under(dc.dailyChallangePanel, dc.ButtonTimerText, dc.NotificationImage, dc.DailyChallangebutton);
+        dc.NotificationImage.enabled = false;
+        foreach (GameObject shown in new[] { dc.dailyChallangePanel, ui.hud.worldHud.upgradedSupplyIcon, ui.hud.worldHud.unlimitedSupplyIcon, ui.worldMap.settingsButton, ui.worldMap.moreFromEvlara })
+            shown.SetActive(false);
         ui.levelSelect.panel.AddComponent<ScrollSnapRect>();
         UISettingsPanel set = ui.popups.settings;
         set.toggleMusic = Part<UIToggle>(set.root, "toggleMusic");
@@ -155,7 +177,16 @@ public class SceneLayout : MonoBehaviour
     static meTask Task(int id, DailyTaskName task, string text, TaskType type, int quantity, int coins) =>
         new meTask { id = id, name = task.ToString(), taskName = task, description = text, taskType = type, taskQuantity = quantity, cusineNumber = 1, rewardCoinCount = coins };
 
-    static T[] Slots<T>(int n) where T : new() => Enumerable.Range(0, n).Select(_ => new T()).ToArray();
+    static UIShop.ShopCardData Pack(products id, int quantity, string text) =>
+        new UIShop.ShopCardData { productID = id, iPurchaseQuantity = quantity, productDescription = text };
+
+    static T[] Cards<T>(GameObject panel, string name, int n) where T : Component => Enumerable.Range(0, n).Select(i => Part<T>(panel, name + i)).ToArray();
+
+    // Moves parts made beside a panel under it, as the scene file holds them.
+    static void Under(GameObject panel, params object[] parts)
+    {
+        foreach (object p in parts) ((p as GameObject)?.transform ?? ((Component)p).transform).SetParent(panel.transform, false);
+    }
 
     static T Part<T>(GameObject parent, string name) where T : Component
     {
