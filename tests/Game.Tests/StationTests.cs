@@ -372,10 +372,7 @@ public class StationTests
             meCustomer c = Kitchen.Tables.Select(Kitchen.Customer).First(x => x != null && !x.IsAte);
             meCustomerLocation table = Kitchen.TableOf(c);
             int topping = c.getItemObject().coastal_AddOn;
-            meFoodItem fish = Take(1);
-            Kitchen.Tap(tawa);
-            Harness.Wait(3);
-            Kitchen.Tap(tawa);
+            meFoodItem fish = Cook(1, tawa);
             if (topping != 0) Kitchen.Tap(topping == 1 ? salad : rice);
             Assert.Equal(topping, fish.coastal_AddOn);
             Kitchen.Tap(table, 1f);
@@ -413,16 +410,10 @@ public class StationTests
         Assert.Equal("Crab Soup", Recipe(first));
         crabPot.iActiveLvl = 10;
         prawnPot.iActiveLvl = 5;
-        Take(2);
-        Kitchen.Tap(prawn);
-        Harness.Wait(3);
-        Kitchen.Tap(prawn);
+        Cook(2, prawn);
         Kitchen.Tap(Kitchen.Tables[0], 0.5f);
         Assert.True(first.isCustomerWantsaDrink());
-        Take(3);
-        Kitchen.Tap(crab);
-        Harness.Wait(3);
-        Kitchen.Tap(crab);
+        Cook(3, crab);
         Kitchen.Tap(Kitchen.Tables[0], 0.5f);
         Assert.False(first.isCustomerWantsaDrink());
         Assert.Equal(1, Kitchen.Held().OfType<meDrink>().Single().pid);
@@ -435,6 +426,16 @@ public class StationTests
         Kitchen.Tap(Kitchen.Tables[0], 0.5f);
         Assert.False(next.isCustomerWantsaDrink());
         Assert.Empty(Kitchen.Held());
+    }
+
+    // Takes the raw item to the station, leaves it 3 s and takes it back; returns the item taken.
+    static meFoodItem Cook(int rawId, Component station)
+    {
+        meFoodItem raw = Take(rawId);
+        Kitchen.Tap(station);
+        Harness.Wait(3);
+        Kitchen.Tap(station);
+        return raw;
     }
 
     // Holds the customer's order for its recipe, reads the header and closes it.
