@@ -250,6 +250,8 @@ public class meContainer : MonoBehaviour
 		f.transform.parent = hand.transform;
 		f.transform.localPosition = new Vector3(0, 0, -0.5f);
 		f.transform.localScale = Vector3.one;
+		if (meGameController.controller.isInGameTutorial())
+			meTutorialHandler.onProcessComplete();
 	}
 
 	meFoodItem NewFood(meItem item)

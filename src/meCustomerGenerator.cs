@@ -238,7 +238,7 @@ public class meCustomerGenerator : MonoBehaviour
 		foreach (meSeat s in seats)
 			if (s.isSeatAvailable && s.getCustomer() == null)
 				free.Add(s);
-		return free.Count > 0 ? free[Random.Range(0, free.Count)] : null;
+		return free.Count > 0 ? free[meGameController.controller.isInGameTutorial() ? 0 : Random.Range(0, free.Count)] : null;
 	}
 
 	GameObject CustomerPrefab()

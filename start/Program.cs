@@ -96,7 +96,7 @@ public static class GameScene
 // What the scene file holds beyond the fill's references, set after the fill and before any object wakes: hidden
 // panels with their parts under their roots (and under the panel whose code shows them), the splash's loading bar, the
 // story panel, the shops' cards with their products, the level pages' snap, the settings and pause menus' own toggles,
-// the daily tasks and their period (a day).
+// the tutorial's tap-and-hold bar, the daily tasks and their period (a day).
 public class SceneLayout : MonoBehaviour
 {
     public UIRoot ui;
@@ -164,6 +164,8 @@ public class SceneLayout : MonoBehaviour
         foreach (GameObject shown in new[] { dc.dailyChallangePanel, ui.hud.worldHud.upgradedSupplyIcon, ui.hud.worldHud.unlimitedSupplyIcon, ui.worldMap.settingsButton, ui.worldMap.moreFromEvlara })
             shown.SetActive(false);
         ui.levelSelect.panel.AddComponent<ScrollSnapRect>();
+        ui.tutorial.tapAndHoldSlider.AddComponent<Slider>();
+        ui.tutorial.tapAndHoldSlider.AddComponent<TapAndHoldProgressBar>();
         UISettingsPanel set = ui.popups.settings;
         set.toggleMusic = Part<UIToggle>(set.root, "toggleMusic");
         set.toggleSFX = Part<UIToggle>(set.root, "toggleSFX");

@@ -10,8 +10,11 @@ public static class Kitchen
     public static PlayerController Chef => PlayerController.Player;
     public static meCustomerLocation[] Tables;
     public static meRawItemPlate[] Plates;
+    public static meDustbin Bin;
+    public static mePowerUpTableStation PowerUpTable;
 
-    // Builds chef, hands, 6 raw plates and 3 tables into the cuisine prefab and loads it as choosing the cuisine does (customers come only by Seat).
+    // Builds chef, hands, 6 raw plates and 3 tables into the cuisine prefab and loads it as choosing the cuisine does (customers come only by Seat);
+    // then the bin and the power-up table, and the tutorial's targets: the first table (stationID 11) at 5, the bin at 6, the power-up table at 7.
     public static void Build(EnumCusine cuisine = EnumCusine.Northen)
     {
         Scenery();
@@ -63,6 +66,13 @@ public static class Kitchen
         Harness.Wait(1.5f);
         Tables = Array.ConvertAll(Controller.customerLocations, g => g.GetComponent<meCustomerLocation>());
         Plates = Array.ConvertAll(Controller.platesForRowItem, g => g.GetComponent<meRawItemPlate>());
+        Bin = Station<meDustbin>(8, 0);
+        PowerUpTable = Station<mePowerUpTableStation>(8, -2);
+        Controller.stationsColliders = new meKitchenControllerBase.StationsColliders[8];
+        for (int i = 0; i < 8; i++) Controller.stationsColliders[i] = new meKitchenControllerBase.StationsColliders();
+        Controller.stationsColliders[5] = new meKitchenControllerBase.StationsColliders { stationID = 11, obj = Tables[0].gameObject };
+        Controller.stationsColliders[6].obj = Bin.gameObject;
+        Controller.stationsColliders[7].obj = PowerUpTable.gameObject;
     }
 
     // Adds a station object T at (x,y) in the kitchen (or under parent): BoxCollider tagged "targetCol", children "pos", "Lock", "Cover", a progress bar.
@@ -80,7 +90,8 @@ public static class Kitchen
         return s;
     }
 
-    // Adds an appliance group G (process id, cook/burn seconds, its slots) with one slot T at (x,y); slotsField names the controller's slot array, if any.
+    // Adds an appliance group G (process id, cook/burn seconds, its slots) with one slot T at (x,y), a tutorial target under its process id;
+    // slotsField names the controller's slot array, if any.
     public static T Appliance<G, T>(int processID, float x, float y, int cook = 3, int burn = 4, string slotsField = null) where G : meKitchenItems where T : Component
     {
         EngineLoop.Held = true;
@@ -97,6 +108,7 @@ public static class Kitchen
             Controller.processingStations = Append(Controller.processingStations, sb);
         }
         Introduce(g.gameObject, processID);
+        Controller.stationsColliders = Append(Controller.stationsColliders, new meKitchenControllerBase.StationsColliders { stationID = processID, obj = slot.gameObject });
         Controller.stationObject = Append(Controller.stationObject, (UnityEngine.Object)g.gameObject);
         if (slotsField != null) Controller.GetType().GetField(slotsField).SetValue(Controller, new[] { slot.gameObject });
         Harness.Wait(0.1f);

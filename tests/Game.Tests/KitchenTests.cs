@@ -269,4 +269,58 @@ public class KitchenTests
         Harness.Wait(8);
         Assert.Equal(meFoodItem.iStates.COOKED, t.item.currentFoodState);
     }
+    static UIFoodProcess Recipe => UIRoot.root.popups.foodProcess;
+    static string Pointer => UIRoot.root.tutorial.txDialog.text;
+
+    // A Northern kitchen with its drink station (the level's tutorial checks it) and the recipe's step slots.
+    static void TutorialKitchen()
+    {
+        Harness.BootToWorldMap();
+        Kitchen.Build();
+        Kitchen.Drinks(3, 0);
+        RecipeSlots();
+    }
+
+    // A new player's first level, started by the world map's Northern card, played as the tutorial's pointer asks.
+    [Fact]
+    public void NewPlayersFirstLevelTutorialRunsToItsEndAndTheLevelGoesOn()
+    {
+        TutorialKitchen();
+        meTandoor t = Kitchen.Appliance<meTandoorStation, meTandoor>(1, 0, 0, 3, 4, "tandoorStationSpcae");
+        UIRoot.root.worldMap.OnCardSelectPlay(1);
+        Harness.Wait(8);
+        Assert.Equal(meGameController.GameState.TutorialIngame, meGameController.controller.gameState);
+        Assert.Equal("Paneer Tikka", Recipe.headerText.text);
+        Recipe.OnCloseButton();
+        Harness.Wait(1);
+        Assert.Equal("Tap to pick Paneer...", Pointer);
+        Kitchen.Tap(Kitchen.Plates[0]);
+        Assert.Equal("Tap to place on Tandoor...", Pointer);
+        Kitchen.Tap(t, 3);
+        Kitchen.Tap(t);
+        Assert.Equal("Tap the customer's order to serve.", Pointer);
+        Kitchen.Tap(Kitchen.Tables[0], 4);
+        Kitchen.Tap(Kitchen.Tables[0]);
+        Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+        Assert.Contains(1, meGameController.CuisineInfo.listLevelTutorialsFinished);
+        Assert.True(MeCoinCounter.getCurrentCoins() > 0);
+    }
+
+    // Northern level 3: holding the tutorial customer's order fills the tap-and-hold bar and shows the recipe; closing it starts the level.
+    [Fact]
+    public void TapAndHoldTutorialShowsTheRecipeAndClosingItStartsTheLevel()
+    {
+        TutorialKitchen();
+        Kitchen.StartLevel(3, 1, () => meGameController.playerDaya.isTapAndHoldTuorialfinished = false);
+        Harness.Wait(6);
+        meCustomer c = Kitchen.Customer(Kitchen.Tables[0]);
+        c.PointerDown();
+        Harness.Wait(2);
+        c.PointerUp();
+        Assert.True(Recipe.root.activeSelf);
+        Recipe.OnCloseButton();
+        Harness.Wait(1);
+        Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
+        Assert.True(meGameController.playerDaya.isTapAndHoldTuorialfinished);
+    }
 }

@@ -82,9 +82,9 @@ public class StationTests
         kc.choppingStoragePot = new[] { Kitchen.Station<meChoppedContainer>(2, -2).gameObject };
         meMasalaMix masala = Middle<meMasalaStation>(2, 4, 0, 2).gameObject.AddComponent<meMasalaMix>();
         kc.spicesStoragePot = new[] { Kitchen.Station<meMasalaContainer>(4, -2).gameObject };
-        meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
+        meDustbin bin = Kitchen.Bin;
         meDrinkStation drinks = DrinkStation(6, 6, 2);
-        mePowerUpTableStation table = Kitchen.Station<mePowerUpTableStation>(6, -2);
+        mePowerUpTableStation table = Kitchen.PowerUpTable;
         table.Drink = drinks.Drink;
         kc.drinks = new[] { kc.drinks[0], new UIDrinkData { id = 5, isSpecialDrink = true } };
         EngineLoop.Held = true;
@@ -185,7 +185,7 @@ public class StationTests
         meKadhai kadhai = Kitchen.Appliance<meFryingStation, meKadhai>(2, 4, 0, slotsField: "fryStationSpace");
         meChatniStation chutney = Kitchen.Station<meChatniStation>(6, 0);
         chutney.processID = 9;
-        meDustbin bin = Kitchen.Station<meDustbin>(6, 2);
+        meDustbin bin = Kitchen.Bin;
         Kitchen.StartLevel(24);
         meCustomer c = Kitchen.Seat(Kitchen.Order(4));
 
@@ -291,7 +291,7 @@ public class StationTests
         salad.stationId = 1;
         rice.stationId = 2;
         kc.specialRawItemSpace = new[] { salad.gameObject, rice.gameObject };
-        meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
+        meDustbin bin = Kitchen.Bin;
         Kitchen.StartLevel(10);
 
         // soup: raw crab cooks in the pot (busy meanwhile) and comes out as a crab soup drink; squid is refused
@@ -457,10 +457,8 @@ public class StationTests
         meGameController.CuisineInfo.isBurnTutorialFinish = false;
         meFryer fryer = Kitchen.Appliance<meFryingStation, meFryer>(3, -2, 0, slotsField: "fryStationSpace");
         meTandoor tandoor = Kitchen.Appliance<meTandoorStation, meTandoor>(1, -4, 0, slotsField: "tandoorStationSpcae");
-        meDustbin bin = Kitchen.Station<meDustbin>(6, 0);
+        meDustbin bin = Kitchen.Bin;
         DrinkStation(6, 6, 2);
-        Kitchen.Controller.stationsColliders = new meKitchenControllerBase.StationsColliders[8];
-        for (int i = 0; i < 8; i++) Kitchen.Controller.stationsColliders[i] = new meKitchenControllerBase.StationsColliders { obj = i == 6 ? bin.gameObject : tandoor.gameObject };
         Kitchen.StartLevel(20);
 
         meFoodItem samosa = Take(3);
