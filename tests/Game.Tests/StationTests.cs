@@ -283,8 +283,7 @@ public class StationTests
         crab.upgrades[0].burningTime = 4;
         crab.iActiveLvl = 3;
         meSoup soup = crab.gameObject.AddComponent<meSoup>();
-        kc.stationsColliders = new meKitchenControllerBase.StationsColliders[8];
-        for (int i = 0; i < 8; i++) kc.stationsColliders[i] = new meKitchenControllerBase.StationsColliders { obj = crab.gameObject };
+        kc.stationsColliders[3].obj = kc.stationsColliders[4].obj = crab.gameObject;
         meDipping dipping = Middle<meDippingStation>(6, -2, 0, 2).gameObject.AddComponent<meDipping>();
         kc.dippingStoragePot = new[] { Kitchen.Station<meDippingContainer>(-2, -2).gameObject };
         meSaladAndRiceStation salad = Kitchen.Station<meSaladAndRiceStation>(2, 0), rice = Kitchen.Station<meSaladAndRiceStation>(4, 0);
@@ -358,7 +357,7 @@ public class StationTests
         salad.stationId = 1;
         rice.stationId = 2;
         kc.specialRawItemSpace = new[] { salad.gameObject, rice.gameObject };
-        kc.stationsColliders = Enumerable.Range(0, 8).Select(_ => new meKitchenControllerBase.StationsColliders { obj = tawa.gameObject }).ToArray();
+        kc.stationsColliders[3].obj = kc.stationsColliders[4].obj = tawa.gameObject;
         meCustomerGenerator g = meCustomerGenerator.CGenerator;
         g.firstCustomerDelay = g.spawnDelay = 1;
         g.drinkChance = 0;
@@ -393,7 +392,8 @@ public class StationTests
         KitchenTests.RecipeSlots();
         meSoupStation crabPot = Middle<meSoupStation>(4, -4, 0, 3), prawnPot = Middle<meSoupStation>(5, 4, 0, 3);
         meSoup crab = crabPot.gameObject.AddComponent<meSoup>(), prawn = prawnPot.gameObject.AddComponent<meSoup>();
-        Kitchen.Controller.stationsColliders = Enumerable.Range(0, 8).Select(i => new meKitchenControllerBase.StationsColliders { obj = (i == 4 ? prawnPot : crabPot).gameObject }).ToArray();
+        Kitchen.Controller.stationsColliders[3].obj = crabPot.gameObject;
+        Kitchen.Controller.stationsColliders[4].obj = prawnPot.gameObject;
         ((meCoastalKitchenController)Kitchen.Controller).specialRawItemSpace = new[] { Kitchen.Station<meSaladAndRiceStation>(2, 0).gameObject, Kitchen.Station<meSaladAndRiceStation>(4, 0).gameObject };
         crabPot.upgrades[0].burningTime = prawnPot.upgrades[0].burningTime = 4;
         crabPot.iActiveLvl = 3;
