@@ -1,4 +1,6 @@
-public class DailyTaskDictionary
+using UnityEngine;
+
+public class DailyTaskDictionary : MonoBehaviour
 {
     public enum DailyTask
     {

@@ -36,6 +36,7 @@ public class EventName {
 
 	public static EventName Video_Ad_Fail { get { return new EventName ("Video_Ad_Fail"); } }
 	public static EventName Customer_Served { get { return new EventName ("Customer_Served"); } }
+	public static EventName Customer_Left { get { return new EventName ("Customer_Left"); } }
 	public static EventName Item_Picked { get { return new EventName ("Item_Picked"); } }
 	public static EventName Item_Placed { get { return new EventName ("Item_Placed"); } }
 	public static EventName Item_Burned { get { return new EventName ("Item_Burned"); } }

@@ -72,6 +72,7 @@ public class EventParameter {
 	public static EventParameter Customer_Patience_Left { get { return new EventParameter ("Customer_Patience_Left"); } }
 	public static EventParameter Time_Since_Level_Start { get { return new EventParameter ("Time_Since_Level_Start"); } }
 	public static EventParameter Item_Ordered { get { return new EventParameter ("Item_Ordered"); } }
+	public static EventParameter Customer_Number { get { return new EventParameter ("Customer_Number"); } }
 
 	public static EventParameter Market_Item { get { return new EventParameter ("Market_Item"); } }
 	public static EventParameter Market_Item_Level { get { return new EventParameter ("Market_Item_Level"); } }

@@ -115,8 +115,8 @@ public class dcOperationManager : MonoBehaviour
         DateTime oldDate = System.DateTime.FromBinary(temp);
         currentDate = System.DateTime.Now;
         int YearDifference = currentDate.Year - oldDate.Year;
-        int MonthDifferce = currentDate.Month - oldDate.Month;
-        int DayDifference = currentDate.Day - oldDate.Day;
+        int MonthDifferce = YearDifference * 12 + currentDate.Month - oldDate.Month;
+        int DayDifference = (currentDate.Date - oldDate.Date).Days;
 
         TimeSpan difference = currentDate.Subtract(oldDate);
         double seconds = difference.TotalSeconds;
@@ -187,6 +187,7 @@ public class dcOperationManager : MonoBehaviour
                     GenerateRandomTaskAndDoOperations(i);
                     UIDailyChallengePopUp.instance.showQuest(i);
                 }
+                saveChestTime();
                 PrintMessage();
             }
             else
@@ -372,6 +373,7 @@ public class dcOperationManager : MonoBehaviour
     meTask GetValidTask()
     {
         TaskType type = GetRandomType();
+        TaskType firstType = type;
         List<meTask> temp;
         while (true)
         {
@@ -389,6 +391,10 @@ public class dcOperationManager : MonoBehaviour
             if(temp.Count == 0)
             {
                 type = GetValidList(type);
+                if (type == firstType)
+                {
+                    return null;
+                }
             } else {
                 break;
             }
@@ -429,7 +435,7 @@ public class dcOperationManager : MonoBehaviour
 
     public void ClaimTask(int sloatIndex)
     {
-        if (meDailyChallengeController.dailyData.currentList[sloatIndex].isTaskCompleted)
+        if (meDailyChallengeController.dailyData.currentList[sloatIndex].isTaskCompleted && !meDailyChallengeController.dailyData.currentList[sloatIndex].isTaskClaimed)
         {
 
             meDailyChallengeController.dailyData.currentList[sloatIndex].isTaskClaimed = true;

@@ -480,7 +480,7 @@ public class meAnalyticsManager : MonoBehaviour
 
     public void setPowerupAdWatched(string powerupName,string cuisineNumber, string levelNumber)
     {
-        EventName name1 = EventName.Powerup_Used;
+        EventName name1 = EventName.PowerUp_Ad_Watched;
         Dictionary<string, string> data1 = new Dictionary<string, string>();
         data1.Add(EventParameter.Powerup_Name.Value, powerupName);
         data1.Add(EventParameter.Cuisine_Number.Value, cuisineNumber);
@@ -630,12 +630,12 @@ public class meAnalyticsManager : MonoBehaviour
 
     public void setCustomerLeft(string level_Number, string cuisine_Number, string itemOrdered, string customer_Number)
     {
-        EventName name1 = EventName.Item_Burned;
+        EventName name1 = EventName.Customer_Left;
         Dictionary<string, string> data1 = new Dictionary<string, string>();
         data1.Add(EventParameter.Level_Number.Value, level_Number);
         data1.Add(EventParameter.Cuisine_Number.Value, cuisine_Number);
         data1.Add(EventParameter.Item_Ordered.Value, itemOrdered);
-        data1.Add(EventParameter.Cuisine_Number.Value, customer_Number);
+        data1.Add(EventParameter.Customer_Number.Value, customer_Number);
 
         setEvent(name1, data1);
     }

@@ -60,12 +60,20 @@ public class meDailyChallengeController : MonoBehaviour
       
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         binaryFormatter.Binder = new DailyDataBinder();
-        if (File.Exists(dataPath))
+        if (File.Exists(dataPath) && new FileInfo(dataPath).Length > 0)
         {
             FileStream file = File.Open(dataPath, FileMode.Open);
             if(file.Length > 0)
             {
-                dailyData = (meDailyData)binaryFormatter.Deserialize(file);
+                try
+                {
+                    dailyData = (meDailyData)binaryFormatter.Deserialize(file);
+                }
+                catch
+                {
+                    dailyData = new meDailyData();
+                    initDailyData();
+                }
                 file.Close();
                 PrintList();
 

@@ -121,6 +121,8 @@ public class meGpsController{
 					{
 						Prime31.EtceteraAndroid.hideProgressDialog();
 						PlayerPrefs.SetInt("GiveSignin",-1);
+						callAchievementMethod = false;
+						callLeaderBoardMethod = false;
 					}
 				});
 			isWaitingForAuthentication = false;

@@ -10,6 +10,7 @@ public class mePluginManager : MonoBehaviour
 	public meVideoAdcontroller videoAd;
 	public meGpsController gpsController;
 	public bool downloadedVypeData;
+	WWW file;
 
 	void Awake()
 	{
@@ -99,14 +100,22 @@ public class mePluginManager : MonoBehaviour
 		try
 		{
 			string url = "https://www.google.com";
-			WWW file = new WWW(url);
-			if ((file.error == string.Empty) || file.error == null)
+			if (file == null)
 			{
-				downloadedVypeData = true;   //CONNECTED TO INTERNET
+				file = new WWW(url);
 			}
-			else
+			else if (file.isDone)
 			{
-				downloadedVypeData = false; //CANNOT CONNECT TO INTERNET
+				if ((file.error == string.Empty) || file.error == null)
+				{
+					downloadedVypeData = true;   //CONNECTED TO INTERNET
+				}
+				else
+				{
+					downloadedVypeData = false; //CANNOT CONNECT TO INTERNET
+				}
+				file.Dispose();
+				file = new WWW(url);
 			}
 		}
 		catch

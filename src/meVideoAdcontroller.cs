@@ -79,6 +79,7 @@ public class meVideoAdcontroller : MonoBehaviour {
 			meGameController.controller.pluginManager.analytics.setVideoAdFail(currentReward.ToString());
 			callingGameobject.SendMessage (methodName, videoAdStatus.ADD_FAILED);
 			VideoAdCallBack(videoAdStatus.ADD_FAILED);
+			callingGameobject = null;
 			fetchRewardedVideoAds ();
 		}
 	}

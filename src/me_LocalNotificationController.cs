@@ -59,7 +59,7 @@ public class me_LocalNotificationController
 			}
 			if(parts > 1)
 			{
-				timeSec = parts * meGameController.playerDaya.supplyunitGenerationTime - timeSec;					
+				timeSec = (parts - 1) * meGameController.playerDaya.supplyunitGenerationTime + timeSec;					
 			}
 			if(!meGameController.playerDaya.isUnlimitedLifePurchased)
 			{
@@ -80,6 +80,7 @@ public class me_LocalNotificationController
 				if(meDailyChallengeController.dailyData.currentList[i].isTaskCompleted)
 				{
 					setLocalNotification(Msg.msg_claim_avaliable.Value,timeSec);
+					break;
 				}
 			}
 			setLocalNotification(Msg.msg_dailyTask_avaliable.Value,timeSec);
@@ -90,6 +91,7 @@ public class me_LocalNotificationController
 				if(meDailyChallengeController.dailyData.currentList[i].isTaskCompleted)
 				{
 					setLocalNotification(Msg.msg_claim_avaliable.Value,timeSec);
+					break;
 				}
 			}
 			setLocalNotification(Msg.msg_dailyTask_avaliable.Value,timeSec);

@@ -136,17 +136,20 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : IEnumerator
+    // A request is done (failed) a second after it is made; until then error is null, as in the engine.
+    public class WWW : IEnumerator, IDisposable
     {
         public string url;
+        readonly double due = Time.ut + 1;
         public WWW(string url) { this.url = url; Console.WriteLine("WWW: " + url + " (offline)"); }
-        public bool isDone => true;
-        public string error => "Cannot resolve destination host";
+        public bool isDone => Time.ut >= due;
+        public string error => isDone ? "Cannot resolve destination host" : null;
         public string text => "";
         public string data => "";
         object IEnumerator.Current => null;
-        bool IEnumerator.MoveNext() => false;
+        bool IEnumerator.MoveNext() => !isDone;
         void IEnumerator.Reset() { }
+        public void Dispose() { }
     }
 
     public static class GUI

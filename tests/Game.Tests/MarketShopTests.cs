@@ -397,6 +397,8 @@ public class MarketShopTests : IDisposable
         Assert.Equal(1, meGameController.playerDaya.Total_Failed_Ads);
         Assert.Equal(127, meGameController.playerDaya._supplies);
 
+        ai.WatchVideoForSupplies();
+        Harness.Wait(1);
         FinishVideo();
         Assert.Equal(137, meGameController.playerDaya._supplies);
         Assert.Equal(1, meGameController.playerDaya.Total_Success_Ads);

@@ -27,9 +27,10 @@ public class ServicesTests
         return sw.ToString();
     }
 
-    // A returning player with the given Northern levels won, launched up to the world map. The scene's daily task list
-    // (inspector data) holds six serve-a-customer tasks, and the task rotation period is an hour.
-    static void Returning(int wins)
+    // A returning player with the given Northern levels won (and the daily data file given, if any), launched up to the
+    // world map. The scene's daily task list (inspector data) holds six serve-a-customer tasks, and the task rotation
+    // period is an hour.
+    static void Returning(int wins, byte[] dailyData = null)
     {
         Harness.Boot();
         PlayerData d = meGameController.playerDaya;
@@ -38,6 +39,7 @@ public class ServicesTests
         d.CuisinData[0].itemsUpgrade = new[] { new PlayerData.ItemUpgrades() };
         d.CuisinData[0].levels = Enumerable.Range(1, wins).Select(n => new PlayerData.Level { levelNumber = n, levelStars = 3 }).ToList();
         meGameController.controller.Save();
+        if (dailyData != null) File.WriteAllBytes(Path.Combine(Harness.DataDir, "DailyData"), dailyData);
         Harness.Launch();
         meDailyChallengeController.instace.taskMasterList.Clear();
         meDailyChallengeController.instace.taskMasterList.AddRange(Served.Select((name, i) => new meTask
@@ -74,6 +76,7 @@ public class ServicesTests
         AssignTask.instance.checkDailyTask(task.taskName, 2);
         Assert.True(popup.claimPress[0].activeSelf);
         int coins = meGameController.playerDaya._coins;
+        dcOperationManager.instance.ClaimTask(0);
         dcOperationManager.instance.ClaimTask(0);
         Harness.Wait(0.6f);
         Assert.Equal(coins + task.rewardCoinCount, meGameController.playerDaya._coins);
@@ -147,6 +150,40 @@ public class ServicesTests
         Assert.Contains(open, meDailyChallengeController.dailyData.unavaliableList);
         Assert.False(Current[0].isTaskCompleted || Current[0].isTaskClaimed);
         Assert.Equal(Current[0].description, UIRoot.root.dailyChallenges.chestText[0].text);
+    }
+
+    // The period ends with the time saved in an earlier year, on a later month and day; on the next period the pool is
+    // empty, as its tasks wait out taskToWait, and the slots keep their tasks.
+    [Fact]
+    public void TheRotationRunsAfterAMonthChangeAndWithAnEmptyPoolKeepsTheSlots()
+    {
+        Returning(6);
+        List<meTask> first = Current.ToList();
+        string earlier = new DateTime(DateTime.Now.Year - 1, 12, 31).ToBinary().ToString();
+        PlayerPrefs.SetString("sysString", earlier);
+        EngineLoop.Frame();
+        Assert.Empty(first.Intersect(Current));
+        Assert.NotEqual(earlier, PlayerPrefs.GetString("sysString"));
+
+        List<meTask> second = Current.ToList();
+        PlayerPrefs.SetString("sysString", earlier);
+        Assert.True(System.Threading.Tasks.Task.Run(EngineLoop.Frame).Wait(5000));
+        Assert.Equal(second, Current);
+    }
+
+    // A daily data file left empty or cut short (an interrupted save) gives tasks from the master list, and the pause
+    // saves over it.
+    [Fact]
+    public void AnEmptyOrTruncatedDailyDataFileGivesTasksAndIsSavedOver()
+    {
+        foreach (byte[] saved in new[] { new byte[0], new byte[] { 0, 1, 0, 0, 0, 255, 255 } })
+        {
+            Returning(6, saved);
+            Assert.Equal(3, Current.Count);
+            Assert.Equal(3, meDailyChallengeController.dailyData.avaliableList.Count);
+            GameScene.Command("pause");
+            Assert.True(new FileInfo(Path.Combine(Harness.DataDir, "DailyData")).Length > 0);
+        }
     }
 
     [Fact]
@@ -449,7 +486,8 @@ public class ServicesTests
         Assert.DoesNotContain("ShowAchievementsUI", output);
         Assert.Contains("sign-in refused", output);
         Assert.Equal(-1, PlayerPrefs.GetInt("GiveSignin"));
-        Assert.True(gps.callLeaderBoardMethod);
+        // The refused sign-in forgets the call, so the next sign-in loads the cloud data.
+        Assert.False(gps.callLeaderBoardMethod);
     }
 
     // J58: the start's pause and resume send what the engine sends, focus with them.
@@ -463,7 +501,7 @@ public class ServicesTests
         List<AndroidNotificationConfiguration> set = EtceteraAndroid.scheduledNotifications;
         Assert.Equal(new long[] { 259200, 432000, 604800 }, set.Where(n => n.subtitle == Msg.msg_daysinactivity.Value).Select(n => n.secondsFromNow));
         AndroidNotificationConfiguration full = Assert.Single(set, n => n.subtitle == Msg.msg_supplies_full.Value);
-        Assert.InRange(full.secondsFromNow, 9 * 180 - 10, 10 * 180);
+        Assert.Equal(9 * 180 + (int)meGameController.playerDaya.supplytimeLeft.TotalSeconds, full.secondsFromNow);
         Assert.Equal(4, set.Count);
 
         GameScene.Command("resume");
@@ -517,6 +555,52 @@ public class ServicesTests
         finally { Application.internetReachability = NetworkReachability.NotReachable; }
         Harness.Wait(10);
         Assert.False(plugins.downloadedVypeData);
+    }
+
+    // On a network whose ping fails, the check reads the failure once the request is done.
+    [Fact]
+    public void OnANetworkWhosePingFailsSignInSaysThereIsNoConnection()
+    {
+        Harness.BootToWorldMap();
+        try
+        {
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Harness.Wait(20);
+            Assert.False(meGameController.controller.pluginManager.checkInternetAvailability());
+            UIRoot.root.worldMap.OnSettingsButton();
+            UIRoot.root.popups.settings.OnGPGButton();
+            Assert.Equal("Network Connection Error!", UIRoot.root.popups.infopopup.txHeader.text);
+        }
+        finally { Application.internetReachability = NetworkReachability.NotReachable; }
+    }
+
+    // J43: a failed video is answered once; the fetch after it failing too shows nothing more.
+    [Fact]
+    public void AFailedVideoIsAnsweredOnceThoughTheNextFetchFails()
+    {
+        Harness.BootToWorldMap();
+        try
+        {
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            meGameController.controller.pluginManager.downloadedVypeData = true;
+            UIRoot.root.popups.VidAdAi.WatchVideoForSupplies();
+            Harness.Wait(1);
+            Heyzap.HZIncentivizedAd.displayListener("failed", "");
+            UIRoot.root.popups.infopopup.OnOkButton();
+            Harness.Wait(1);
+        }
+        finally { Application.internetReachability = NetworkReachability.NotReachable; }
+        Assert.Equal(1, meGameController.playerDaya.Total_Failed_Ads);
+        Assert.False(UIRoot.root.popups.infopopup.root.activeSelf);
+    }
+
+    // J63
+    [Fact]
+    public void ACustomerLeavingIsLoggedWithTheCustomerNumber()
+    {
+        Harness.BootToWorldMap();
+        string output = Output(() => meAnalyticsManager.instance.setCustomerLeft("3", "1", "Lassi", "2"));
+        Assert.Contains("Item_Ordered=Lassi, Customer_Number=2}", output);
     }
 
     static T Open<T>() where T : Component
