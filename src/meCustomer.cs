@@ -420,7 +420,7 @@ public class meCustomer : MonoBehaviour,meInterface.IReference
 
 	void KickCustomer(){
 		TimeSpan tp = DateTime.Now - customerServeTimeWithDrink;
-		meCustomerGenerator.CGenerator.customerServeTimeDeltaWithDrink.Add(tp.Seconds);
+		meCustomerGenerator.CGenerator.customerServeTimeDeltaWithDrink.Add((int)tp.TotalSeconds);
 		DisableUI();
 		Invoke("Disappear", cutomerValues.customerEatingTime);
 		customerVFX.PlayHappyEffect();
@@ -552,7 +552,7 @@ public class meCustomer : MonoBehaviour,meInterface.IReference
 
 			if(!isCustomerAskingForDrink){
 				TimeSpan tp = DateTime.Now - customerServeTimeWODrink;
-				meCustomerGenerator.CGenerator.customerServeTimeDeltaWODrink.Add(tp.Seconds);
+				meCustomerGenerator.CGenerator.customerServeTimeDeltaWODrink.Add((int)tp.TotalSeconds);
 			}
 
 		}else if(isCustomerAskingForDrink){
@@ -670,7 +670,7 @@ public class meCustomer : MonoBehaviour,meInterface.IReference
 
 	public bool isCustomerAte{
 		get{
-			return (isAte || itemsHolding==null);
+			return (isAte || (itemsHolding==null && comboItemHolding==null));
 		}
 	}
 
@@ -748,7 +748,7 @@ public class meCustomer : MonoBehaviour,meInterface.IReference
 
 	public void PointerUp(){
 		longPressOn = false;
-		CancelInvoke();
+		CancelInvoke("LongPressEvent");
 
 		if(meGameController.controller.gameState == meGameController.GameState.TutorialIngame){
 			if(meGameController.CurrentCusine == EnumCusine.Northen && meGameController.CuisineInfo.currentLevel == 3){
@@ -852,7 +852,7 @@ public class meCustomer : MonoBehaviour,meInterface.IReference
 
 		if(LevelConfigure.getInstance.currentLevel.levelNumber <=3){
 			if(meGameController.controller.gameState == meGameController.GameState.InGame){
-				meGameController.controller.pluginManager.analytics.setCustomer_Served(""+LevelConfigure.getInstance.currentLevel.levelNumber, ""+(int)meGameController.CurrentCusine, itemName);
+				meGameController.controller.pluginManager.analytics.setCustomerLeft(""+LevelConfigure.getInstance.currentLevel.levelNumber, ""+(int)meGameController.CurrentCusine, itemName, ""+iCustomerID);
 			}	
 		}
 	}

@@ -349,7 +349,8 @@ public class meCustomerLocation : MonoBehaviour,meInterface.IReference {
 			meTutorialHandler.onProcessComplete();
 		}
 		
-		Invoke("PlayCoinFeedback", 0.5f);
+		if(UIRoot.root.preLevelSelect.isGameQuitFromMiddle)
+			Invoke("PlayCoinFeedback", 0.5f);
 		
 		if(UIRoot.root.preLevelSelect.isGameQuitFromMiddle==false)
 		{

@@ -36,7 +36,6 @@ public class meDrinkStation : MonoBehaviour ,IUpgradable {
 	{
 		scriptDrink = this;
 		progress = (UIKitchenItemProgress)GetComponentInChildren(typeof(UIKitchenItemProgress));
-		ProgressBar.onDrinkDone += MakeDrink;
 		source = GetComponent<AudioSource>();
 		sudioInGame  = meAudioController.Instance.getAudioData(gameObject.name);
 	}
@@ -85,6 +84,7 @@ public class meDrinkStation : MonoBehaviour ,IUpgradable {
 	}
 	public void ResetStation()
 	{
+		CancelInvoke("StartFillingDrink");
 		drinkAvailableCount = 0;
 		meDrink[] sDrink = GetComponentsInChildren<meDrink>();
 		if(sDrink.Length>0)
@@ -92,7 +92,7 @@ public class meDrinkStation : MonoBehaviour ,IUpgradable {
 			for(int i = sDrink.Length - 1; i >= 0; i--)
 			{
 				if(!sDrink[i].gameObject.transform.parent.gameObject.GetComponent<mePowerUpTableStation>())
-				Object.DestroyObject(sDrink[i]);
+				Object.DestroyObject(sDrink[i].gameObject);
 			}
 		}
 
@@ -121,6 +121,7 @@ public class meDrinkStation : MonoBehaviour ,IUpgradable {
 	void OnEnable()
 	{
 		Events.onInGame+=SetValuestoStations;
+		ProgressBar.onDrinkDone+=MakeDrink;
 		meTutorialHandler.onTutorialStart += OnTutorialStart;
 		Events.onGameOver +=OnGameOver;
 	}

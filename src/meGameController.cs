@@ -36,7 +36,7 @@ public class meGameController : MonoBehaviour
     {
         get
         {
-            return 9999999;
+            return maxSupplyCapping;
         }
     }
     private iObjects iObj;
@@ -155,7 +155,7 @@ public class meGameController : MonoBehaviour
     private IEnumerator checkInternetConnection(Action<bool> callback)
     {
         WWW www = new WWW("www.google.com");
-        yield return null;
+        yield return www;
         if (www.error != null)
         {
             callback(false);
@@ -825,9 +825,15 @@ public class meGameController : MonoBehaviour
         if (File.Exists(dataPath))
         {
             FileStream file = File.Open(dataPath, FileMode.Open);
-            if (file.Length > 0L)
+            try
             {
-                playerDaya = (PlayerData)bf.Deserialize(file);
+                if (file.Length > 0L)
+                {
+                    playerDaya = (PlayerData)bf.Deserialize(file);
+                }
+            }
+            catch
+            {
             }
             file.Close();
         }
@@ -1057,14 +1063,14 @@ public class meGameController : MonoBehaviour
 
             AddSupply(supplyToAdd);
             lastSupplyUpdate = DateTime.Now + nextSupplyTimeIn;
-            CancelInvoke();
+            CancelInvoke("ReduceCurrentTime");
             StartUpdatingSupply(nextSupplyTimeIn);
         }
         else
         {
             TimeSpan timeTillNextSupply = new TimeSpan(Math.Abs(timeSpan.Ticks));
             lastSupplyUpdate = DateTime.Now + timeTillNextSupply;
-            CancelInvoke();
+            CancelInvoke("ReduceCurrentTime");
             StartUpdatingSupply(timeTillNextSupply);
         }
     }

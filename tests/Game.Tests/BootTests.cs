@@ -24,6 +24,15 @@ public class BootTests
         Assert.Equal(4321, meGameController.playerDaya._coins);
     }
 
+    // Offline, the start's connectivity check reports no connection once its request has failed.
+    [Fact]
+    public void OfflineStartReportsNoInternetConnection()
+    {
+        Harness.Boot();
+        Harness.Wait(2);
+        Assert.False(meGameController.controller.IsConnectedToInternet);
+    }
+
     // J02: splash, then the loading bar, then (returning player) the world map with the HUD's coins and supplies.
     [Fact]
     public void SplashThenLoadingBarThenWorldMapWithHudCurrency()

@@ -100,6 +100,27 @@ public class KitchenTests
         Assert.Null(Kitchen.Customer(table));
     }
 
+    // A press released on a customer who is eating leaves them to finish and pay; collecting the coins frees the seat once.
+    [Fact]
+    public void PressOnAnEatingCustomerLetsThemPayAndCollectingFreesTheSeatOnce()
+    {
+        meTandoor t = OpenNorthern();
+        meCustomer c = Kitchen.Seat(Kitchen.Order(1));
+        meCustomerLocation table = Kitchen.TableOf(c);
+        Cook(t, 0);
+        Kitchen.Tap(table, 0.5f);
+        Assert.True(c.IsAte);
+        c.PointerDown();
+        c.PointerUp();
+        Harness.Wait(3);
+        Assert.True(table.isCoinAvailable());
+        int left = 0;
+        Events.onCustomerDisappear += () => left++;
+        Kitchen.Tap(table);
+        Assert.Equal(1, left);
+        Assert.Null(Kitchen.Customer(table));
+    }
+
     [Fact]
     public void StoryPlayedToItsEndRaisesStoryCompleteAndShowsTheWorldMap()
     {
@@ -167,6 +188,20 @@ public class KitchenTests
         Assert.True(c.isCustomerOrderFilled());
         Harness.Wait(2);
         Assert.Equal(5, Kitchen.Tables.Sum(l => l.coins));
+    }
+
+    [Fact]
+    public void DrinkStationTurnedOffAndOnAgainStillMakesDrinks()
+    {
+        Harness.BootToWorldMap();
+        Kitchen.Build();
+        meDrinkStation d = Kitchen.Drinks(3, 0);
+        d.gameObject.SetActive(false);
+        d.gameObject.SetActive(true);
+        Kitchen.StartLevel(4);
+        Harness.Wait(3);
+        Kitchen.Tap(d);
+        Assert.Single(Kitchen.Held().OfType<meDrink>());
     }
 
     [Fact]
