@@ -25,6 +25,8 @@ public class UIButtonAnimate : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     private Coroutine scaleDownRoutine;
 
+    private Coroutine currentPopRoutine;
+
     public UnityEvent onClickEvents;
 
     void OnDisable()
@@ -37,10 +39,9 @@ public class UIButtonAnimate : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     public void PopOut()
     {
-        Coroutine currentPopRoutine = null;
         if (currentPopRoutine == null && gameObject.activeSelf)
             currentPopRoutine = StartCoroutine(OnPop());
-        else
+        else if (gameObject.activeSelf)
         {
             if (currentPopRoutine != null)
                 StopCoroutine(currentPopRoutine);

@@ -15,6 +15,7 @@ public class UIFeedback : MonoBehaviour {
     public Transform dustBinrefPoint;
 
 	private int trashVal=0;
+	private Coroutine fb;
 	public static UIFeedback Instance
 	{
 		get{
@@ -31,6 +32,7 @@ public class UIFeedback : MonoBehaviour {
     {
 	    feedbackObject[id].SetActive(true);
 		feedbackObject[id].GetComponentInChildren<Text>().text=""+val;
+		CancelInvoke("DisableFeedbackCoinCustomer");
 		Invoke("DisableFeedbackCoinCustomer",2f);
    	}
 
@@ -38,10 +40,9 @@ public class UIFeedback : MonoBehaviour {
 	public void SetTrashFeedback(int val) //to Show dustBin feedback
 	{
 		trashVal=trashVal+val;
-		Coroutine fb = null;
 		if (fb != null)
-			StopCoroutine(ShowFeedBack());
-		StartCoroutine(ShowFeedBack());
+			StopCoroutine(fb);
+		fb = StartCoroutine(ShowFeedBack());
 	}
 
 

@@ -6,6 +6,7 @@ public class UIHUD : MonoBehaviour
     public IngameHud ingameHud;
 
     public Coroutine progressCoroutine;
+    Coroutine countDownCoroutine;
 
     public bool isRoutineStarted = false;
 
@@ -59,15 +60,16 @@ public class UIHUD : MonoBehaviour
 
         if (!isRoutineStarted)
         {
-            StartCoroutine(ingameHud.startCountDown());
+            countDownCoroutine = StartCoroutine(ingameHud.startCountDown());
             isRoutineStarted = true;
         }
     }
 
     public void ResumeTimer()
     {
-        StopCoroutine(ingameHud.startCountDown());
-        StartCoroutine(ingameHud.startCountDown());
+        if (countDownCoroutine != null)
+            StopCoroutine(countDownCoroutine);
+        countDownCoroutine = StartCoroutine(ingameHud.startCountDown());
         isRoutineStarted = true;
     }
 
@@ -82,7 +84,7 @@ public class UIHUD : MonoBehaviour
             ingameHud.firstTrackOver = false;
             itotalTimeforLvl = totalTimeInSeconds;
 
-            StartCoroutine(ingameHud.startCountDown());
+            countDownCoroutine = StartCoroutine(ingameHud.startCountDown());
             isRoutineStarted = true;
         }
     }

@@ -459,7 +459,7 @@ public class UILevelSelect : UIBaseProperty
 		case EnumCusine.Southern:
 			return maxLevelPlayed==60?true:false;
 		case EnumCusine.Coastal:
-			return maxLevelPlayed==95?true:false;
+			return maxLevelPlayed==96?true:false;
 		case EnumCusine.IndoChiense:
 			return maxLevelPlayed==95?true:false;
 			

@@ -28,11 +28,11 @@ public class UILevelUP : UIProperty {
 		UIRoot.root.popups.backPanel.SetActive(false);
 	}
 
-	public UILevelUP SetInfo(int coin, int diamond, string cusine)
+	public UILevelUP SetInfo(int coin, int diamond, string cusine, int level)
 	{
 
 		meAudioController.Instance.PlayLocationAudio(UIRoot.root.UiAudioSource, meAudioController.Instance.uiRewardShow);
-		headerText.text = "YOU HAVE REACHED XP LEVEL " + 1;
+		headerText.text = "YOU HAVE REACHED XP LEVEL " + level;
 		coinRewardText.text =""+ coin;
 		diamondRewardText.text =""+ diamond;
 		cusineText.text = cusine;

@@ -180,6 +180,7 @@ public class UIPopupInfo : UIMonoProperty
 		UIbonus[0].icon.sprite = GetIconSprite (type);
 		UIbonus[0].txCount.text = "X "+count;
 		UIbonus [0].root.SetActive (true);
+		videoAdBlock.SetActive (false);
 		txokbtn.text = "OK";
 		txMessage.text = ""+rewardMessage;
 		UIRoot.root.PlayLocationAudio (UIRoot.root.UiAudioSource, UIRoot.root.uiAudio.uiRewardShow, false);
@@ -235,6 +236,8 @@ public class UIPopupInfo : UIMonoProperty
 
     public UIPopupInfo ShowSpecialRewardPopUp(UIDailyBonusType type, int count, string header, string body)
     {
+        yesObj = null;
+        yesMethodName = null;
         noObj = null;
         noMethodName = null;
         dialogBlock.SetActive(true);

@@ -613,10 +613,10 @@ public class UIResultScreen : UIBaseProperty
             StartCoroutine(SupplyToHUD());        
                 
         meGameController.UpdateCurrencyAndUI(rCoins, 0, rSupply, 0);
+        isGivingDoubleRewardDone = true;
         Debug.Log("Coins " + rCoins + " and Supply " + rSupply);
         yield return new WaitForSeconds(1.2f);
         MeCoinCounter.resetCoins();
-        isGivingDoubleRewardDone = true;
     }
 
     IEnumerator OpenReward()

@@ -167,11 +167,12 @@ public class UIUpgradeCard : MonoBehaviour
 		if(dataFood.levelUpgrade.Length == iCurrentLevel)
 		{
 			meGameController.controller.GetItemUpgrade(dataFood.rawItemId).upgradeLevel--;
+			SetCurrentnMax(--iCurrentLevel, dataFood.levelUpgrade.Length-1);
 		}
 
 		SetMainIcon	(dataFood.levelUpgrade[iCurrentLevel].upgradeTexture);
 
-		if (this.objAnimation != null)
+		if (this.objAnimation != null && this.objAnimation != objAnimation)
 		{
 			DestroyObject(this.objAnimation);
 		}
@@ -202,7 +203,7 @@ public class UIUpgradeCard : MonoBehaviour
 		SetCurrentnMax		(iCurrentLevel, dataDecor.upgrades.Length-1);
 		SetMainIcon			(dataDecor.upgrades[iCurrent].iconSprite);
 
-		if (this.objAnimation != null)
+		if (this.objAnimation != null && this.objAnimation != objAnimation)
 		{
 			DestroyObject(this.objAnimation);
 		}

@@ -13,6 +13,7 @@ public class UIVideoAd : MonoBehaviour
 		root.SetActive (true);
 		count = 11;
 
+		CancelInvoke ("CountAndHide");
 		CountAndHide();
 	}
 

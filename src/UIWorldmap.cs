@@ -231,7 +231,7 @@ public class UIWorldmap : UIBaseProperty
 		if (ind != 0) {
 			
 			StartCoroutine (ShowCardCoroutine (ind));
-			StartCoroutine(EnableSettings(true));
+			StartCoroutine(EnableSettings(false));
 		}
 
         UIRoot.root.dailyChallange.ShowDailyButton();
@@ -272,7 +272,7 @@ public class UIWorldmap : UIBaseProperty
         }
 
 		public void EnableCardBtn(bool isactive){
-			btn.interactable = false;
+			btn.interactable = isactive;
 		}
 	}
 

@@ -14,6 +14,7 @@ public class UItutorial : MonoBehaviour
     private int activeIndex;
     private bool isUItutorial;
     GameObject tempObjectListener;
+    UnityEngine.Events.UnityAction buttonListener;
     string lastDialogString = string.Empty;
     [Header("Tutorial Dialog")]
     public GameObject dialogbox;
@@ -566,7 +567,7 @@ public class UItutorial : MonoBehaviour
         {
             rectangularFocus.sizeDelta = new Vector2(260, 375);
             rectangularFocus.localPosition = new Vector2(-195, 5);
-            rectangularFocus.transform.Find("Pointer_Spine").localPosition -= new Vector3(0, 60, 0);
+            rectangularFocus.transform.Find("Pointer_Spine").localPosition = new Vector3(8.7f, -12.3f, 0) - new Vector3(0, 60, 0);
         }
         else
         {
@@ -605,7 +606,8 @@ public class UItutorial : MonoBehaviour
     {
         if (objUI != null && objUI.GetComponent<Button>())
         {
-            objUI.GetComponent<Button>().onClick.AddListener(delegate { ProceedTutorialProcess(objUI); });
+            buttonListener = delegate { ProceedTutorialProcess(objUI); };
+            objUI.GetComponent<Button>().onClick.AddListener(buttonListener);
         }
 
         tempObjectListener = objUI;
@@ -619,6 +621,7 @@ public class UItutorial : MonoBehaviour
     }
     void ProceedTutorialProcess(GameObject tObj)
     {
+        tObj.GetComponent<Button>().onClick.RemoveListener(buttonListener);
         if (tObj.name == "UpgradeButton" || tObj.name == "buttonDeliver")//must be the last tutorial.
         {
             meGameController.CuisineInfo.listUiTutorialID.Add(CurrentUITutorialData.id);

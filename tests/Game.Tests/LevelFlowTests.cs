@@ -110,6 +110,11 @@ public class LevelFlowTests
         Assert.Equal(meGameController.GameState.InGame, meGameController.controller.gameState);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Hud.time < left - 1f);
+
+        left = Hud.time;
+        UIRoot.root.hud.ResumeTimer();
+        Harness.Wait(2f);
+        Assert.InRange(left - Hud.time, 1.9f, 2.1f);
     }
 
     [Fact]
@@ -281,6 +286,29 @@ public class LevelFlowTests
         Assert.Equal("X 140", Result.Re_coins.txquantity.text);
         Assert.Equal(1, meGameController.CuisineInfo.adsWatchedForTwoXRewards);
         Assert.False(Result.reward2XButton.interactable);
+    }
+
+    [Fact]
+    public void NextRightAfterTheDoubleRewardIsPaidDoesNotPayItAgain()
+    {
+        Play(2);
+        MeCoinCounter.IncrementCoinScore(70);
+        TimeOut();
+        NetworkReachability was = Application.internetReachability;
+        try
+        {
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            meGameController.controller.pluginManager.downloadedVypeData = true;
+            Result.OnDoubleReward();
+            Harness.Wait(0.5f);
+            Heyzap.HZIncentivizedAd.displayListener("incentivized_result_complete", "");
+            for (int i = 0; i < 100 && Coins == 1070; i++) Harness.Wait(0.1f);
+        }
+        finally { Application.internetReachability = was; }
+        Assert.Equal(1140, Coins);
+        Result.OnNextButton();
+        Harness.Wait(2f);
+        Assert.Equal(1140, Coins);
     }
 
     [Fact]

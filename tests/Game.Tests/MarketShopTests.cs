@@ -92,6 +92,32 @@ public class MarketShopTests : IDisposable
     }
 
     [Fact]
+    public void ClaimOnASpecialRewardAfterAShopPromptDoesNotOpenTheShop()
+    {
+        OpenMarket(10);
+        M.OnFoodMarketButn();
+        M.FoodCards[0].OnUpgradeButton();
+        Info.OnCloseButton();
+        Harness.Wait(1);
+        Info.ShowSpecialRewardPopUp(UIDailyBonusType.SUPPLIES, 50, "GIFT", "A gift of supplies").Show();
+        Info.OnOkButton();
+        Harness.Wait(1);
+        Assert.False(Shop.root.activeSelf);
+    }
+
+    [Fact]
+    public void AFoodCardSavedPastItsLastUpgradeShowsItFullyUpgraded()
+    {
+        OpenMarket(1000);
+        meGameController.controller.GetItemUpgrade(1).upgradeLevel = 4;
+        M.SetCuisineMarket();
+        M.OnFoodMarketButn();
+        Assert.Equal("3/3", M.FoodCards[0].txUpgradeStatus.text);
+        Assert.True(M.FoodCards[0].objFullUpgraded.activeSelf);
+        Assert.Equal(3, meGameController.controller.GetItemUpgrade(1).upgradeLevel);
+    }
+
+    [Fact]
     public void ShortfallWithinTheAdLimitOffersAVideoWhoseEndPaysTheShortfallAndUpgrades()
     {
         OpenMarket(100);

@@ -254,6 +254,23 @@ public class MenuTests
     }
 
     [Fact]
+    public void AButtonOfAFinishedUITutorialStepNoLongerMovesTheTutorial()
+    {
+        ToMap();
+        UItutorial tut = UI.tutorial;
+        GameObject first = new GameObject("First"), second = new GameObject("Second");
+        first.AddComponent<Button>();
+        second.AddComponent<Button>();
+        tut.StartUITutorial(Tutorial(98, first, "Tap the first button"));
+        first.GetComponent<Button>().onClick.Invoke();
+        Assert.False(tut.root.activeSelf);
+        tut.StartUITutorial(Tutorial(99, second, "Tap the second button"));
+        first.GetComponent<Button>().onClick.Invoke();
+        Assert.True(tut.root.activeSelf);
+        Assert.Equal("Tap the second button", tut.txDialog.text);
+    }
+
+    [Fact]
     public void PowerUpIsFreeInThePowerUpTutorialLevel()
     {
         ToPreLevel(3);
