@@ -70,15 +70,17 @@ public class FadingAudioSource : MonoBehaviour {
     }
 
     public void Fade(float volumeLevel, bool doFade) {
-        audioSource.volume = volumeLevel;
+        StopAllCoroutines();
         StartCoroutine(StartFading(volumeLevel, doFade));
     }
     System.Collections.IEnumerator StartFading(float volume, bool isFadeIn) {
         while (true) {
-            if (isFadeIn && audioSource.volume >= volume) {
-                audioSource.volume -= Time.deltaTime;
-            } else if (!isFadeIn && audioSource.volume <= volume) {
-                audioSource.volume += Time.deltaTime;
+            if (isFadeIn && audioSource.volume > volume) {
+                audioSource.volume = Mathf.Max(volume, audioSource.volume - Time.deltaTime);
+            } else if (!isFadeIn && audioSource.volume < volume) {
+                audioSource.volume = Mathf.Min(volume, audioSource.volume + Time.deltaTime);
+            } else {
+                yield break;
             }
             yield return null;
         }

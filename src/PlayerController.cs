@@ -204,7 +204,7 @@ public class PlayerController : MonoBehaviour
 		if (state.GetCurrent(trackIndex).Animation.Name == "Priya_IdleAnim" && loopCount == 3) {
 			priyaCharacter.state.SetAnimation (trackIndex, "Priya_1stIdleAnim",false);
 		}
-		if (state.GetCurrent(trackIndex).Animation.Name == "Priya_1stIdleAnim") {
+		else if (state.GetCurrent(trackIndex).Animation.Name == "Priya_1stIdleAnim") {
 			priyaCharacter.state.SetAnimation (trackIndex, "Priya_IdleAnim",true);	
 		}
 	}

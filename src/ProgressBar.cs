@@ -29,7 +29,7 @@ public class ProgressBar : MonoBehaviour {
         this.fillTime = cTime;
         this.burningtime = bTime;
         this.cooked = false;
-        StartCoroutine(Progress());
+        StartCoroutine("Progress");
     }
 
 	public void StartProgress(float cTime, bool isDrink){
@@ -54,14 +54,14 @@ public class ProgressBar : MonoBehaviour {
     public void Stop()
     {
         this.gameObject.transform.parent.gameObject.SetActive(false);
-        StopCoroutine(Progress());
+        StopCoroutine("Progress");
     }
 
     public void StopProgress()
     {
         spriteImage.color = Color.green;
         spriteImage.fillAmount = 1;
-        StopCoroutine(Progress());
+        StopCoroutine("Progress");
     }
     
     System.Collections.IEnumerator Progress()

@@ -51,7 +51,7 @@ public class meChopperCharacter : MonoBehaviour
 	public void StartAction(ChopperState state)
 	{
 
-		
+		choppingDone = false;
 
 		switch (state)
 		{

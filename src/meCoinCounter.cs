@@ -68,7 +68,10 @@ public class MeCoinCounter
     }
     public static void SetUIstars()
     {
-        UIRoot.root.hud.ingameHud.SetStarsObtained(GetStarsValue());
+        if (UIRoot.root != null)
+        {
+            UIRoot.root.hud.ingameHud.SetStarsObtained(GetStarsValue());
+        }
     }
 
     static void SetCoinstoProgressBar(float coins)

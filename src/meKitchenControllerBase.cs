@@ -137,7 +137,7 @@ public class meKitchenControllerBase : MonoBehaviour
 		if(isEnabled)
 		{	
 			if(effObject != null)effObject.SetActive(true);
-			lockObject.SetActive(false);
+			if(lockObject != null)lockObject.SetActive(false);
 			UpdateColliders (refObj, true);
 		}
 		else
@@ -155,7 +155,7 @@ public class meKitchenControllerBase : MonoBehaviour
 		if(isEnabled)
 		{	
 			if(effObject != null)effObject.SetActive(true);
-			lockObject.SetActive(false);
+			if(lockObject != null)lockObject.SetActive(false);
 			UpdateColliders (refObj, true);
 			if(openCover != null)
 				openCover.SetActive(true);

@@ -479,7 +479,10 @@ public class meStationBase : MonoBehaviour
 
                     isCooked = true;
                     // Add audio for backend processing complete
-                    meAudioController.Instance.PlayLocationAudio(source, sudioInGame.postProcessingClip,true);
+                    if (sudioInGame != null)
+                    {
+                        meAudioController.Instance.PlayLocationAudio(source, sudioInGame.postProcessingClip,true);
+                    }
                     if (meGameController.controller.isInGameTutorial() && !meGameController.controller.tutorialAllowBurning)
                     {
                         progress.AnimateNoBurnTutorial();
@@ -1449,16 +1452,15 @@ public class meStationBase : MonoBehaviour
 
         GameObject[] switchObj = new GameObject[2];
 
-        // Index 0 is the station's current food and index 1 is the hand. TransformItem(hObj, true,
-        // true) then makes the hand the parent, and the old food ends up carried.
-        switchObj[0] = getObjFromStation();
-        switchObj[0].transform.parent = null;
-
         // Only uncooked, unburnt items are swapped in. They restart the timer and get a progress
         // bar covering both process and burn time.
         if ((tItem.currentFoodState != meFoodItem.iStates.COOKED
             && tItem.currentFoodState != meFoodItem.iStates.BURENED))  
         {
+            // Index 0 is the station's current food and index 1 is the hand. TransformItem(hObj, true,
+            // true) then makes the hand the parent, and the old food ends up carried.
+            switchObj[0] = getObjFromStation();
+            switchObj[0].transform.parent = null;
             switchObj[1] = hasItem;
             TransformItem(this.gameObject, tItem, null);
             itemOnStation = true;
@@ -1554,19 +1556,18 @@ public class meStationBase : MonoBehaviour
             return null;
         }
 
-        meFoodItem[] fItem = getObjFromStation(true);
-        List<GameObject> switchObj = new List<GameObject>();
-        for(int i = 0; i < fItem.Length; i++)
-        {
-            switchObj.Add(fItem[i].gameObject);
-            switchObj[i].gameObject.transform.parent = null;
-        }
-
-        // When the incoming item is cooked or burnt this returns null, though the station's foods
-        // have already been detached from it above.
+        // When the incoming item is cooked or burnt this returns null and the station keeps its
+        // foods.
         if ((tItem.currentFoodState != meFoodItem.iStates.COOKED
             && tItem.currentFoodState != meFoodItem.iStates.BURENED))
         {
+            meFoodItem[] fItem = getObjFromStation(true);
+            List<GameObject> switchObj = new List<GameObject>();
+            for(int i = 0; i < fItem.Length; i++)
+            {
+                switchObj.Add(fItem[i].gameObject);
+                switchObj[i].gameObject.transform.parent = null;
+            }
             switchObj.Add( hasItem);
             TransformItem(this.gameObject, tItem, null);
             multipleItems = new meFoodItem[1];
@@ -1689,7 +1690,6 @@ public class meStationBase : MonoBehaviour
                 SetCover(true);
                 break;
             case meFoodItem.iStates.COOKED:
-                isCooked = false;
                 meFoodItem stationCooked = getItemFromStation();
 
                 // The food takes the texture its foodItem defines for this processID, is shown
@@ -1746,7 +1746,6 @@ public class meStationBase : MonoBehaviour
                 SetCover(true);
                 break;
             case meFoodItem.iStates.COOKED:
-                isCooked = false;
                 foreach (var item in multipleItems)
                 {
                     item.ChangeSprite(item.foodItem.getTextureForThisProcess(processID));

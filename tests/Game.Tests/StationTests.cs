@@ -24,6 +24,7 @@ public class StationTests
     }
 
     static meFoodItem On(Component station) => station.GetComponentInChildren<meFoodItem>();
+    static int Ready() => EngineLoop.Objects.Count(g => g.name == "FoodReady" && g.activeSelf);
     static bool Holds(Component c) => c != null && Kitchen.Held().Contains(c);
 
     static void Drop()
@@ -80,6 +81,9 @@ public class StationTests
         meWarming warming = Kitchen.Appliance<meWarmingStation, meWarming>(7, 0, 0, slotsField: "warmingStationSpace");
         meChopper chopper = Middle<meChoppingStation>(4, 2, 0, 2).gameObject.AddComponent<meChopper>();
         kc.choppingStoragePot = new[] { Kitchen.Station<meChoppedContainer>(2, -2).gameObject };
+        // the tandoor and the chopped pot come without a lock
+        UnityEngine.Object.DestroyImmediate(tandoor.transform.Find("Lock").gameObject);
+        UnityEngine.Object.DestroyImmediate(kc.choppingStoragePot[0].transform.Find("Lock").gameObject);
         meMasalaMix masala = Middle<meMasalaStation>(2, 4, 0, 2).gameObject.AddComponent<meMasalaMix>();
         kc.spicesStoragePot = new[] { Kitchen.Station<meMasalaContainer>(4, -2).gameObject };
         meDustbin bin = Kitchen.Bin;
@@ -101,6 +105,7 @@ public class StationTests
         Assert.Equal(Cooking, paneer.currentFoodState);
         Harness.Wait(2.5f);
         Assert.Equal(Cooked, paneer.currentFoodState);
+        Assert.Equal(1, Ready());
         Kitchen.Tap(tandoor);
         Assert.True(Holds(paneer));
         Assert.Equal("Paneer Tikka", paneer.foodItem.itemName);
@@ -146,6 +151,7 @@ public class StationTests
         Kitchen.Tap(kc.choppingStoragePot[0].transform);
         Kitchen.Tap(masala);
         Assert.True(masala.isBusy);
+        Assert.False(meChopperCharacter.getChopper.choppingFinished());
         Harness.Wait(2.5f);
         Assert.Equal(pbm, kc.spicesStoragePot[0].GetComponentInChildren<meFoodItem>());
         Kitchen.Tap(kc.spicesStoragePot[0].transform);
@@ -217,8 +223,10 @@ public class StationTests
         vada = Take(4);
         Kitchen.Tap(kadhai);
         Assert.Equal(vada, On(kadhai));
+        int ready = Ready();
         Harness.Wait(2.5f);
         Assert.Equal(Cooked, vada.currentFoodState);
+        Assert.Equal(ready + 1, Ready());
         Assert.Equal("Medu Vada", vada.foodItem.itemName);
         Harness.Wait(4f);
         Assert.Equal(Burnt, vada.currentFoodState);
@@ -474,5 +482,45 @@ public class StationTests
         Assert.False(UIRoot.root.tutorial.isTrashTutorial);
         Assert.True(meGameController.CuisineInfo.isBurnTutorialFinish);
         Assert.True(tandoor.GetComponent<BoxCollider>().enabled);
+    }
+
+    // A cooked item offered to the tandoor while it holds cooked food and both hands are full: nothing is swapped.
+    [Fact]
+    public void TandoorKeepsItsFoodWhenOfferedACookedItem()
+    {
+        Open(EnumCusine.Northen);
+        meTandoor tandoor = Kitchen.Appliance<meTandoorStation, meTandoor>(1, -4, 0, slotsField: "tandoorStationSpcae");
+        DrinkStation(6, 6, 2);
+        Kitchen.StartLevel(20);
+        meFoodItem tikka = Cook(1, tandoor);
+        meFoodItem second = Take(1);
+        Kitchen.Tap(tandoor, 0.5f);
+        Take(1);
+        Kitchen.Tap(tandoor, 0.5f); // busy: the raw paneer in hand is only matched to the tandoor
+        Assert.Equal(Cooking, second.currentFoodState);
+        Harness.Wait(3f);
+        tandoor.PlaceItemToStation(tikka, false);
+        Assert.Equal(second, On(tandoor));
+        Assert.True(Holds(tikka));
+    }
+
+    // The story lowers the music to its volume and raises it back when it ends, even before the first fade is over.
+    [Fact]
+    public void MusicFadesToTheGivenVolume()
+    {
+        Harness.Boot();
+        GameObject g = new GameObject("Music");
+        g.AddComponent<AudioSource>();
+        FadingAudioSource music = g.AddComponent<FadingAudioSource>();
+        music.Source.volume = 0.5f;
+        music.Fade(0.25f, true);
+        Harness.Wait(0.1f);
+        Assert.InRange(music.Volume, 0.35f, 0.45f);
+        music.Fade(0.5f, false);
+        Harness.Wait(1f);
+        Assert.Equal(0.5f, music.Volume);
+        music.Fade(0.25f, true);
+        Harness.Wait(1f);
+        Assert.Equal(0.25f, music.Volume);
     }
 }
