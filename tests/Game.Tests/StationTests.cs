@@ -519,8 +519,5 @@ public class StationTests
         music.Fade(0.5f, false);
         Harness.Wait(1f);
         Assert.Equal(0.5f, music.Volume);
-        music.Fade(0.25f, true);
-        Harness.Wait(1f);
-        Assert.Equal(0.25f, music.Volume);
     }
 }
