@@ -28,11 +28,11 @@ public class UILevelUP : UIProperty {
 		UIRoot.root.popups.backPanel.SetActive(false);
 	}
 
-	public UILevelUP SetInfo(int coin, int diamond, string cusine, int level)
+	public UILevelUP SetInfo(int coin, int diamond, string cusine)
 	{
 
 		meAudioController.Instance.PlayLocationAudio(UIRoot.root.UiAudioSource, meAudioController.Instance.uiRewardShow);
-		headerText.text = "YOU HAVE REACHED XP LEVEL " + level;
+		headerText.text = "YOU HAVE REACHED XP LEVEL " + 1;
 		coinRewardText.text =""+ coin;
 		diamondRewardText.text =""+ diamond;
 		cusineText.text = cusine;
