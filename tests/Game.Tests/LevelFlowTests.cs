@@ -76,6 +76,22 @@ public class LevelFlowTests
     // Runs the level's clock out and the result screen's counters to their end.
     static void TimeOut() => Harness.Wait(Hud.time + 16f);
 
+    // The device online, the double reward's video watched to its end, then the given wait, still online.
+    static void DoubleRewardVideo(Action wait)
+    {
+        NetworkReachability was = Application.internetReachability;
+        try
+        {
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            meGameController.controller.pluginManager.downloadedVypeData = true;
+            Result.OnDoubleReward();
+            Harness.Wait(0.5f);
+            Heyzap.HZIncentivizedAd.displayListener("incentivized_result_complete", "");
+            wait();
+        }
+        finally { Application.internetReachability = was; }
+    }
+
     static string Log(Action a)
     {
         StringWriter sw = new StringWriter();
@@ -271,17 +287,7 @@ public class LevelFlowTests
         MeCoinCounter.IncrementCoinScore(70);
         TimeOut();
         Assert.Equal(1070, Coins);
-        NetworkReachability was = Application.internetReachability;
-        try
-        {
-            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            meGameController.controller.pluginManager.downloadedVypeData = true;
-            Result.OnDoubleReward();
-            Harness.Wait(0.5f);
-            Heyzap.HZIncentivizedAd.displayListener("incentivized_result_complete", "");
-            Harness.Wait(5f);
-        }
-        finally { Application.internetReachability = was; }
+        DoubleRewardVideo(() => Harness.Wait(5f));
         Assert.Equal(1140, Coins);
         Assert.Equal("X 140", Result.Re_coins.txquantity.text);
         Assert.Equal(1, meGameController.CuisineInfo.adsWatchedForTwoXRewards);
@@ -294,17 +300,7 @@ public class LevelFlowTests
         Play(2);
         MeCoinCounter.IncrementCoinScore(70);
         TimeOut();
-        NetworkReachability was = Application.internetReachability;
-        try
-        {
-            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            meGameController.controller.pluginManager.downloadedVypeData = true;
-            Result.OnDoubleReward();
-            Harness.Wait(0.5f);
-            Heyzap.HZIncentivizedAd.displayListener("incentivized_result_complete", "");
-            for (int i = 0; i < 100 && Coins == 1070; i++) Harness.Wait(0.1f);
-        }
-        finally { Application.internetReachability = was; }
+        DoubleRewardVideo(() => { for (int i = 0; i < 100 && Coins == 1070; i++) Harness.Wait(0.1f); });
         Assert.Equal(1140, Coins);
         Result.OnNextButton();
         Harness.Wait(2f);
