@@ -27,7 +27,7 @@ public class meChoppingStation : meMiddleBase
     public void SetCurrentUpgrade()
     {
         
-        PlayerData.ItemUpgrades upgrade = meGameController.controller.GetApplianceUpgrade((int)processID, upgrades.Length - 1);
+        PlayerData.ItemUpgrades upgrade = meGameController.controller.GetApplianceUpgrade(processID, upgrades.Length - 1);
         int iLevel = upgrade.upgradeLevel;
         defaultValue.processTime = upgrades[iLevel].processTime;
         defaultValue.capacity = upgrades[iLevel].capacity;

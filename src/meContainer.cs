@@ -257,7 +257,7 @@ public class meContainer : MonoBehaviour
 	meFoodItem NewFood(meItem item)
 	{
 		GameObject prefab = meLevelController.instance != null ? meLevelController.instance.rowItemPrefab : null;
-		GameObject go = prefab != null ? (GameObject)Instantiate(prefab) : new GameObject("Food");
+		GameObject go = prefab != null ? Instantiate(prefab) : new GameObject("Food");
 		meFoodItem f = go.GetComponent<meFoodItem>();
 		if (f == null)
 		{

@@ -85,7 +85,7 @@ public class meStationPlusControl : meStationBase
     public void SetCurrentUpgrade()
     {
       
-        PlayerData.ItemUpgrades upgrade = meGameController.controller.GetApplianceUpgrade((int)processID, upgrades.Length - 1);
+        PlayerData.ItemUpgrades upgrade = meGameController.controller.GetApplianceUpgrade(processID, upgrades.Length - 1);
         int iLevel = upgrade.upgradeLevel;
         bool isMaxed = (iLevel == upgrades.Length - 1);
         defaultValue.processTime = upgrades[iLevel].processTime;
