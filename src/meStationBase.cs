@@ -1598,18 +1598,18 @@ public class meStationBase : MonoBehaviour
         }
         // A new Upgrades object is filled and swapped in, so the instance passed to SetInitValues
         // keeps its original values.
-        Upgrades tempVar = new Upgrades();
-        tempVar.burningTime = stationValues.burningTime;
-        tempVar.capacity = stationValues.capacity;
-        tempVar.coinGeneration = stationValues.coinGeneration;
-        tempVar.processTime = stationValues.processTime;
+        Upgrades boostedValues = new Upgrades();
+        boostedValues.burningTime = stationValues.burningTime;
+        boostedValues.capacity = stationValues.capacity;
+        boostedValues.coinGeneration = stationValues.coinGeneration;
+        boostedValues.processTime = stationValues.processTime;
         if (stationValues.processTime > 0)
         {
             // Shortens processTime by boost percent and rounds to a whole number. Example: 7 with
             // boost 15 gives 7 × 0.85 = 5.95, rounded to 6. A processTime of 0 or less is left
             // unchanged.
-            tempVar.processTime = Mathf.RoundToInt(tempVar.processTime * (1.0f - boost * 0.01f));
-            stationValues = tempVar;
+            boostedValues.processTime = Mathf.RoundToInt(boostedValues.processTime * (1.0f - boost * 0.01f));
+            stationValues = boostedValues;
         }
     }
 

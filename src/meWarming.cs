@@ -163,8 +163,8 @@ public class meWarming : meStationBase
             DestroyStationFood();
 
             //destory container items
-            GameObject obj1 = container.getCookedItemByID(meCustomerGenerator.CGenerator.matchingWithItem.foodItem.itemId).gameObject;
-            DestroyAnyObject(obj1);
+            GameObject matchedObj = container.getCookedItemByID(meCustomerGenerator.CGenerator.matchingWithItem.foodItem.itemId).gameObject;
+            DestroyAnyObject(matchedObj);
 
             itemOnStation = false;
             return true;
