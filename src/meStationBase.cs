@@ -280,7 +280,7 @@ public class meStationBase : MonoBehaviour
 
 
 
-                    if (meGameController.CurrentCusine == EnumCusine.Coastal && (processID==4 || processID==5))
+                    if (meGameController.CurrentCusine == EnumCusine.Coastal && (processID == (int)DataConst.enCoastalAppliance.CrabSoup || processID == (int)DataConst.enCoastalAppliance.PrawnSoup))
                     {
 
                     }
@@ -468,7 +468,7 @@ public class meStationBase : MonoBehaviour
                     item.ProcessDone(processID);
                     // Call for VFX ///
 
-                    if (meGameController.CurrentCusine == EnumCusine.Coastal && (processID == 4 || processID == 5))
+                    if (meGameController.CurrentCusine == EnumCusine.Coastal && (processID == (int)DataConst.enCoastalAppliance.CrabSoup || processID == (int)DataConst.enCoastalAppliance.PrawnSoup))
                     {
 
                     }
