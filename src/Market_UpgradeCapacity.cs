@@ -26,8 +26,7 @@ public class Market_UpgradeCapacity : MonoBehaviour
 
     public Sprite getSprite(Texture2D texture)
     {
-        Sprite sprite = Sprite.Create(texture, new Rect(0, 0,128, 128), new Vector2(0.5f, 0.5f));
-        return sprite;
+        return Sprite.Create(texture, new Rect(0, 0,128, 128), new Vector2(0.5f, 0.5f));
     }
 
     public void IncreaseCapacity()

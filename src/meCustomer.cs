@@ -686,7 +686,7 @@ public class meCustomer : MonoBehaviour,meInterface.IReference
 
 		meAudioController.Instance.PlayLocationAudio(source,customerAudioClips.payClip,false);
 
-		float val = (float)cWaitingBar.value/(float)cWaitingBar.maxValue;
+		float val = cWaitingBar.value/cWaitingBar.maxValue;
 
 		if(val>0.66f){
             mLocation.ActivateCoin(0,true);

@@ -258,7 +258,7 @@ public class meCustomerGenerator : MonoBehaviour
 		meSeat seat = FreeSeat();
 		if (seat == null)
 			return null;
-		GameObject go = (GameObject)Instantiate(CustomerPrefab());
+		GameObject go = Instantiate(CustomerPrefab());
 		int index = System.Array.IndexOf(seats, seat);
 		GameObject[] spaces = meSectionGeomatry.geomatry.kitchenController.customerSeatsSpace;
 		Transform place = index >= 0 && index < spaces.Length && spaces[index] != null ? spaces[index].transform : seat.transform;

@@ -170,7 +170,7 @@ public class meKitchenControllerBase : MonoBehaviour
 	
 	private void UpdateColliders(GameObject obj, bool enabled)
 	{
-		BoxCollider coll = (BoxCollider)obj.GetComponent<BoxCollider>();
+		BoxCollider coll = obj.GetComponent<BoxCollider>();
 		if (enabled) {
 			coll.enabled = true;
 		} else {

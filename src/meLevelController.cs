@@ -102,7 +102,7 @@ public class meLevelController : MonoBehaviour {
 			{
 				GameObject.DestroyImmediate(foodOBJ.gameObject);
 			}
-			GameObject gameObj = (GameObject)Instantiate(rowItemPrefab);
+			GameObject gameObj = Instantiate(rowItemPrefab);
 			foodOBJ = gameObj.GetComponent<meFoodItem>();
 			meRawItem raw = LevelConfigure.getRawItem(rawIds[i]);
 			foodOBJ.foodItem = new	meItem(raw);
@@ -154,9 +154,9 @@ public class meLevelController : MonoBehaviour {
 			meCoastalKitchenController coastalKitchen = (meCoastalKitchenController)meSectionGeomatry.geomatry.kitchenController;
 			if (coastalKitchen.specialRawItemSpace[i].transform.Find ("Lock") != null) {
 				if (coastalKitchen.specialRawItemSpace [i].transform.Find ("Lock").gameObject.activeSelf == true) {
-					((BoxCollider)coastalKitchen.specialRawItemSpace [i].GetComponent<BoxCollider> ()).enabled = false;
+					coastalKitchen.specialRawItemSpace [i].GetComponent<BoxCollider> ().enabled = false;
 				} else {
-					((BoxCollider)coastalKitchen.specialRawItemSpace [i].GetComponent<BoxCollider> ()).enabled = true;
+					coastalKitchen.specialRawItemSpace [i].GetComponent<BoxCollider> ().enabled = true;
 				}
 			}
 		}
@@ -166,7 +166,7 @@ public class meLevelController : MonoBehaviour {
 	void LoadSpecialRawData(int[] specialRawIds) {
 
 		for (int i=0; i<specialRawIds.Length; i++) {
-			GameObject gameObj = (GameObject)Instantiate (rowItemPrefab);
+			GameObject gameObj = Instantiate (rowItemPrefab);
 			meFoodItem foodOBJ = gameObj.GetComponent<meFoodItem> ();
 			meRawItem raw = LevelConfigure.getRawItem (specialRawIds[i]);
 			
@@ -225,9 +225,7 @@ public class meLevelController : MonoBehaviour {
 	
 	public GameObject getComboObject()
 	{
-		GameObject obj = (GameObject)Instantiate(comboItemPrefab);
-		
-		return obj;
+		return Instantiate(comboItemPrefab);
 	}
 
 	public GameObject PlayerObject
@@ -237,7 +235,7 @@ public class meLevelController : MonoBehaviour {
 
 	private void InstantiatePlayer()
 	{
-		playerObject = (GameObject)Instantiate (playerPrefab);
+		playerObject = Instantiate (playerPrefab);
 	}
 
 	public Upgrade[] getLevelUpgrade(int rawID)

@@ -31,7 +31,7 @@ public class meVFXController : MonoBehaviour {
 		foreach (VFXObject obj in vfxObjectPrefabs) {
 			    pooledObjects[inc] = new List<GameObject>();
 				for (int i = 0; i < obj.amountToPool; i++) {
-					GameObject eff = (GameObject)Instantiate (obj.vfxPrefab);
+					GameObject eff = Instantiate (obj.vfxPrefab);
 				     eff.name = obj.vfxPrefab.name;
 					PoolObject(eff);
 				}
@@ -51,7 +51,7 @@ public class meVFXController : MonoBehaviour {
 					return pooledObject;
 				}
 				else if (!onlyPooled) {
-					return (GameObject)Instantiate(vfxObjectPrefabs[i].vfxPrefab);
+					return Instantiate(vfxObjectPrefabs[i].vfxPrefab);
 				}
 				break;
 			}
