@@ -240,9 +240,9 @@ public class meGameController : MonoBehaviour
     {
         string path = DataConst.getPrefabpath(CurrentCusine);
 
-        GameObject g = Resources.Load<GameObject>(path);
-        GameObject g2 = Instantiate(g);
-        g2.name = g.name;
+        GameObject prefab = Resources.Load<GameObject>(path);
+        GameObject section = Instantiate(prefab);
+        section.name = prefab.name;
     }
 
     public void LoadStarsFromCuisineClass()
@@ -710,9 +710,9 @@ public class meGameController : MonoBehaviour
     {
         if (CurrentCusine == EnumCusine.Coastal && !CuisineInfo.isCrabSoupTutorialFinished)
         {
-            GameObject Test1 = meKitchenControllerBase.instance.stationsColliders[3].obj;
+            GameObject crabSoupStation = meKitchenControllerBase.instance.stationsColliders[3].obj;
 
-            if (Test1.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
+            if (crabSoupStation.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
             {
                 return true;
             }
@@ -725,9 +725,9 @@ public class meGameController : MonoBehaviour
     {
         if (CurrentCusine == EnumCusine.Coastal && !CuisineInfo.isPrwanSoupTutorialFinished)
         {
-            GameObject Test1 = meKitchenControllerBase.instance.stationsColliders[4].obj;
+            GameObject prawnSoupStation = meKitchenControllerBase.instance.stationsColliders[4].obj;
 
-            if (Test1.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
+            if (prawnSoupStation.GetComponent<meSoupStation>().iActiveLvl == LevelConfigure.getInstance.currentLevel.levelNumber)
             {
                 return true;
             }
@@ -853,15 +853,15 @@ public class meGameController : MonoBehaviour
      */
     public Vector2 GetDaynLevelInfo(int totalLevelNum)
     {
-        int remainder = totalLevelNum / 12;
-        int day = totalLevelNum % 12;
-        if (day == 0)
+        int fullDays = totalLevelNum / 12;
+        int levelInDay = totalLevelNum % 12;
+        if (levelInDay == 0)
         {
-            return new Vector2(remainder, 12f);
+            return new Vector2(fullDays, 12f);
         }
         else
         {
-            return new Vector2(remainder + 1, day);
+            return new Vector2(fullDays + 1, levelInDay);
         }
     }
     #endregion

@@ -116,16 +116,16 @@ public class meKitchenControllerBase : MonoBehaviour
 	
 	public int getSoupCoinsForID(int processID)
 	{
-		int levelLevel ;
+		int upgradeLevel ;
 		if(processID == 0)
 		{
-			levelLevel = meContainer.Contain.GetItemUpgradeLevelByID(3);
-			return meLevelController.instance.getLevelUpgrade(3)[levelLevel].coinsPerPotion;
+			upgradeLevel = meContainer.Contain.GetItemUpgradeLevelByID(3);
+			return meLevelController.instance.getLevelUpgrade(3)[upgradeLevel].coinsPerPotion;
 		}
 		else
 		{
-			levelLevel = meContainer.Contain.GetItemUpgradeLevelByID(2);
-			return meLevelController.instance.getLevelUpgrade(2)[levelLevel].coinsPerPotion;
+			upgradeLevel = meContainer.Contain.GetItemUpgradeLevelByID(2);
+			return meLevelController.instance.getLevelUpgrade(2)[upgradeLevel].coinsPerPotion;
 		}
 	}
 
@@ -189,10 +189,10 @@ public class meKitchenControllerBase : MonoBehaviour
 	}
 	
 	private GameObject getEffectsObject(GameObject refObj){
-		Transform foundLockTransform = refObj.transform.FindChild("Effects");
-		if(foundLockTransform != null)
+		Transform foundEffectsTransform = refObj.transform.FindChild("Effects");
+		if(foundEffectsTransform != null)
 		{
-			return foundLockTransform.gameObject;
+			return foundEffectsTransform.gameObject;
 		}
 		return null;
 	}
