@@ -73,11 +73,11 @@ public class FadingAudioSource : MonoBehaviour {
         StopAllCoroutines();
         StartCoroutine(StartFading(volumeLevel, doFade));
     }
-    System.Collections.IEnumerator StartFading(float volume, bool isFadeIn) {
+    System.Collections.IEnumerator StartFading(float volume, bool isFadeOut) {
         while (true) {
-            if (isFadeIn && audioSource.volume > volume) {
+            if (isFadeOut && audioSource.volume > volume) {
                 audioSource.volume = Mathf.Max(volume, audioSource.volume - Time.deltaTime);
-            } else if (!isFadeIn && audioSource.volume < volume) {
+            } else if (!isFadeOut && audioSource.volume < volume) {
                 audioSource.volume = Mathf.Min(volume, audioSource.volume + Time.deltaTime);
             } else {
                 yield break;
