@@ -145,7 +145,7 @@ public class UIFoodProcess : UIMonoProperty
 
     public void setFTUElements()
     {
-        objPriyaFTUE = (GameObject)Instantiate(Resources.Load(stPriyaPrefabName, typeof(GameObject))) as GameObject;
+        objPriyaFTUE = (GameObject)Instantiate(Resources.Load(stPriyaPrefabName, typeof(GameObject)));
         objPriyaFTUE.transform.parent = root.transform;
         objPriyaFTUE.transform.localPosition = new Vector3(0, 0, 0);
         objPriyaFTUE.transform.localScale = new Vector3(1,1,1);

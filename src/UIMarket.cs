@@ -489,8 +489,7 @@ public class UIMarket : UIBaseProperty
 			if (anim.GetComponent<Market_UpgradeCapacity>().objID == staionID && 
 			    anim.GetComponent<Market_UpgradeCapacity>().type == type) {
 				
-				GameObject objToRetrun = Instantiate (anim) as GameObject;
-				return objToRetrun;
+				return Instantiate (anim);
 			}
 		}
 		return null;
