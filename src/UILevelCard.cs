@@ -171,13 +171,13 @@ public class UILevelCard : MonoBehaviour
         }
     }
 
-    private void DisableStarBase(bool say)
+    private void DisableStarBase(bool disable)
     {
         for (int i = 0; i < 3; i++)
         {
             starsBase[i].SetActive(true);
 
-            if (say == true)
+            if (disable == true)
             {
                 starsBase[i].GetComponent<Image>().sprite = starBaseGray;
             }

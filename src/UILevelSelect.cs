@@ -93,8 +93,8 @@ public class UILevelSelect : UIBaseProperty
 		levelCards = new List<UILevelCard> ();
 			for (int i = 0; i < dayObjs.Length; i++) {
 				for (int j=0; j<12; j++) {
-					var d = dayObjs [i].transform.GetChild (j).gameObject;
-					levelCards.Add (d.GetComponent<UILevelCard>());
+					var cardObject = dayObjs [i].transform.GetChild (j).gameObject;
+					levelCards.Add (cardObject.GetComponent<UILevelCard>());
 
 				}
 			}

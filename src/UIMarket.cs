@@ -978,21 +978,21 @@ public class UIMarket : UIBaseProperty
 			!meGameController.CuisineInfo.listUiTutorialID.Contains (APPLIANCE_IDS_INTRODUCED)) {
 			OnApplianceMarketButn();
 			
-			tempid = APPLIANCE_IDS_INTRODUCED;
+			tutorialId = APPLIANCE_IDS_INTRODUCED;
 			Invoke ("StartTutorial", 0.3f);
 			
 		} else if (totalCount >= DECOR_IDS_INTRODUCED && 
 			!meGameController.CuisineInfo.listUiTutorialID.Contains (DECOR_IDS_INTRODUCED)) {
 			OnDecorMarketButn();
 			
-			tempid = DECOR_IDS_INTRODUCED;
+			tutorialId = DECOR_IDS_INTRODUCED;
 			Invoke ("StartTutorial", 0.3f);
 			
 		} else if (totalCount >= FOODS_IDS_INTRODUCED && 
 			!meGameController.CuisineInfo.listUiTutorialID.Contains (FOODS_IDS_INTRODUCED)) {
 			OnFoodMarketButn();
 			
-			tempid = FOODS_IDS_INTRODUCED;
+			tutorialId = FOODS_IDS_INTRODUCED;
 			Invoke ("StartTutorial", 0.3f);
 		} else {
 			isAutoDirectFromRecommended = true;
@@ -1018,10 +1018,10 @@ public class UIMarket : UIBaseProperty
 	public void InitThisObject (GameObject obj)
 	{
 		GameObject RecomendGrid = recommendedMarket.transform.GetChild (0).gameObject;
-		GameObject temp = Instantiate (obj, RecomendGrid.transform.position, RecomendGrid.transform.rotation) as GameObject;
-		temp.transform.SetParent (RecomendGrid.transform);
-		temp.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
-		recommendCard = temp.GetComponent<UIUpgradeCard> ();
+		GameObject card = Instantiate (obj, RecomendGrid.transform.position, RecomendGrid.transform.rotation) as GameObject;
+		card.transform.SetParent (RecomendGrid.transform);
+		card.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		recommendCard = card.GetComponent<UIUpgradeCard> ();
 	}
 	
 	public void SetRecommendPanelMsg (bool aviailable)
@@ -1040,10 +1040,10 @@ public class UIMarket : UIBaseProperty
 		}
 	}
 
-	private int tempid;
+	private int tutorialId;
 	
 	public void StartTutorial ()
 	{
-		TutorialController.Instance.StartUITutorial (tempid);
+		TutorialController.Instance.StartUITutorial (tutorialId);
 	}
 }
