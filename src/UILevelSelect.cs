@@ -92,7 +92,7 @@ public class UILevelSelect : UIBaseProperty
 	void SetLevelCards(){
 		levelCards = new List<UILevelCard> ();
 			for (int i = 0; i < dayObjs.Length; i++) {
-				for (int j=0; j<12; j++) {
+				for (int j=0; j<totalLevelsInDays; j++) {
 					var cardObject = dayObjs [i].transform.GetChild (j).gameObject;
 					levelCards.Add (cardObject.GetComponent<UILevelCard>());
 
@@ -268,7 +268,7 @@ public class UILevelSelect : UIBaseProperty
 
 	int GetDaysNumber{
 		get{
-			return (LastLevelCompleted = meGameController.CuisineInfo.currentLevel)/12;
+			return (LastLevelCompleted = meGameController.CuisineInfo.currentLevel)/totalLevelsInDays;
 		}
 	}
 
@@ -283,7 +283,7 @@ public class UILevelSelect : UIBaseProperty
 	}
 
 	bool isLastDayJustFinished(){
-		return meGameController.controller.iMaxLevelSuccessPlayed()%12==0?true:false;
+		return meGameController.controller.iMaxLevelSuccessPlayed()%totalLevelsInDays==0?true:false;
 	}
 
 	void SetPagePosition () {
