@@ -190,14 +190,14 @@ public class UIPreLevelSelect : UIBaseProperty
 
     private void CheckForPowerupTutorial()
     {
-        if (meGameController.CurrentCusine == EnumCusine.Northen && meGameController.CuisineInfo.currentLevel == 3 && !meGameController.CuisineInfo.listUiTutorialID.Contains(13))
+        if (meGameController.CurrentCusine == EnumCusine.Northen && meGameController.CuisineInfo.currentLevel == 3 && !meGameController.CuisineInfo.listUiTutorialID.Contains(DataConst.powerUpTutorialID))
         {
             tutRefObject.SetActive(true);
             videoAdsButton.SetActive(false);
             freeButtonObj.SetActive(true);
             spendCoinsButton.SetActive(false);
             freeButtonObj.GetComponent<Button>().interactable = false;
-            TutorialController.Instance.StartUITutorial(13);
+            TutorialController.Instance.StartUITutorial(DataConst.powerUpTutorialID);
         }
         else
         {
@@ -224,7 +224,7 @@ public class UIPreLevelSelect : UIBaseProperty
     {
         meGameController.CuisineInfo.lvlswithPowerUps.Add(LevelConfigure.getInstance.currentLevel.levelNumber);
         powerBlock.PowerUpLoaded ();
-        meGameController.CuisineInfo.listUiTutorialID.Add(13);
+        meGameController.CuisineInfo.listUiTutorialID.Add(DataConst.powerUpTutorialID);
 		meTutorialHandler.onProcessComplete.Invoke ();
         freeButtonObj.SetActive(false);
         SetArrowOnLevel3();

@@ -550,7 +550,7 @@ public class UIUpgradeCard : MonoBehaviour
 		if (Enumtype == UpgradeCardType.ApplianceUpgrade)
 		{
 			meGameController.controller.IncrementApplianceUpgrade (ID);
-			if(meGameController.CurrentCusine == EnumCusine.Coastal && ID == 6)
+			if(meGameController.CurrentCusine == EnumCusine.Coastal && ID == (int)DataConst.enCoastalAppliance.RedDipping)
 			{
 				meGameController.controller.IncrementApplianceUpgrade (ID+1);
 			}
