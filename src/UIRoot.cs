@@ -160,7 +160,7 @@ public class UIRoot : MonoBehaviour
     {
         Debug.Log("Load data");
         storyPanel = Resources.Load("Story/MainStory") as GameObject;
-        storyPanel = (GameObject)Instantiate(storyPanel);
+        storyPanel = Instantiate(storyPanel);
     }
 	
 	public GameObject storyTextPanel;

@@ -583,12 +583,11 @@ public class UItutorial : MonoBehaviour
     Vector3 getPositionWithoutPivote(RectTransform rect)
     {
 
-        Vector3 vec3 = new Vector3(
+        return new Vector3(
            getPositionWithoutPivote(rect.transform.position.x, rect.sizeDelta.x, rect.pivot.x),
            getPositionWithoutPivote(rect.transform.position.y, rect.sizeDelta.y, rect.pivot.y),
            0
         );
-        return vec3;
     }
     float getPositionWithoutPivote(float rectVal, float size, float pivote)
     {
@@ -643,9 +642,8 @@ public class UItutorial : MonoBehaviour
     Vector3 getLocalPos(GameObject sceneObject)
     {
         Vector2 worldPos = cam.WorldToViewportPoint(sceneObject.transform.position);
-        Vector2 cevit = new Vector2((worldPos.x * CanvasRect.sizeDelta.x) - CanvasRect.sizeDelta.x * 0.5f,
+        return new Vector2((worldPos.x * CanvasRect.sizeDelta.x) - CanvasRect.sizeDelta.x * 0.5f,
            (worldPos.y * CanvasRect.sizeDelta.y) - (CanvasRect.sizeDelta.y * 0.5f));
-        return cevit;
     }
 
     public void Show()
