@@ -108,13 +108,13 @@ public class UIPopupInfo : UIMonoProperty
         Show ();
 	}
 
-	public UIPopupInfo ShowGeneralInfo(string header,string msg,string btnMsg, GameObject Direct2,string method){
+	public UIPopupInfo ShowGeneralInfo(string header,string msg,string btnMsg, GameObject yesTarget,string method){
 		dialogBlock.SetActive (true);
 		rewardBlock.SetActive (false);
 		txHeader.text = header;
 		txMessage.text = msg;
 		txokbtn.text = btnMsg;
-		yesObj = Direct2;
+		yesObj = yesTarget;
 		yesMethodName = method;
 		noObj = null;
 		noMethodName = null;

@@ -17,7 +17,7 @@ public class UIPowerUpReduceTime : UIBaseProperty
     public GameObject paidBlock, freeBlock;
 
     private int tempId;
-    private TimeSpan tempt1;
+    private TimeSpan timeLeft;
     private int DiamondsRequired;
 
 
@@ -53,7 +53,7 @@ public class UIPowerUpReduceTime : UIBaseProperty
 
     private bool isTimerZero()
     {
-        return tempt1 <= TimeSpan.Zero;
+        return timeLeft <= TimeSpan.Zero;
     }
 
     public void VideoAdCallBack(meVideoAdcontroller.videoAdStatus status)

@@ -485,9 +485,9 @@ public class UILoadingScreen : meUI.UIProperty{
 	public Spine.Unity.SkeletonAnimation logoObject;
 	public GameObject priyaCharacter;
 
-	public void EnablePlay(bool say)
+	public void EnablePlay(bool enable)
 	{
-		playObject.SetActive(say);
+		playObject.SetActive(enable);
 		playObject.GetComponent<Animator>().SetTrigger("Pop");
 	}
 	public void AnimateLogo()

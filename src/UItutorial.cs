@@ -442,7 +442,7 @@ public class UItutorial : MonoBehaviour
     }
 
     [Header("Dynamic upgrade card for market tutro")]
-    string methodToCall = null;
+    string upgradeCardName = null;
     int lenghtFor;
     bool isMatchFound;
     void GenerateElementsForMarketTut()
@@ -451,21 +451,21 @@ public class UItutorial : MonoBehaviour
         {
             if (arryObjects[0] == UIRoot.root.market.applianceBtn.gameObject)
             {
-                methodToCall = "Tandoor";
+                upgradeCardName = "Tandoor";
                 lenghtFor = 3;
                 ResetUpgradeLocation();
                 UIRoot.root.market.applianceMarket.GetComponent<ScrollRect>().enabled = false;
             }
             else if (arryObjects[0] == UIRoot.root.market.decorbutn.gameObject)
             {
-                methodToCall = "Table";
+                upgradeCardName = "Table";
                 lenghtFor = 2;
                 ResetUpgradeLocation();
                 UIRoot.root.market.decorMarket.GetComponent<ScrollRect>().enabled = false;
             }
             else if (arryObjects[0] == UIRoot.root.market.foodbutn.gameObject)
             {
-                methodToCall = "Paneer";
+                upgradeCardName = "Paneer";
                 lenghtFor = 2;
                 ResetUpgradeLocation();
                 UIRoot.root.market.foodMarket.GetComponent<ScrollRect>().enabled = false;
@@ -475,7 +475,7 @@ public class UItutorial : MonoBehaviour
 
     void ResetUpgradeLocation()
     {
-        SetObjectsforUpgradeName(methodToCall, lenghtFor);
+        SetObjectsforUpgradeName(upgradeCardName, lenghtFor);
     }
 
 
