@@ -442,7 +442,7 @@ public class UItutorial : MonoBehaviour
     }
 
     [Header("Dynamic upgrade card for market tutro")]
-    string methodToCall = null;
+    string upgradeCardName = null;
     int lenghtFor;
     bool isMatchFound;
     void GenerateElementsForMarketTut()
@@ -451,21 +451,21 @@ public class UItutorial : MonoBehaviour
         {
             if (arryObjects[0] == UIRoot.root.market.applianceBtn.gameObject)
             {
-                methodToCall = "Tandoor";
+                upgradeCardName = "Tandoor";
                 lenghtFor = 3;
                 ResetUpgradeLocation();
                 UIRoot.root.market.applianceMarket.GetComponent<ScrollRect>().enabled = false;
             }
             else if (arryObjects[0] == UIRoot.root.market.decorbutn.gameObject)
             {
-                methodToCall = "Table";
+                upgradeCardName = "Table";
                 lenghtFor = 2;
                 ResetUpgradeLocation();
                 UIRoot.root.market.decorMarket.GetComponent<ScrollRect>().enabled = false;
             }
             else if (arryObjects[0] == UIRoot.root.market.foodbutn.gameObject)
             {
-                methodToCall = "Paneer";
+                upgradeCardName = "Paneer";
                 lenghtFor = 2;
                 ResetUpgradeLocation();
                 UIRoot.root.market.foodMarket.GetComponent<ScrollRect>().enabled = false;
@@ -475,7 +475,7 @@ public class UItutorial : MonoBehaviour
 
     void ResetUpgradeLocation()
     {
-        SetObjectsforUpgradeName(methodToCall, lenghtFor);
+        SetObjectsforUpgradeName(upgradeCardName, lenghtFor);
     }
 
 
@@ -583,12 +583,11 @@ public class UItutorial : MonoBehaviour
     Vector3 getPositionWithoutPivote(RectTransform rect)
     {
 
-        Vector3 vec3 = new Vector3(
+        return new Vector3(
            getPositionWithoutPivote(rect.transform.position.x, rect.sizeDelta.x, rect.pivot.x),
            getPositionWithoutPivote(rect.transform.position.y, rect.sizeDelta.y, rect.pivot.y),
            0
         );
-        return vec3;
     }
     float getPositionWithoutPivote(float rectVal, float size, float pivote)
     {
@@ -643,9 +642,8 @@ public class UItutorial : MonoBehaviour
     Vector3 getLocalPos(GameObject sceneObject)
     {
         Vector2 worldPos = cam.WorldToViewportPoint(sceneObject.transform.position);
-        Vector2 cevit = new Vector2((worldPos.x * CanvasRect.sizeDelta.x) - CanvasRect.sizeDelta.x * 0.5f,
+        return new Vector2((worldPos.x * CanvasRect.sizeDelta.x) - CanvasRect.sizeDelta.x * 0.5f,
            (worldPos.y * CanvasRect.sizeDelta.y) - (CanvasRect.sizeDelta.y * 0.5f));
-        return cevit;
     }
 
     public void Show()
