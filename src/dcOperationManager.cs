@@ -18,7 +18,7 @@ public class dcOperationManager : MonoBehaviour
 
     DateTime currentDate;
     DateTime oldDate;
-    long temp;
+    long savedChestTime;
     public double waitTime;
 
     /// <summary>
@@ -110,9 +110,9 @@ public class dcOperationManager : MonoBehaviour
         double newSavedTime = 0;
         if (double.TryParse(PlayerPrefs.GetString("sysString"), out newSavedTime))
         {
-            temp = (long)System.Math.Truncate(newSavedTime);
+            savedChestTime = (long)System.Math.Truncate(newSavedTime);
         }
-        DateTime oldDate = System.DateTime.FromBinary(temp);
+        DateTime oldDate = System.DateTime.FromBinary(savedChestTime);
         currentDate = System.DateTime.Now;
         int YearDifference = currentDate.Year - oldDate.Year;
         int MonthDifferce = YearDifference * 12 + currentDate.Month - oldDate.Month;
