@@ -30,7 +30,7 @@ public class meGpsController{
 
 	bool readmydata=false;
 	bool writemydata=false;
-	public string tcap;
+	public string savedDataText;
 
 	public bool isSyncCompleted = false;
 
@@ -250,7 +250,7 @@ public class meGpsController{
 			("Saved game at " + DateTime.Now) .Build (); 
 		 
 		savedGameClient.CommitUpdate (game, updatedMetadata, savedData, SavedGameWritten); 
-		tcap=" saving "+UTF8Encoding.ASCII.GetString(savedData);
+		savedDataText=" saving "+UTF8Encoding.ASCII.GetString(savedData);
 	}
 
 	public void SyncCloudDataToLocal()
